@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using Forms.Modules.Forms.Modele.Services;
+using Forms.Utilities.Services;
+
+namespace Forms.Module.Common.Entities
+{
+    /// <summary>
+    /// Représente une bande annotatrice dans un graphique.
+    /// </summary>
+    public sealed class CategoryChartPlotBandElement : Entity
+    {
+        /// <summary>
+        /// From and To are read as given; nothing here enforces From &lt;= To.
+        /// </summary>
+        private Double m_From;
+        private Double m_To;
+        private Color m_Color;
+
+        internal CategoryChartPlotBandElement(Dictionary<Guid, Entity> entities, Guid id) : base(entities, id)
+        {
+        }
+
+        internal override void SetParent(Entity parent)
+        {
+            base.SetParent(parent);
+        }
+
+        internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element)
+        {
+            // Without XML values the band spans 0.0 to 1.0.
+            m_From = ReadDouble(this, entities, element, "From", 0.0);
+            m_To = ReadDouble(this, entities, element, "To", 1.0);
+            // Default colour is built from four components: 0.3 then 1.0, 0.0, 0.0.
+            m_Color = ReadColor(this, entities, element, "Color", new Color(0.3, 1.0, 0.0, 0.0));
+            base.ReadData(entities, element);
+        }
+        /// <summary>
+        /// Obtient ou définit la position du début de la bande.
+        /// </summary>
+        public Double From
+        {
+            get { return m_From; }
+            set { m_From = value; }
+        }
+        /// <summary>
+        /// Obtient ou définit la position de la fin de la bande.
+        /// </summary>
+        public Double To
+        {
+            get { return m_To; }
+            set { m_To = value; }
+        }
+        /// <summary>
+        /// Obtient ou définit la couleur de la bande.
+        /// </summary>
+        public Color Color
+        {
+            get { return m_Color; }
+            set { m_Color = value; }
+        }
+        /// <summary>
+        /// Accepte le visiteur de l'entité.
+        /// </summary>
+        /// <param name="visitor">Visiteur d'entité.</param>
+        public override void Accept(IEntityVisitor visitor)
+        {
+            visitor.Visit(this);
+        }
+        /// <summary>
+        /// Représente le visiteur de l'entité.
+        /// </summary>
+        /// <typeparam name="T">Type de résultat de la visite.</typeparam>
+        /// <param name="s">Visiteur avec résultat de type T.</param>
+        /// <returns>Résultat de la visite.</returns>
+        public override T Accept<T>(IEntitySwitch<T> s)
+        {
+            return s.Get(this);
+        }
+    }
+}

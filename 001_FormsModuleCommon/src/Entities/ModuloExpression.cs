@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using System.Xml;
+
+using Forms.Module.Common.Model;
+
+namespace Forms.Module.Common.Entities
+{
+	/// <summary>
+	///		Represents an explicitely declared modulo operation.
+	/// </summary>
+	public sealed class ModuloExpression: BinaryExpression
+	{
+		/// <inheritdoc/>
+		public override object Evaluate(EditionContext context, ModelEditorBase model)
+		{
+			// evaluate
+			try
+			{
+				// cast operands
+				decimal left = Convert.ToDecimal(LeftOperand.Evaluate(context, model), CultureInfo.InvariantCulture);
+				// A zero divisor makes decimal % throw, and the catch turns that into null rather
+				// than an error.
+				decimal right = Convert.ToDecimal(RightOperand.Evaluate(context, model), CultureInfo.InvariantCulture);
+
+				// evaluate
+				return left % right;
+			}
+
+			// unable to evaluate
+			catch
+			{
+				// default
+				return null;
+			}
+		}
+
+		/// <inheritdoc/>
+		public override void GetAngularExpression(StringBuilder builder)
+		{
+			// prefix
+			builder.Append('(');
+
+			// first operand
+			LeftOperand.GetAngularExpression(builder);
+
+			// add separator
+			builder.Append(" % ");
+
+			// second operand
+			RightOperand.GetAngularExpression(builder);
+
+			// postfix
+			builder.Append(')');
+		}
+
+		/// <inheritdoc/>
+		public override ExpressionType Type
+		{
+			// The type follows the operands, so two integers give an integer type even though the
+			// evaluated value is a decimal.
+			get { return ExpressionHelper.GetCommonType(this.LeftOperand.Type, this.RightOperand.Type); }
+		}
+
+		// Constructor
+
+		internal ModuloExpression(Dictionary<Guid, Entity> entities, Guid id)
+			: base(entities, id)
+		{
+		}
+
+		// NodeModel
+
+		internal override void SetParent(Entity parent)
+		{
+			// set parent
+			base.SetParent(parent);
+		}
+
+		// NodeData
+
+		internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element)
+		{
+			// read data
+			base.ReadData(entities, element);
+		}
+
+		// INodeAdapter
+
+		/// <inheritdoc/>
+		public override void Accept(IEntityVisitor visitor)
+		{
+			// Dispatches on the concrete type so visitors can tell a modulo from other binary
+			// expressions.
+			visitor.Visit(this);
+		}
+
+		/// <inheritdoc/>
+		public override T Accept<T>(IEntitySwitch<T> s)
+		{
+			return s.Get(this);
+		}
+
+		/// <inheritdoc/>
+		public override void Accept(IExpressionVisitor visitor)
+		{
+			visitor.Visit(this);
+		}
+
+		/// <inheritdoc/>
+		public override T Accept<T>(IExpressionSwitch<T> s)
+		{
+			return s.Get(this);
+		}
+
+	}
+}

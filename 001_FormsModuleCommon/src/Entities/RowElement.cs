@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+
+namespace Forms.Module.Common.Entities {
+   /// <summary>
+   /// Layout row with no data of its own beyond what Entity reads.
+   /// </summary>
+   public sealed class RowElement : Entity {
+      internal RowElement(Dictionary<Guid, Entity> entities, Guid id) : base(entities, id) { }
+
+      internal override void SetParent(Entity parent) {
+         base.SetParent(parent);
+      }
+
+      internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element) {
+         base.ReadData(entities, element);
+      }
+
+      public override void Accept(IEntityVisitor visitor) {
+         visitor.Visit(this);
+      }
+
+      public override T Accept<T>(IEntitySwitch<T> s) {
+         return s.Get(this);
+      }
+   }
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using Forms.Module.Common.Model;
+
+namespace Forms.Module.Common.Entities
+{
+    /// <summary>
+    /// Two-digit minute text of a duration or a date.
+    /// </summary>
+    public sealed class ToMinutesStringExpression : UnaryExpression
+    {
+        public override object Evaluate(EditionContext context, ModelEditorBase model)
+        {
+            try
+            {
+                if (Operand.Type == ExpressionType.Duration)
+                {
+                    TimeSpan ts = (TimeSpan)Operand.Evaluate(context, model);
+                    // The TimeSpan "mm" specifier is the zero-padded minutes component without
+                    // hours, e.g. 2 hours 5 minutes gives "05".
+                    return ts.ToString("mm");
+                }
+                else if (Operand.Type == ExpressionType.Date)
+                {
+                    DateTime d = (DateTime)Operand.Evaluate(context, model);
+                    // For a DateTime, "mm" means minutes, not months, and is zero-padded.
+                    return d.ToString("mm");
+                }
+                else
+                    return null;
+            }
+            catch { return null; }
+        }
+
+        public override void GetAngularExpression(System.Text.StringBuilder builder)
+        {
+            // Writes nothing for operands that are neither dates nor durations.
+            if (Operand.Type == ExpressionType.Duration)
+            {
+                builder.Append("fm_ex_time_to_minutes_string(");
+                Operand.GetAngularExpression(builder);
+                builder.Append(")");
+            }
+            else if (Operand.Type == ExpressionType.Date)
+            {
+                builder.Append("fm_ex_date_to_minutes_string(");
+                Operand.GetAngularExpression(builder);
+                builder.Append(")");
+            }
+        }
+
+        public override ExpressionType Type
+        {
+            get
+            {
+                return ExpressionType.String;
+            }
+        }
+
+        internal ToMinutesStringExpression(Dictionary<Guid, Entity> entities, Guid id)
+            : base(entities, id)
+        { }
+
+        internal override void SetParent(Entity parent)
+        {
+            base.SetParent(parent);
+        }
+
+        internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element)
+        {
+            base.ReadData(entities, element);
+        }
+
+        public override void Accept(IEntityVisitor visitor)
+        {
+            visitor.Visit(this);
+        }
+
+        public override T Accept<T>(IEntitySwitch<T> s)
+        {
+            return s.Get(this);
+        }
+
+        public override void Accept(IExpressionVisitor visitor)
+        {
+            visitor.Visit(this);
+        }
+
+        public override T Accept<T>(IExpressionSwitch<T> s)
+        {
+            return s.Get(this);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Forms.Module.Contracts
+{
+    /// <summary>
+    /// Marks fields that take part in semantic indexing.
+    /// </summary>
+    public interface ISemanticModelField
+    {
+        bool SemanticIndexed { get; }
+    }
+}

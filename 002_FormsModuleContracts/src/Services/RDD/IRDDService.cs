@@ -1,0 +1,15 @@
+using easily.Noyau.Data;
+using Forms.Module.Contracts.Services.Easily;
+using Forms.Module.Contracts.Services.RDD.Models;
+
+namespace Forms.Module.Contracts.Services.RDD
+{
+    /// <summary>
+    /// Contract for nutrition. Saving takes a fiche id, while reading takes a UF code.
+    /// </summary>
+    public interface IRDDService : IService
+    {
+        void SauvegarderAversions(AversionAlimentaire aversion, int intervenantId, int ficheId);
+        RDDNutrition RecupererInformationNutrition(string codeUf, int patientId, int intervenantId);
+    }
+}
