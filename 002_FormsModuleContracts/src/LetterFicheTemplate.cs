@@ -1,6 +1,5 @@
 namespace Forms.Module.Contracts
 {
-	using Noyau.Data;
 	using System;
 	using System.Collections.Generic;
 	using System.Runtime.Serialization;

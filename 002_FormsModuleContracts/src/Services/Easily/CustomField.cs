@@ -1,7 +1,6 @@
 #region Usings
 
 using System;
-using easily.Noyau.Data;
 
 #endregion
 

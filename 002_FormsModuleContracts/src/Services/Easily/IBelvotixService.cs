@@ -1,4 +1,3 @@
-using Forms.Module.Contracts.Metier;
 
 namespace Forms.Module.Contracts.Services.Easily
 {

@@ -1,4 +1,3 @@
-using Forms.Module.Contracts.Metier;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using Forms.Module.Contracts.Metier;
 using System.Collections.Generic;
 
 namespace Forms.Module.Contracts.Services.Easily

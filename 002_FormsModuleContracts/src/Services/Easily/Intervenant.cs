@@ -1,5 +1,4 @@
 using System;
-using EasilyNET.Data;
 
 // ReSharper disable once CheckNamespace
 

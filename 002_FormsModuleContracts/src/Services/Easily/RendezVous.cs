@@ -2,7 +2,6 @@ namespace Forms.Module.Contracts.Services.Easily
 {
     using System;
     using System.Collections.Generic;
-    using Noyau.Data;
 
     /// <summary>
     /// Appointment. Date is nullable, while DateFin and ConvocationDate are not and default to

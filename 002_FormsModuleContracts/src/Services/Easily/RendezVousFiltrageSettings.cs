@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Noyau.Data;
 
 namespace Forms.Module.Contracts.Services.Easily
 {

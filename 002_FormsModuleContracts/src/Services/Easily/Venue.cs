@@ -1,5 +1,4 @@
 using System;
-using Easily.Forms.Toolbox;
 
 // ReSharper disable once CheckNamespace
 

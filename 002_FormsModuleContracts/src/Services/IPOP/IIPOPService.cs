@@ -1,5 +1,3 @@
-using easily.Noyau.Data;
-using Forms.Module.Contracts.Services.IPOP.Models;
 using System;
 using System.Collections.Generic;
 

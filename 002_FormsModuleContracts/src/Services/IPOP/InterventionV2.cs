@@ -115,7 +115,7 @@ namespace Forms.Module.Contracts.Services.IPOP
 
         public string RealisationUfCode { get; set; }
 
-        public Forms.Module.Contracts.Services.IPOP.InterventionStatut Statut { get; set; }
+        public global::Forms.Module.Contracts.Services.IPOP.InterventionStatut Statut { get; set; }
 
         public String PatientNomPrenomIpop { get; set; }
 

@@ -1,4 +1,3 @@
-using Forms.Module.Contracts.Services.Livret.Models;
 using System;
 using System.Collections.Generic;
 

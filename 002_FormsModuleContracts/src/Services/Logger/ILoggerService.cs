@@ -1,4 +1,3 @@
-using Forms.Module.Contracts.Services.Logger.Models;
 
 namespace Forms.Module.Contracts.Services.Logger
 {

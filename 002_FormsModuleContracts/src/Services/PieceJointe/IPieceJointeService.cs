@@ -1,4 +1,3 @@
-using easily.Noyau.Data;
 using System;
 using System.Collections.Generic;
 
@@ -9,15 +8,15 @@ namespace Forms.Module.Contracts.Services.PieceJointe
     /// </summary>
     public interface IPieceJointeService : IService
     {
-        Guid Ajouter(PieceJointe.Models.PieceJointe pj, Int32 patientId, String codeCentreResponsabilite, Int32 intervenantId);
+        Guid Ajouter(PieceJointe pj, Int32 patientId, String codeCentreResponsabilite, Int32 intervenantId);
 
         Boolean Supprimer(Guid id, Int32 intervenantId);
 
-        Boolean Modifier(PieceJointe.Models.PieceJointe pj, Int32 intervenantId);
+        Boolean Modifier(PieceJointe pj, Int32 intervenantId);
 
         /// <summary>
         /// loadOptions is a PieceJointeLoadOptions value, either None or Content.
         /// </summary>
-        List<Models.PieceJointe> Recuperer(Int32 patientId, Int32 intervenantId, String centreRespCode, PieceJointeLoadOptions loadOptions);
+        List<PieceJointe> Recuperer(Int32 patientId, Int32 intervenantId, String centreRespCode, PieceJointeLoadOptions loadOptions);
     }
 }

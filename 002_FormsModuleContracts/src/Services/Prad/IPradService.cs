@@ -1,5 +1,3 @@
-using easily.Noyau.Data;
-using Forms.Module.Contracts.Services.Prad.Models;
 using System.Collections.Generic;
 
 namespace Forms.Module.Contracts.Services.Prad

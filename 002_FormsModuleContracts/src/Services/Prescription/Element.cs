@@ -23,14 +23,14 @@ namespace Forms.Module.Contracts.Services.Prescription
         /// ModePrescription and Statut are enums. A numeric value that has no named member still
         /// round-trips under binary serialization.
         /// </summary>
-        public Forms.Module.Contracts.Services.Prescription.ModePrescription ModePrescription { get; set; }
+        public global::Forms.Module.Contracts.Services.Prescription.ModePrescription ModePrescription { get; set; }
         public System.Int32 VoieAdministrationId { get; set; }
         public System.Int32 FormeGaleniqueId { get; set; }
 
         /// <summary>
         /// Null and an empty list are distinct states here. Nothing in this type creates the list.
         /// </summary>
-        public System.Collections.Generic.List<Forms.Module.Contracts.Services.Prescription.Posologie> Posologies { get; set; }
+        public System.Collections.Generic.List<global::Forms.Module.Contracts.Services.Prescription.Posologie> Posologies { get; set; }
 
         /// <summary>
         /// This is computed, not stored. It has no backing field, so binary serialization never
@@ -38,7 +38,7 @@ namespace Forms.Module.Contracts.Services.Prescription
         /// </summary>
         public System.Int32 Type { get { return 1; } }
 
-        public Forms.Module.Contracts.Services.Prescription.StatutElementPrescription Statut { get; set; }
+        public global::Forms.Module.Contracts.Services.Prescription.StatutElementPrescription Statut { get; set; }
         public System.String LibelleGmv { get; set; }
         public System.String VoieAdministrationLibelle { get; set; }
         public System.String LibelleSpecialite { get; set; }

@@ -1,5 +1,3 @@
-using easily.Noyau.Data;
-using Forms.Module.Contracts.Services.Prescription.Models;
 using System.Collections.Generic;
 
 namespace Forms.Module.Contracts.Services.Prescription
@@ -13,25 +11,25 @@ namespace Forms.Module.Contracts.Services.Prescription
         /// <summary>
         /// Loads the prescription for one patient within the given venue and stay.
         /// </summary>
-        DataResult<Forms.Module.Contracts.Services.Prescription.Prescription> ChargerPrescription(int patientId, int intervenantId, int venueId, int sejourId);
+        DataResult<global::Forms.Module.Contracts.Services.Prescription.Prescription> ChargerPrescription(int patientId, int intervenantId, int venueId, int sejourId);
 
         DataResult<bool> PatientPossedePrescriptionEnCours(int patientId);
 
         DataResult<bool> VerificationDroitsIntervenant(int patientId, int intervenantId, int venueId, int sejourId);
 
-        DataResult<Forms.Module.Contracts.Services.Prescription.Prescription> Prescrire(Forms.Module.Contracts.Services.Prescription.Prescription prescription, int intervenantId, int venueId, int sejourId);
+        DataResult<global::Forms.Module.Contracts.Services.Prescription.Prescription> Prescrire(global::Forms.Module.Contracts.Services.Prescription.Prescription prescription, int intervenantId, int venueId, int sejourId);
 
-        DataResult<Forms.Module.Contracts.Services.Prescription.Prescription> ArretPrescriptionElement(int prescriptionElementId, int intervenantId, int venueId, int sejourId);
+        DataResult<global::Forms.Module.Contracts.Services.Prescription.Prescription> ArretPrescriptionElement(int prescriptionElementId, int intervenantId, int venueId, int sejourId);
 
         /// <summary>
         /// MiseAJourAld updates a single element. MiseAJourAlds takes a list of element ids with
         /// the same other parameters.
         /// </summary>
-        DataResult<Forms.Module.Contracts.Services.Prescription.Prescription> MiseAJourAld(int prescriptionElementId, int intervenantId, bool ald, int venueId, int sejourId);
+        DataResult<global::Forms.Module.Contracts.Services.Prescription.Prescription> MiseAJourAld(int prescriptionElementId, int intervenantId, bool ald, int venueId, int sejourId);
 
-        DataResult<bool> EstPrescriptionSignable(Forms.Module.Contracts.Services.Prescription.Prescription prescription, int intervenantId, int venueId, int sejourId);
+        DataResult<bool> EstPrescriptionSignable(global::Forms.Module.Contracts.Services.Prescription.Prescription prescription, int intervenantId, int venueId, int sejourId);
 
-        DataResult<Forms.Module.Contracts.Services.Prescription.Prescription> MiseAJourAlds(List<int> elementsIds, int intervenantId, bool ald, int venueId, int sejourId);
+        DataResult<global::Forms.Module.Contracts.Services.Prescription.Prescription> MiseAJourAlds(List<int> elementsIds, int intervenantId, bool ald, int venueId, int sejourId);
 
         /// <summary>
         /// Returns a nullable int directly, not a DataResult, so there is no error wrapper.

@@ -16,11 +16,11 @@ namespace Forms.Module.Contracts.Services.Prescription
         /// <summary>
         /// The list is not created here, so callers must handle null before iterating.
         /// </summary>
-        public System.Collections.Generic.List<Forms.Module.Contracts.Services.Prescription.Dose> Doses { get; set; }
+        public System.Collections.Generic.List<global::Forms.Module.Contracts.Services.Prescription.Dose> Doses { get; set; }
 
-        public Forms.Module.Contracts.Services.Prescription.Rythme Rythme { get; set; }
-        public Forms.Module.Contracts.Services.Prescription.Duree Duree { get; set; }
-        public Forms.Module.Contracts.Services.Prescription.Periodicite Periodicite { get; set; }
+        public global::Forms.Module.Contracts.Services.Prescription.Rythme Rythme { get; set; }
+        public global::Forms.Module.Contracts.Services.Prescription.Duree Duree { get; set; }
+        public global::Forms.Module.Contracts.Services.Prescription.Periodicite Periodicite { get; set; }
 
     }
 }

@@ -34,7 +34,7 @@ namespace Forms.Module.Contracts.Services.Prescription
         /// The chemotherapy validation status is nullable, while the general StatutValidation below
         /// always holds a value, its enum default when unset.
         /// </summary>
-        public Forms.Module.Contracts.Services.Prescription.StatutValidation? StatutValidationChimio { get; set; }
+        public global::Forms.Module.Contracts.Services.Prescription.StatutValidation? StatutValidationChimio { get; set; }
 
         /// <summary>
         /// Validator identifiers may be null when the prescription has not been validated on that
@@ -47,7 +47,7 @@ namespace Forms.Module.Contracts.Services.Prescription
         public DateTime? DateValidation { get; set; }
         public DateTime? DateArret { get; set; }
         public String CommentaireValidation { get; set; }
-        public Forms.Module.Contracts.Services.Prescription.StatutValidation StatutValidation { get; set; }
+        public global::Forms.Module.Contracts.Services.Prescription.StatutValidation StatutValidation { get; set; }
 
         /// <summary>
         /// A non-nullable DateTime. When unset it is DateTime.MinValue, not null.

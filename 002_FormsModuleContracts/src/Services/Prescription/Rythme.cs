@@ -14,7 +14,7 @@ namespace Forms.Module.Contracts.Services.Prescription
       Rythme
     {
         public System.Int32 Id { get; set; }
-        public Forms.Module.Contracts.Services.Prescription.RythmeType TypeRythme { get; set; }
+        public global::Forms.Module.Contracts.Services.Prescription.RythmeType TypeRythme { get; set; }
         /// <summary>
         /// The list holds identifiers of times of day, not MomentJournee objects. Null and empty
         /// are not told apart here.

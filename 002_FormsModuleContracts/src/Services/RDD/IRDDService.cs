@@ -1,6 +1,4 @@
-using easily.Noyau.Data;
 using Forms.Module.Contracts.Services.Easily;
-using Forms.Module.Contracts.Services.RDD.Models;
 
 namespace Forms.Module.Contracts.Services.RDD
 {

@@ -1,4 +1,3 @@
-using Forms.Module.Contracts.Services.Storage.Models;
 using System;
 
 namespace Forms.Module.Contracts.Services.Storage

@@ -1,4 +1,3 @@
-using Forms.Module.Contracts.Services.Tempete.Models;
 using System.Collections.Generic;
 
 namespace Forms.Module.Contracts.Services.Tempete

@@ -1,4 +1,3 @@
-using Forms.Module.Contracts.Services.TraitementFlux.Models;
 
 namespace Forms.Module.Contracts.Services.TraitementFlux
 {

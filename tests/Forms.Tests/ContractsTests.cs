@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Xml;
+using Forms.Module.Contracts;
+using Xunit;
+
+namespace Forms.Tests
+{
+    public class ContractsTests
+    {
+        [Fact]
+        public void DataNodesParseAndPrintNestedObjectsAndArrays()
+        {
+            var node = (ObjectNode)DataNode.FromJSON(" { \"a\" : [1, -2.5, \"x\\\"y\", true, null, { \"b\": false }], \"c\": {} } ");
+
+            var array = node.GetArray("a");
+            Assert.Equal(6, array.Count);
+            Assert.Equal(-2.5m, ((NumberNode)array[1]).Value);
+            Assert.Equal("x\"y", ((StringNode)array[2]).Value);
+            Assert.IsType<NullNode>(array[4]);
+            Assert.Equal(false, ((ObjectNode)array[5]).GetBool("b"));
+            Assert.Equal("{\"a\":[1,-2.5,\"x\\\"y\",true,null,{\"b\":false}],\"c\":{}}", node.ToJSON());
+        }
+
+        [Fact]
+        public void DataNodesGiveNullOnMalformedInput()
+        {
+            Assert.Null(DataNode.FromJSON("{\"a\": [1, 2"));
+            Assert.Null(DataNode.FromJSON("{\"a\" 1}"));
+        }
+
+        [Fact]
+        public void ConventionWritesAndReadsValuesAndNulls()
+        {
+            var builder = new StringBuilder();
+            using (var writer = XmlWriter.Create(builder))
+            {
+                writer.WriteStartElement("root");
+                Convention.WriteString(writer, "s", "été <1>");
+                Convention.WriteString(writer, "n", null);
+                Convention.WriteString(writer, "e", "");
+                Convention.WriteNullableInteger(writer, "i", 42);
+                Convention.WriteNullableDateTime(writer, "d", new DateTime(2019, 3, 15, 10, 20, 30));
+                Convention.WriteNullableDateTime(writer, "dn", null);
+                writer.WriteEndElement();
+            }
+            var document = new XmlDocument();
+            document.LoadXml(builder.ToString());
+            Func<string, XmlElement> element = name => (XmlElement)document.DocumentElement.SelectSingleNode(name);
+
+            Assert.Equal("été <1>", Convention.ReadString(element("s")));
+            Assert.Null(Convention.ReadString(element("n")));
+            Assert.Equal("", Convention.ReadString(element("e")));
+            Assert.Equal(42, Convention.ReadNullableInteger(element("i")));
+            Assert.Null(Convention.ReadNullableInteger(element("n")));
+            Assert.Equal(new DateTime(2019, 3, 15, 10, 20, 30), Convention.ReadNullableDateTime(element("d")));
+            Assert.Null(Convention.ReadNullableDateTime(element("dn")));
+        }
+
+        [Fact]
+        public void ModuleManifestRoundTrips()
+        {
+            var manifest = new ModuleManifest
+            {
+                Id = Guid.NewGuid(),
+                Name = "Module",
+                Version = "1.2.3",
+                ContractsVersion = "4.5",
+                CreationDate = new DateTime(2020, 1, 2),
+                ClassName = "Forms.Modules.Test.Module",
+                AssemblyName = "Forms.Modules.Test",
+            };
+
+            var read = ModuleManifest.FromXml(ModuleManifest.ToXml(manifest));
+
+            Assert.Equal(manifest.Id, read.Id);
+            Assert.Equal(manifest.Name, read.Name);
+            Assert.Equal(manifest.Version, read.Version);
+            Assert.Equal(manifest.CreationDate, read.CreationDate);
+            Assert.Equal(manifest.ClassName, read.ClassName);
+            Assert.Equal(manifest.AssemblyName, read.AssemblyName);
+        }
+    }
+}
