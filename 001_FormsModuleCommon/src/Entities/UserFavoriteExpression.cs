@@ -1,0 +1,84 @@
+using Forms.Module.Common.Model;
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace Forms.Module.Common.Entities
+{
+    /// <summary>
+    /// Favourite of the current user, taken from context data; null when none is set.
+    /// </summary>
+    public sealed class UserFavoriteExpression : ContextExpression
+    {
+        public override object Evaluate(EditionContext context, ModelEditorBase model)
+        {
+            // Null when the context has no ContextData.
+            return context.ContextData?.UserFavorite;
+        }
+
+        public override void GetAngularExpression(StringBuilder builder)
+        {
+            // On the client the value is read from context.UserFavorite, which must be supplied to the
+            // script.
+            builder.Append("context.UserFavorite");
+        }
+
+        public override ExpressionType Type
+        {
+            get
+            {
+                // Typed Integer, so it compares with other integer expressions.
+                return ExpressionType.Integer;
+            }
+        }
+
+        internal UserFavoriteExpression(Dictionary<Guid, Entity> entities, Guid id)
+            : base(entities, id)
+        {
+        }
+
+        #region Outils de lecture/écriture
+
+        internal override void SetParent(Entity parent)
+        {
+            base.SetParent(parent);
+        }
+
+        internal override void ReadData(Dictionary<Guid, Entity> entities, System.Xml.XmlElement element)
+        {
+            base.ReadData(entities, element);
+        }
+
+        #endregion
+
+        public override void Accept(IEntityVisitor visitor)
+        {
+            visitor.Visit(this);
+        }
+
+        public override T Accept<T>(IEntitySwitch<T> s)
+        {
+            return s.Get(this);
+        }
+
+        public override void Accept(IContextExpressionVisitor visitor)
+        {
+            visitor.Visit(this);
+        }
+
+        public override void Accept(IExpressionVisitor visitor)
+        {
+            visitor.Visit(this);
+        }
+
+        public override T Accept<T>(IContextExpressionSwitch<T> s)
+        {
+            return s.Get(this);
+        }
+
+        public override T Accept<T>(IExpressionSwitch<T> s)
+        {
+            return s.Get(this);
+        }
+    }
+}
