@@ -216,6 +216,14 @@ namespace Forms.Module.Common.Entities
             return defaultValue;
         }
 
+        /// <summary>
+        /// Same as the static form, with this entity as the parent.
+        /// </summary>
+        protected bool ReadBool(Dictionary<Guid, Entity> entities, XmlElement element, string name, bool defaultValue)
+        {
+            return ReadBool(this, entities, element, name, defaultValue);
+        }
+
         public static byte[] ReadByteArray(Entity parent, Dictionary<Guid, Entity> entities, XmlElement element, string name, byte[] defaultValue)
         {
             XmlElement node = element.SelectSingleNode(name) as XmlElement;
@@ -371,7 +379,7 @@ namespace Forms.Module.Common.Entities
             return defaultValue;
         }
 
-        public static int? ReadNullableInt(Entity parent, Dictionary<Guid, Entity> entities, XmlElement element, string name, int? defaultValue)
+        public static int? ReadNullableInt(Entity parent, Dictionary<Guid, Entity> entities, XmlElement element, string name, int? defaultValue = null)
         {
             XmlElement node = element.SelectSingleNode(name) as XmlElement;
 
@@ -409,6 +417,14 @@ namespace Forms.Module.Common.Entities
             }
 
             return defaultValue;
+        }
+
+        /// <summary>
+        /// Same as the static form, with this entity as the parent.
+        /// </summary>
+        protected T ReadEnum<T>(Dictionary<Guid, Entity> entities, XmlElement element, string name, T defaultValue) where T : struct
+        {
+            return ReadEnum<T>(this, entities, element, name, defaultValue);
         }
 
         public static T ReadEntity<T>(Dictionary<Guid, Entity> entities, XmlElement entity) where T : Entity
@@ -458,7 +474,7 @@ namespace Forms.Module.Common.Entities
             }
         }
 
-        public static T ReadEntity<T>(Entity parent, Dictionary<Guid, Entity> entities, XmlElement element, string name, T defaultValue) where T : Entity
+        public static T ReadEntity<T>(Entity parent, Dictionary<Guid, Entity> entities, XmlElement element, string name, T defaultValue = null) where T : Entity
         {
             XmlElement node = element.SelectSingleNode(name) as XmlElement;
 
@@ -472,6 +488,14 @@ namespace Forms.Module.Common.Entities
             }
 
             return defaultValue;
+        }
+
+        /// <summary>
+        /// Same as the static form, with this entity as the parent.
+        /// </summary>
+        protected T ReadEntity<T>(Dictionary<Guid, Entity> entities, XmlElement element, string name, T defaultValue) where T : Entity
+        {
+            return ReadEntity<T>(this, entities, element, name, defaultValue);
         }
 
         public static T[] ReadEntities<T>(Entity parent, Dictionary<Guid, Entity> entities, XmlElement element, string name, T[] defaultValue) where T : Entity
