@@ -1,5 +1,3 @@
-using Forms.Designer.Modele;
-using Forms.Modules.Forms.Modele.Services;
 using Forms.Module.Contracts.Services.BNA;
 
 namespace Forms.Module.Common.API

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Forms.Designer.Modele;
-using Forms.Modules.Forms.Modele.Services;
 using Forms.Module.Contracts.Services.CapMaternite;
 
 namespace Forms.Module.Common.API

@@ -1,6 +1,4 @@
 using System.Linq;
-using Forms.Designer.Modele;
-using Forms.Modules.Forms.Modele.Services;
 using Forms.Module.Contracts.Services.CapMedecin;
 using Forms.Utilities.Services;
 using System.Collections.Generic;

@@ -11,7 +11,6 @@ namespace Forms.Module.Common.Entities {
 	using PrintingPile = Forms.Printing.Pile;
 	using PrintingBorder = Forms.Printing.Border;
 	using PrintingRectangle = Forms.Printing.Rectangle;
-	using PrintingCross = Forms.Printing.Cross;
 	using PrintingBox = Forms.Printing.Box;
 	using PrintingImage = Forms.Printing.Image;
 

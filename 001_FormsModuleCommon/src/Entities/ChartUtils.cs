@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Forms.Printing;
 using Forms.Module.Contracts;
-using Forms.Module.Common.Accessors;
 using Forms.Module.Common.Model;
 using System.Globalization;
 

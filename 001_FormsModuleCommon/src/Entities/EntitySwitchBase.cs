@@ -1,5 +1,3 @@
-using Forms.Module.Contracts.Common.Entities;
-using Forms.Module.Contracts.Common.Services;
 
 namespace Forms.Module.Common.Entities
 {

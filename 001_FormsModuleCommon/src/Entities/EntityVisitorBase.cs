@@ -1,9 +1,3 @@
-using Forms.Module.Common.Entities.Elements;
-using Forms.Module.Common.Entities.Events;
-using Forms.Module.Common.Entities.Functions;
-using Forms.Module.Common.Entities.InsertReferences;
-using Forms.Module.Common.Entities.MultipleInsertOperations;
-using Forms.Module.Common.Entities.ValueSources;
 using System.Drawing;
 
 namespace Forms.Module.Common.Entities

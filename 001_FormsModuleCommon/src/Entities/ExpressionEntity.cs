@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using System.Xml;
-using Forms.Metadata;
 
 namespace Forms.Module.Common.Entities
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Forms.Printing;
 using Forms.Module.Contracts;
-using Forms.Module.Common.Accessors;
-using Forms.Module.Common.Serialization;
 using System.Xml;
 
 namespace Forms.Module.Common.Entities

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Forms.Printing;
-using Forms.Module.Common.Printing;
 using Forms.Module.Common.Model;
 using System.Xml;
 

@@ -1,5 +1,4 @@
 using System.Xml;
-using ElementFactory = Forms.Module.Common.Core.ElementFactory;
 using System;
 using System.Collections.Generic;
 using Forms.Module.Common.Model;

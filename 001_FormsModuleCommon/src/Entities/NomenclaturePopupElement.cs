@@ -3,7 +3,6 @@ using Forms.Printing;
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using ElementFactory = Forms.Module.Common.Core.ElementFactory;
 
 
 namespace Forms.Module.Common.Entities

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using Forms.Module.Contracts;
-using Forms.Printing.Contracts;
 
 namespace Forms.Module.Common.Entities
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Reflection;
 using Forms.Module.Contracts;
-using Forms.Module.Common.Accessors;
 using Forms.Module.Common.Entities;
 using Forms.Module.Common.Model;
 using Forms.Printing;

@@ -1,6 +1,5 @@
 using System.Reflection;
 using Forms.Module.Contracts;
-using Forms.Module.Common.Accessors;
 using Forms.Module.Common.Entities;
 using Forms.Module.Common.Model;
 using Forms.Printing;

@@ -1,4 +1,3 @@
-using Forms.Module.Common.Accessors;
 using System;
 using System.Collections.Generic;
 using System.Linq;

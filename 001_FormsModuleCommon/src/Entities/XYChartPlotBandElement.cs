@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Forms.Modules.Forms.Modele.Services;
 using Forms.Utilities.Services;
 
 namespace Forms.Module.Common.Entities

@@ -1,5 +1,4 @@
 using System;
-using Forms.Module.Common.Internal.Template.Letter;
 using Forms.Module.Common.Query;
 using Forms.Module.Contracts;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using Forms.Module.Common.Entities;
-using Forms.Module.Common.FormsDesign.Actions;
 using Forms.Module.Common.Localized;
 using Forms.Module.Common.Model;
 using Forms.Module.Common.Nomenclature;

@@ -1,6 +1,5 @@
 using Forms.Module.Contracts;
 using Forms.Module.Contracts.Query;
-using Galrovan.Utils;
 
 namespace Forms.Module.Common.Query
 {

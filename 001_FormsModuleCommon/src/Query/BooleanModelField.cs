@@ -1,7 +1,6 @@
 using System;
 using Forms.Module.Contracts;
 using Forms.Module.Contracts.Query;
-using Galrovan.Utils;
 
 namespace Forms.Module.Common.Query
 {

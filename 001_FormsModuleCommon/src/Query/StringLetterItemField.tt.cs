@@ -5,11 +5,9 @@ using System.Linq;
 using System.Xml;
 using DataNode = Forms.Module.Contracts.DataNode;
 using DataNodeExtensions = Forms.Module.Contracts.DataNodeExtensions;
-using DateTimeNode = Forms.Module.Contracts.DateTimeNode;
 using IModelField = Forms.Module.Contracts.IModelField;
 using IModel = Forms.Module.Contracts.IModel;
 using IModule = Forms.Module.Contracts.IModule;
-using NomenclatureReference = Forms.Module.Contracts.NomenclatureReference;
 using ObjectNode = Forms.Module.Contracts.ObjectNode;
 using XmlNode = System.Xml.XmlNode;
 
