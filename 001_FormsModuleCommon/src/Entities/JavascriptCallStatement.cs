@@ -29,7 +29,7 @@ namespace Forms.Module.Common.Entities
 
 
         #region auto-generated region (GetJavascript)
-public override void GetJavascript(Forms.Module.Common.Entities.EditionContext context, Forms.Module.Common.Entities.JavascriptBuilder builder)
+public override void GetJavascript(EditionContext context, JavascriptBuilder builder)
 
 	{
 		builder.AppendLine(this.Code);

@@ -40,14 +40,14 @@ public override void RegisterContext(RegistrationContext registrationContext)
         #endregion
 
         #region auto-generated region (GetJavascript)
-        public override void GetJavascript(Forms.Module.Common.Entities.EditionContext context, Forms.Module.Common.Entities.JavascriptBuilder jb)
+        public override void GetJavascript(EditionContext context, JavascriptBuilder jb)
         {
             this.GetJavascriptBody(context, jb);
         }
         #endregion
 
         #region auto-generated region (GetJavascriptFunctionDeclarations)
-        public override void GetJavascriptBody(Forms.Module.Common.Entities.EditionContext context, Forms.Module.Common.Entities.JavascriptBuilder jb)
+        public override void GetJavascriptBody(EditionContext context, JavascriptBuilder jb)
         {
             jb.Append("scope.$on(\"onExecuted_");
             jb.Append(Action.GetGuid().ToString().ToUpper());

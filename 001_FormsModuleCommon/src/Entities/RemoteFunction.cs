@@ -34,7 +34,7 @@ namespace Forms.Module.Common.Entities
         #endregion
 
         #region auto-generated region (GetJavascriptFunctionDeclarations)
-        public override void GetJavascriptBody(Forms.Module.Common.Entities.EditionContext context, Forms.Module.Common.Entities.JavascriptBuilder jb)
+        public override void GetJavascriptBody(EditionContext context, JavascriptBuilder jb)
         {
 	jb.AppendLine("var prefix = '';");
 	var inserter = this.GetAncestor<Forms.Module.Common.Entities.Insert>();

@@ -29,7 +29,7 @@ namespace Forms.Module.Common.Entities
 
 
         #region auto-generated region (GetJavascript)
-        public abstract void GetJavascript(Forms.Module.Common.Entities.EditionContext context, Forms.Module.Common.Entities.JavascriptBuilder builder);
+        public abstract void GetJavascript(EditionContext context, JavascriptBuilder builder);
         #endregion
 
         #region auto-generated region (Accepts)
