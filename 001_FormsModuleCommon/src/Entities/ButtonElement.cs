@@ -368,7 +368,7 @@ namespace Forms.Module.Common.Entities
         /// <summary>
         /// Permet de générer un Element dans un PDF.
         /// </summary>
-        protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Model.ModelEditorBase model, int availableWidth)
+        protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Common.Model.ModelEditorBase model, int availableWidth)
         {
             // Prints only the caption, and only when ShowAtPrinting is set. The dynamic caption is
             // evaluated against the model and takes precedence over the static French label.

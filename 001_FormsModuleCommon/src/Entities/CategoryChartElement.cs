@@ -69,7 +69,7 @@ namespace Forms.Module.Common.Entities
         /// </summary>
         private class _Category
         {
-            public Model.ModelFieldEditorBase Editor { get; protected set; }
+            public Common.Model.ModelFieldEditorBase Editor { get; protected set; }
             public string Label { get; protected set; }
             public double From { get; set; }
             public double To { get; set; }
@@ -85,7 +85,7 @@ namespace Forms.Module.Common.Entities
             {
             }
 
-            public _Category(Model.ModelFieldEditorBase editor)
+            public _Category(Common.Model.ModelFieldEditorBase editor)
             {
                 Editor = editor;
                 Label = ChartUtils.GetLabel(editor);
@@ -152,7 +152,7 @@ namespace Forms.Module.Common.Entities
 
             public _DateCategory(IDateModelFieldEditor editor, ChartUtils.CategoryDateStep step)
             {
-                Editor = (Model.ModelFieldEditorBase)editor;
+                Editor = (Common.Model.ModelFieldEditorBase)editor;
                 m_value = editor.Value;
                 Label = ChartUtils.GetLabel(m_value, step);
             }
@@ -315,7 +315,7 @@ namespace Forms.Module.Common.Entities
             }
         }
 
-        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Model.ModelEditorBase model, int availableWidth)
+        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Common.Model.ModelEditorBase model, int availableWidth)
         {
             var valueSource = Value as ModelValueSource;
             if (valueSource != null && valueSource.Field is MultipleInsertModelField)

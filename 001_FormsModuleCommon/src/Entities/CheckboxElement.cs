@@ -191,7 +191,7 @@ namespace Forms.Module.Common.Entities
 		/// Prints the box icon followed by the label, using the value currently held by the model
 		/// editor. It returns null when the value is not bound to a model field.
 		/// </summary>
-		protected override Printing.Element InternalGeneratePdf( EditionContext editionContext , PrintingContext printingContext , Model.ModelEditorBase model , int availableWidth )
+		protected override Printing.Element InternalGeneratePdf( EditionContext editionContext , PrintingContext printingContext , Common.Model.ModelEditorBase model , int availableWidth )
 		{
 			if ( Value is ModelValueSource )
 			{

@@ -119,7 +119,7 @@ namespace Forms.Module.Common.Entities
         /// Prints the selected item's title in an input-styled label. An empty selection prints an
         /// empty label, and an unbound value prints nothing.
         /// </summary>
-        protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Model.ModelEditorBase model, int availableWidth)
+        protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Common.Model.ModelEditorBase model, int availableWidth)
         {
             if (Value is ModelValueSource)
             {

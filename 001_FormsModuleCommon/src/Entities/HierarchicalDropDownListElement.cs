@@ -102,7 +102,7 @@ namespace Forms.Module.Common.Entities
 		/// Prints only the title of the selected item, whatever its nomenclature type; practician
 		/// formatting is not applied.
 		/// </summary>
-		protected override Printing.Element InternalGeneratePdf( EditionContext editionContext , PrintingContext printingContext , Model.ModelEditorBase model , int availableWidth )
+		protected override Printing.Element InternalGeneratePdf( EditionContext editionContext , PrintingContext printingContext , Common.Model.ModelEditorBase model , int availableWidth )
         {
 			if ( Value is ModelValueSource )
 			{

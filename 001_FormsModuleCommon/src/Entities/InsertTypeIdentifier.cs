@@ -9,7 +9,7 @@ namespace Forms.Module.Common.Entities
     /// </summary>
     public sealed class InsertTypeIdentifier : Identifier
     {
-        public override object Evaluate(EditionContext context, Model.ModelEditorBase model)
+        public override object Evaluate(EditionContext context, Common.Model.ModelEditorBase model)
         {
             // Evaluating it always throws, so it must be consumed by its parent first.
             throw new NotSupportedException();

@@ -443,7 +443,7 @@ namespace Forms.Module.Common.Entities
         protected override Element InternalGeneratePdf(
             EditionContext editionContext,
             PrintingContext printingContext,
-            Model.ModelEditorBase model,
+            Common.Model.ModelEditorBase model,
             int availableWidth)
         {
             if (Value is ModelValueSource)
@@ -452,17 +452,17 @@ namespace Forms.Module.Common.Entities
 
                 if (field != null)
                 {
-                    Model.ModelFieldEditorBase multipleInsertEditor =
+                    Common.Model.ModelFieldEditorBase multipleInsertEditor =
                         model.Fields.Where(f => f.Descriptor == field).First();
 
                     if (multipleInsertEditor is
-                        Model.MultipleInsertModelFieldEditor)
+                        Common.Model.MultipleInsertModelFieldEditor)
                     {
                         List<Element> children =
                             new List<Element>();
 
-                        foreach (Model.ModelEditorBase item in
-                            ((Model.MultipleInsertModelFieldEditor)multipleInsertEditor).InternalItems)
+                        foreach (Common.Model.ModelEditorBase item in
+                            ((Common.Model.MultipleInsertModelFieldEditor)multipleInsertEditor).InternalItems)
                         {
                             Insert insert = (Insert)item.Descriptor.Parent;
 

@@ -5,7 +5,6 @@ namespace Forms.Module.Common.Entities
 	using System.Collections.Generic;
 	using System.Linq;
 	using Printing = Forms.Printing;
-	using Model = Forms.Module.Common.Model;
 	using Services = Forms.Module.Contracts.Services;
 
 	/// <summary>
@@ -133,7 +132,7 @@ namespace Forms.Module.Common.Entities
 		/// Prints the text as one run per line, separated by explicit line breaks inside a bordered
 		/// block.
 		/// </summary>
-		protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Model.ModelEditorBase model, int availableWidth)
+		protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Common.Model.ModelEditorBase model, int availableWidth)
 		{
 			if (this.Value is ModelValueSource)
 			{
@@ -144,13 +143,13 @@ namespace Forms.Module.Common.Entities
 					var fieldEditor = model.Fields.Where(f => f.Descriptor == field).First();
 
 					var content = "";
-					if (fieldEditor is Model.StringModelFieldEditor)
+					if (fieldEditor is Common.Model.StringModelFieldEditor)
 					{
-						content = ((Model.StringModelFieldEditor)fieldEditor).Value;
+						content = ((Common.Model.StringModelFieldEditor)fieldEditor).Value;
 					}
-					else if (fieldEditor is Model.ComputedStringModelFieldEditor)
+					else if (fieldEditor is Common.Model.ComputedStringModelFieldEditor)
 					{
-						content = ((Model.ComputedStringModelFieldEditor)fieldEditor).Value;
+						content = ((Common.Model.ComputedStringModelFieldEditor)fieldEditor).Value;
 					}
 
 					if (content == null)

@@ -9,7 +9,7 @@ namespace Forms.Module.Common.Entities
     /// </summary>
     public sealed class NomenclatureTitleIdentifier : Identifier
     {
-        public override object Evaluate(EditionContext context, Model.ModelEditorBase model)
+        public override object Evaluate(EditionContext context, Common.Model.ModelEditorBase model)
         {
             // Evaluation is unsupported; callers must handle this node before evaluating.
             throw new NotSupportedException();

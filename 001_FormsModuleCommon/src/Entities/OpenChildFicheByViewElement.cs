@@ -142,7 +142,7 @@ namespace Forms.Module.Common.Entities
         /// <summary>
         /// Non implémenté
         /// </summary>
-        protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Model.ModelEditorBase model, int availableWidth)
+        protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Common.Model.ModelEditorBase model, int availableWidth)
         {
             return null;
         }

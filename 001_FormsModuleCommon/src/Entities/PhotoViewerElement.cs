@@ -8,7 +8,6 @@ namespace Forms.Module.Common.Entities
 	using System.Drawing;
 	using System.Drawing.Imaging;
 	using Printing = Forms.Printing;
-	using Model = Forms.Module.Common.Model;
 	using Services = Forms.Module.Contracts.Services;
 
 	/// <summary>
@@ -54,7 +53,7 @@ namespace Forms.Module.Common.Entities
 			writer.WriteEndElement();
 		}
 
-		protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Model.ModelEditorBase model, int availableWidth)
+		protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Common.Model.ModelEditorBase model, int availableWidth)
 		{
 			// Visibility defaults to true. A null condition, an evaluation error or a failed
 			// boolean conversion all leave the photo printed.
@@ -81,25 +80,25 @@ namespace Forms.Module.Common.Entities
 						byte[] bytes = null;
 						// First throws if no editor in the model matches this field.
 						var fieldEditor = model.Fields.Where(f => f.Descriptor == field).First();
-						if (fieldEditor is Model.IntegerReferenceModelFieldEditor)
+						if (fieldEditor is Common.Model.IntegerReferenceModelFieldEditor)
 						{
-							if (((Model.IntegerReferenceModelFieldEditor)fieldEditor).Value.HasValue)
+							if (((Common.Model.IntegerReferenceModelFieldEditor)fieldEditor).Value.HasValue)
 							{
 								// The image is requested by site, reference value and user from
 								// the service obtained through the context.
-								bytes = editionContext.GetService<Services.CapMedecin.ICapMedecinService>().GetImage64FromPhoto(editionContext.ContextData.SiteCode, ((Model.IntegerReferenceModelFieldEditor)fieldEditor).Value.Value, editionContext.ContextData.UserId, false);
+								bytes = editionContext.GetService<Services.CapMedecin.ICapMedecinService>().GetImage64FromPhoto(editionContext.ContextData.SiteCode, ((Common.Model.IntegerReferenceModelFieldEditor)fieldEditor).Value.Value, editionContext.ContextData.UserId, false);
 							}
 						}
-						else if (fieldEditor is Model.FileModelFieldEditor)
+						else if (fieldEditor is Common.Model.FileModelFieldEditor)
 						{
-							if (((Model.FileModelFieldEditor)fieldEditor).Value.HasValue)
+							if (((Common.Model.FileModelFieldEditor)fieldEditor).Value.HasValue)
 							{
 								var storageService = editionContext.GetService<Services.Storage.IStorageService>();
 								// A missing storage service leaves the bytes null, so the element
 								// prints nothing rather than failing.
 								if (storageService != null)
 								{
-									bytes = storageService.GetBytes(((Model.FileModelFieldEditor)fieldEditor).Value.Value);
+									bytes = storageService.GetBytes(((Common.Model.FileModelFieldEditor)fieldEditor).Value.Value);
 								}
 							}
 						}

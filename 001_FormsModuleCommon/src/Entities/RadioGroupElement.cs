@@ -194,7 +194,7 @@ namespace Forms.Module.Common.Entities
                     string caption = "";
                     if (fieldEditor is Forms.Module.Common.Model.NomenclatureModelFieldEditor)
                     {
-                        Nomenclature.NomenclatureItemBase itemValue =
+                        Common.Nomenclature.NomenclatureItemBase itemValue =
                         ((Forms.Module.Common.Model.NomenclatureModelFieldEditor)fieldEditor).Value;
                         if (itemValue != null)
                         {

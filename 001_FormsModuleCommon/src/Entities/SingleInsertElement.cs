@@ -79,7 +79,7 @@ namespace Forms.Module.Common.Entities
             }
         }
 
-        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Model.ModelEditorBase model, int availableWidth)
+        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Common.Model.ModelEditorBase model, int availableWidth)
         {
             var mvs = Value as ModelValueSource;
             if (mvs != null)

@@ -5,7 +5,6 @@ namespace Forms.Module.Common.Entities
 	using System.Collections.Generic;
 	using System.Linq;
 	using Printing = Forms.Printing;
-	using Model = Forms.Module.Common.Model;
 	using Services = Forms.Module.Contracts.Services;
 
 	/// <summary>
@@ -193,7 +192,7 @@ namespace Forms.Module.Common.Entities
 		/// Prints the current field value as bordered text. It returns null when the element is not
 		/// model-bound or the field is null.
 		/// </summary>
-		protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Model.ModelEditorBase model, int availableWidth)
+		protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Common.Model.ModelEditorBase model, int availableWidth)
 		{
 			if (this.Value is ModelValueSource)
 			{
@@ -209,10 +208,10 @@ namespace Forms.Module.Common.Entities
 					// Numeric editors with no value, and unmatched editor types, print as an empty
 					// box rather than being skipped.
 					var content = "";
-					if (fieldEditor is Model.RealModelFieldEditor)
+					if (fieldEditor is Common.Model.RealModelFieldEditor)
 					{
 						textAlign = Printing.TextAlignment.Right;
-						var value = ((Model.RealModelFieldEditor)fieldEditor).Value;
+						var value = ((Common.Model.RealModelFieldEditor)fieldEditor).Value;
 						if (value.HasValue)
 						{
 							// Formatted with the current culture and without the field's
@@ -221,40 +220,40 @@ namespace Forms.Module.Common.Entities
 							content = value.Value.ToString();
 						}
 					}
-					else if (fieldEditor is Model.ComputedRealModelFieldEditor)
+					else if (fieldEditor is Common.Model.ComputedRealModelFieldEditor)
 					{
 						textAlign = Printing.TextAlignment.Right;
-						var value = ((Model.ComputedRealModelFieldEditor)fieldEditor).Value;
+						var value = ((Common.Model.ComputedRealModelFieldEditor)fieldEditor).Value;
 						if (value.HasValue)
 						{
 							content = value.Value.ToString();
 						}
 					}
-					else if (fieldEditor is Model.IntegerModelFieldEditor)
+					else if (fieldEditor is Common.Model.IntegerModelFieldEditor)
 					{
 						textAlign = Printing.TextAlignment.Right;
-						var value = ((Model.IntegerModelFieldEditor)fieldEditor).Value;
+						var value = ((Common.Model.IntegerModelFieldEditor)fieldEditor).Value;
 						if (value.HasValue)
 						{
 							content = value.Value.ToString();
 						}
 					}
-					else if (fieldEditor is Model.ComputedIntegerModelFieldEditor)
+					else if (fieldEditor is Common.Model.ComputedIntegerModelFieldEditor)
 					{
 						textAlign = Printing.TextAlignment.Right;
-						var value = ((Model.ComputedIntegerModelFieldEditor)fieldEditor).Value;
+						var value = ((Common.Model.ComputedIntegerModelFieldEditor)fieldEditor).Value;
 						if (value.HasValue)
 						{
 							content = value.Value.ToString();
 						}
 					}
-					else if (fieldEditor is Model.StringModelFieldEditor)
+					else if (fieldEditor is Common.Model.StringModelFieldEditor)
 					{
-						content = ((Model.StringModelFieldEditor)fieldEditor).Value;
+						content = ((Common.Model.StringModelFieldEditor)fieldEditor).Value;
 					}
-					else if (fieldEditor is Model.ComputedStringModelFieldEditor)
+					else if (fieldEditor is Common.Model.ComputedStringModelFieldEditor)
 					{
-						content = ((Model.ComputedStringModelFieldEditor)fieldEditor).Value;
+						content = ((Common.Model.ComputedStringModelFieldEditor)fieldEditor).Value;
 					}
 
 					var font = printingContext.NormalFont;

@@ -169,7 +169,7 @@ namespace Forms.Module.Common.Entities
         /// <summary>
         /// Permet de générer un Element dans un PDF.
         /// </summary>
-        protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Model.ModelEditorBase model, int availableWidth)
+        protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Common.Model.ModelEditorBase model, int availableWidth)
         {
             // Prints the value as text with its range, e.g. "42 (min = 0, max = 1000)". A null
             // value prints an empty bordered box.

@@ -93,7 +93,7 @@ namespace Forms.Module.Common.Entities
         /// Tabs are printed one under another in a single column, each as a titled group. Tabs
         /// without content are dropped.
         /// </summary>
-        protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Model.ModelEditorBase model, int availableWidth)
+        protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Common.Model.ModelEditorBase model, int availableWidth)
         {
             return new Printing.Grid(new double[] { 1.0 },
                 Tabs.Where(t => t.Content != null)
