@@ -11,6 +11,8 @@ using Font = Forms.Printing.Font;
 using Color = Forms.Printing.Color;
 using Point = Forms.Printing.Point;
 using Path = Forms.Printing.Path;
+using Element = Forms.Printing.Element;
+using Document = Forms.Printing.Document;
 
 namespace Forms.Module.Common
 {

@@ -43,7 +43,7 @@ namespace Forms.Module.Common.Entities
                 set;
             }
 
-            public Color Color
+            public Forms.Printing.Color Color
             {
                 get;
                 set;
@@ -298,7 +298,7 @@ namespace Forms.Module.Common.Entities
         /// <summary>
         /// All markers are drawn in a 6 by 6 box; markers not listed here return null.
         /// </summary>
-        public static Shape CreateMarker(Color color, XYChartMarker marker)
+        public static Shape CreateMarker(Forms.Printing.Color color, XYChartMarker marker)
         {
             switch (marker)
             {

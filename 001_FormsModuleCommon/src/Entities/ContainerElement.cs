@@ -432,10 +432,10 @@ namespace Forms.Module.Common.Entities
 								// Converts the theme header size using the device DPI. For
 								// example, 16 at 96 DPI gives 12. Bold is used only for the gray
 								// styles, matching their label class.
-								textWidth = g.MeasureString(this.Title.French, new Font(Theme.FontFamily, (Theme.TextSizeHeaderGroup * 72) / g.DpiX, FontStyle.Bold)).Width;
+								textWidth = g.MeasureString(this.Title.French, new System.Drawing.Font(Theme.FontFamily, (Theme.TextSizeHeaderGroup * 72) / g.DpiX, FontStyle.Bold)).Width;
 								break;
 							default:
-								textWidth = g.MeasureString(this.Title.French, new Font(Theme.FontFamily, (Theme.TextSizeHeaderGroup * 72) / g.DpiX)).Width;
+								textWidth = g.MeasureString(this.Title.French, new System.Drawing.Font(Theme.FontFamily, (Theme.TextSizeHeaderGroup * 72) / g.DpiX)).Width;
 								break;
 						}
 

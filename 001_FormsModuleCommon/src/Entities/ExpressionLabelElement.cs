@@ -111,7 +111,7 @@ namespace Forms.Module.Common.Entities
 
         }
 
-        protected override Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
+        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
         {
             if (Text != null)
             {

@@ -266,7 +266,7 @@ namespace Forms.Module.Common.Entities
         /// Only Dark and Light backgrounds are printed. ExtraLight and any other style print with
         /// no fill, unlike in HTML.
         /// </summary>
-        private Color GetBackgroundColor(CellElement cell)
+        private Forms.Printing.Color GetBackgroundColor(CellElement cell)
         {
             switch (cell.BackgroundStyle)
             {
@@ -308,7 +308,7 @@ namespace Forms.Module.Common.Entities
         /// If any cell has a border, the grid is printed with per-cell lines. Otherwise both the
         /// line set and the line colour are null.
         /// </summary>
-        protected override Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
+        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
         {
             // This loop skips null cells, but the Select calls below do not.
             foreach (var el in m_Cells)

@@ -182,7 +182,7 @@ namespace Forms.Module.Common.Entities
         /// <summary>
         /// Returns null when there is no French text, so nothing is printed.
         /// </summary>
-        protected override Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
+        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
         {
             if (RichText != null && RichText.French != null)
             {

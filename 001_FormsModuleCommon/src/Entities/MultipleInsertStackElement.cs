@@ -440,7 +440,7 @@ namespace Forms.Module.Common.Entities
         /// First() throws if the model has no editor for the field, or if an item's insert has no
         /// entry in InsertsViews.
         /// </summary>
-        protected override Element InternalGeneratePdf(
+        protected override Forms.Printing.Element InternalGeneratePdf(
             EditionContext editionContext,
             PrintingContext printingContext,
             Common.Model.ModelEditorBase model,
@@ -458,8 +458,8 @@ namespace Forms.Module.Common.Entities
                     if (multipleInsertEditor is
                         Common.Model.MultipleInsertModelFieldEditor)
                     {
-                        List<Element> children =
-                            new List<Element>();
+                        List<Forms.Printing.Element> children =
+                            new List<Forms.Printing.Element>();
 
                         foreach (Common.Model.ModelEditorBase item in
                             ((Common.Model.MultipleInsertModelFieldEditor)multipleInsertEditor).InternalItems)
@@ -475,7 +475,7 @@ namespace Forms.Module.Common.Entities
 
                         // Every item is stacked into one column with relative width 1, all inside
                         // a single bordered margin.
-                        Element result = new Border(new Grid(new double[] { 1d }, children), Margin);
+                        Forms.Printing.Element result = new Border(new Grid(new double[] { 1d }, children), Margin);
 
                         return result;
                     }

@@ -188,7 +188,7 @@ namespace Forms.Module.Common.Entities
             }
         }
 
-        protected override Element InternalGeneratePdf(
+        protected override Forms.Printing.Element InternalGeneratePdf(
             EditionContext editionContext,
             PrintingContext printingContext,
             Common.Model.ModelEditorBase model,
@@ -206,8 +206,8 @@ namespace Forms.Module.Common.Entities
                     if (multipleInsertEditor is
                         Common.Model.MultipleInsertModelFieldEditor)
                     {
-                        List<Element> children =
-                            new List<Element>();
+                        List<Forms.Printing.Element> children =
+                            new List<Forms.Printing.Element>();
 
                         foreach (Common.Model.ModelEditorBase item in
                             ((Common.Model.MultipleInsertModelFieldEditor)multipleInsertEditor).InternalItems)
@@ -254,7 +254,7 @@ namespace Forms.Module.Common.Entities
                             }
                         }
 
-                        Element result = new Border(new Grid(new double[] { 1d }, children), Margin);
+                        Forms.Printing.Element result = new Border(new Grid(new double[] { 1d }, children), Margin);
 
                         return result;
                     }

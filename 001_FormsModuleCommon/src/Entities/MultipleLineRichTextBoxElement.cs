@@ -487,7 +487,7 @@ namespace Forms.Module.Common.Entities
         /// value gives null. ToRun then falls back to Theme.TextColor for the font colour, and the
         /// highlight stays null.
         /// </summary>
-        private Color ConvertToPrintingColor(string value)
+        private Forms.Printing.Color ConvertToPrintingColor(string value)
         {
             if (string.IsNullOrEmpty(value))
             {
@@ -508,7 +508,7 @@ namespace Forms.Module.Common.Entities
                 // gives (1, 0, 0).
                 var color = System.Drawing.Color.FromName(value);
 
-                return new Color(color.R / 255d, color.G / 255d, color.B / 255d);
+                return new Forms.Printing.Color(color.R / 255d, color.G / 255d, color.B / 255d);
             }
         }
 
@@ -518,7 +518,7 @@ namespace Forms.Module.Common.Entities
         /// parenthesis or fewer than three components throws, and the caller's style catch handles
         /// it.
         /// </summary>
-        private Color ConvertFromRGB(string value)
+        private Forms.Printing.Color ConvertFromRGB(string value)
         {
             value = value.Trim();
 
@@ -533,21 +533,21 @@ namespace Forms.Module.Common.Entities
             double g = double.Parse(param[1]) / 255d;
             double b = double.Parse(param[2]) / 255d;
 
-            return new Color(r, g, b);
+            return new Forms.Printing.Color(r, g, b);
         }
 
         /// <summary>
         /// Expects exactly six hex digits after '#'. Example: "#ff8000" gives (1, 0.502, 0). The
         /// three-digit form "#f80" makes Substring throw, and the caller's style catch handles it.
         /// </summary>
-        private Color ConvertFromHexa(string value)
+        private Forms.Printing.Color ConvertFromHexa(string value)
         {
             var hex = value.Replace("#", null);
             double r = int.Parse(hex.Substring(0, 2), System.Globalization.NumberStyles.HexNumber) / 255d;
             double g = int.Parse(hex.Substring(2, 2), System.Globalization.NumberStyles.HexNumber) / 255d;
             double b = int.Parse(hex.Substring(4, 2), System.Globalization.NumberStyles.HexNumber) / 255d;
 
-            return new Color(r, g, b);
+            return new Forms.Printing.Color(r, g, b);
         }
 
         /// <summary>
@@ -949,8 +949,8 @@ namespace Forms.Module.Common.Entities
             public bool Underline { get; set; }
             public string Text { get; set; }
             public int? Size { get; set; }
-            public Color FontColor { get; set; }
-            public Color HighlightColor { get; set; }
+            public Forms.Printing.Color FontColor { get; set; }
+            public Forms.Printing.Color HighlightColor { get; set; }
 
             /// <summary>
             /// Builds one printable run from the accumulated formatting. Bold and italic together

@@ -104,7 +104,7 @@ namespace Forms.Module.Common.Entities
         }
 
         /// <inheritdoc />
-        protected override Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
+        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
         {
             // l'élément est transparent pour le pdf (rend vide)
             return null;

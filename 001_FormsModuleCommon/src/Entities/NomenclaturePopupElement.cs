@@ -273,7 +273,7 @@ namespace Forms.Module.Common.Entities
         }
 
         /// <inheritdoc />
-        protected override Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
+        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
         {
             // Returning null leaves nothing in the PDF for this element.
             return null;

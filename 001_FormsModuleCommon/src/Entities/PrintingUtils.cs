@@ -54,7 +54,7 @@ namespace Forms.Module.Common.Entities
         /// Like the first overload, except the header and frame use the given colour instead of the
         /// warning colour.
         /// </summary>
-        public static Forms.Printing.Element CreateGroup(PrintingContext context, string title, Color groupStyle, Forms.Printing.Element content, int margin)
+        public static Forms.Printing.Element CreateGroup(PrintingContext context, string title, Forms.Printing.Color groupStyle, Forms.Printing.Element content, int margin)
         {
             if (String.IsNullOrEmpty(title))
             {
@@ -72,7 +72,7 @@ namespace Forms.Module.Common.Entities
             }
         }
 
-        public static Forms.Printing.Element CreateGroup(PrintingContext context, Forms.Printing.Element header, Color groupeStyle, Forms.Printing.Element content, int margin)
+        public static Forms.Printing.Element CreateGroup(PrintingContext context, Forms.Printing.Element header, Forms.Printing.Color groupeStyle, Forms.Printing.Element content, int margin)
         {
             var group = new Grid(new double[] { 1 }, new Forms.Printing.Element[]
                                {

@@ -43,7 +43,7 @@ namespace Forms.Module.Common.Entities
         /// the Light variants use Theme.LightTextColor instead of Theme.TextColor. A style not
         /// listed here adds no run, so its text is dropped from the PDF.
         /// </summary>
-        public Element ToPdf(PrintingContext context, bool wrap = false) {
+        public Forms.Printing.Element ToPdf(PrintingContext context, bool wrap = false) {
             List<Inline> inlines = new List<Inline>();
 
             foreach (RichTextInline inline in Inlines) {

@@ -52,7 +52,7 @@ namespace Forms.Module.Common.Entities
             writer.WriteEndElement();
         }
 
-        protected override Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
+        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
         {
             // No printed output is produced for tables.
             return null;

@@ -58,7 +58,7 @@ namespace Forms.Module.Common.Entities
             writer.WriteEndElement();
         }
 
-        protected override Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
+        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
         {
             // Returning null leaves the element out of printed output.
             return null;

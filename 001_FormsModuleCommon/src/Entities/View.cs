@@ -207,7 +207,7 @@ namespace Forms.Module.Common.Entities
         /// <param name="printingContext">The PDF printingContext</param>
         /// <param name="model">The model</param>
         /// <returns></returns>
-        public Element GeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model)
+        public Forms.Printing.Element GeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model)
         {
             return GeneratePdf(editionContext, printingContext, model, Width);
         }
@@ -220,7 +220,7 @@ namespace Forms.Module.Common.Entities
         /// <param name="model">The model</param>
         /// <param name="availableWidth">The available width for the element</param>
         /// <returns></returns>
-        public override Element GeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
+        public override Forms.Printing.Element GeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
         {
             // Returns null when the view has no content; callers must handle a null element.
             if (Content != null)
