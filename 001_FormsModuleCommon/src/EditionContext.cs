@@ -13,6 +13,11 @@ using Forms.Module.Common.Nomenclature;
 using Forms.Module.Contracts;
 using Forms.Module.Contracts.Services.Forms;
 using Forms.Printing;
+using Element = Forms.Printing.Element;
+using NomenclatureItem = Forms.Module.Contracts.NomenclatureItem;
+using NomenclatureType = Forms.Module.Common.Entities.NomenclatureType;
+using PatientContextValue = Forms.Module.Contracts.PatientContextValue;
+using PatientActivity = Forms.Module.Contracts.PatientActivity;
 
 namespace Forms.Module.Common
 {
@@ -113,7 +118,7 @@ namespace Forms.Module.Common
         /// </summary>
         public bool IsFormContext
         {
-            get { return m_view.Parent is Form; }
+            get { return m_view.Parent is Entities.Form; }
         }
 
         public bool IsNomenclatureContext
@@ -123,7 +128,7 @@ namespace Forms.Module.Common
 
         public bool IsPageContext
         {
-            get { return m_view.Parent is Page; }
+            get { return m_view.Parent is Entities.Page; }
         }
 
         /// <summary>
@@ -1368,9 +1373,9 @@ namespace Forms.Module.Common
                 }
             }
 
-            if (model.Parent is Insert)
+            if (model.Parent is Entities.Insert)
             {
-                var title = ((Insert)model.Parent).Title;
+                var title = ((Entities.Insert)model.Parent).Title;
                 if (title != null)
                 {
                     jb.AppendLine("scope.$watch(");
@@ -1385,7 +1390,7 @@ namespace Forms.Module.Common
                     jb.AppendLine(");");
                 }
 
-                var visibility = ((Insert)model.Parent).Visibility;
+                var visibility = ((Entities.Insert)model.Parent).Visibility;
                 if (visibility != null)
                 {
                     jb.AppendLine("scope.$watch(");
@@ -1925,13 +1930,13 @@ namespace Forms.Module.Common
             }
         }
 
-        private Forms.Printing.Element CreatePdfHeader(PrintingContext printingContext, Form form)
+        private Forms.Printing.Element CreatePdfHeader(PrintingContext printingContext, Entities.Form form)
         {
             var h = form.PrintingHeader;
             return CreatePdfHeader(printingContext, h);
         }
 
-        private Forms.Printing.Element CreatePdfHeader(PrintingContext printingContext, Page page)
+        private Forms.Printing.Element CreatePdfHeader(PrintingContext printingContext, Entities.Page page)
         {
             var h = page.PrintingHeader;
             return CreatePdfHeader(printingContext, h);
@@ -2070,11 +2075,11 @@ namespace Forms.Module.Common
 
                 if (this.IsFormContext)
                 {
-                    header = CreatePdfHeader(printingContext, m_view.GetAncestor<Form>());
+                    header = CreatePdfHeader(printingContext, m_view.GetAncestor<Entities.Form>());
                 }
                 else if (this.IsPageContext)
                 {
-                    header = CreatePdfHeader(printingContext, m_view.GetAncestor<Page>());
+                    header = CreatePdfHeader(printingContext, m_view.GetAncestor<Entities.Page>());
                 }
 
                 Forms.Printing.Element element = m_view.GeneratePdf(this, printingContext, m_model);
@@ -2139,11 +2144,11 @@ namespace Forms.Module.Common
                 {
                     if (this.IsFormContext)
                     {
-                        header = CreatePdfHeader(printingContext, m_view.GetAncestor<Form>());
+                        header = CreatePdfHeader(printingContext, m_view.GetAncestor<Entities.Form>());
                     }
                     else if (this.IsPageContext)
                     {
-                        header = CreatePdfHeader(printingContext, m_view.GetAncestor<Page>());
+                        header = CreatePdfHeader(printingContext, m_view.GetAncestor<Entities.Page>());
                     }
                 }
 

@@ -185,7 +185,7 @@ namespace Forms.Module.Common.Entities
                     var nomenclature = (valueSource.Field as NomenclatureModelField).Nomenclature;
                     if (nomenclature != null)
                     {
-                        writer.WriteAttributeString("fm-nomenclature-popup", Module.Contracts.Convention.FormatGuid(nomenclature.Id));
+                        writer.WriteAttributeString("fm-nomenclature-popup", Contracts.Convention.FormatGuid(nomenclature.Id));
                     }
                 }
             }

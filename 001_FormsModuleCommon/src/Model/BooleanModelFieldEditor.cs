@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Forms.Module.Common.Entities;
 using Forms.Module.Contracts;
 using System.Xml;
+using PatientContextValue = Forms.Module.Contracts.PatientContextValue;
 
 namespace Forms.Module.Common.Model
 {

@@ -4,6 +4,7 @@ using Forms.Module.Common.Entities;
 using Forms.Module.Contracts;
 using Forms.Module.Common.Nomenclature;
 using System.Xml;
+using PatientContextValue = Forms.Module.Contracts.PatientContextValue;
 
 namespace Forms.Module.Common.Model
 {

@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using Forms.Module.Contracts;
 using Forms.Module.Common.Entities;
+using PatientContextValue = Forms.Module.Contracts.PatientContextValue;
 
 namespace Forms.Module.Common.Model
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using Forms.Module.Common.Entities;
 using Forms.Module.Contracts;
 using System.Xml;
+using PatientContextValue = Forms.Module.Contracts.PatientContextValue;
 
 namespace Forms.Module.Common.Model
 {

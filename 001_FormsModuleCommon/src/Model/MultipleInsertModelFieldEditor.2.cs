@@ -5,6 +5,8 @@ using System.Xml;
 using Forms.Module.Common.Entities;
 using Forms.Module.Contracts;
 using Forms.Module.Contracts.Services.Easily;
+using PatientContextValue = Forms.Module.Contracts.PatientContextValue;
+using PatientActivity = Forms.Module.Contracts.PatientActivity;
 
 namespace Forms.Module.Common.Model
 {

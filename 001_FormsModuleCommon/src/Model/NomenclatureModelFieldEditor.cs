@@ -5,7 +5,7 @@ using System.Xml;
 using Forms.Module.Common.Entities;
 using Forms.Module.Common.Nomenclature;
 using Forms.Module.Contracts;
-using Forms.Module.Contracts.Expressions;
+using PatientContextValue = Forms.Module.Contracts.PatientContextValue;
 
 namespace Forms.Module.Common.Model
 {

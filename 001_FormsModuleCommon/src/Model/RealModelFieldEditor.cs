@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using Forms.Module.Common.Entities;
 using Forms.Module.Contracts;
+using PatientContextValue = Forms.Module.Contracts.PatientContextValue;
 
 namespace Forms.Module.Common.Model
 {

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Xml;
 using Forms.Module.Contracts;
 using Forms.Module.Common.Entities;
+using PatientContextValue = Forms.Module.Contracts.PatientContextValue;
+using PatientActivity = Forms.Module.Contracts.PatientActivity;
 
 namespace Forms.Module.Common.Model
 {

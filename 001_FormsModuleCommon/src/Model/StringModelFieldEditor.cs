@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using Forms.Module.Contracts;
 using Forms.Module.Common.Entities;
+using PatientContextValue = Forms.Module.Contracts.PatientContextValue;
 
 namespace Forms.Module.Common.Model
 {

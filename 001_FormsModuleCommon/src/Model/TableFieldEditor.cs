@@ -4,7 +4,7 @@ using System.Linq;
 using System.Xml;
 using Forms.Module.Contracts;
 using Forms.Module.Common.Entities;
-using Forms.Module.Contracts.WebService;
+using PatientContextValue = Forms.Module.Contracts.PatientContextValue;
 
 namespace Forms.Module.Common.Model
 {

@@ -5,8 +5,7 @@ using System.Text;
 using System.Xml;
 using Forms.Module.Contracts;
 using Forms.Module.Common.Entities;
-using Forms.Module.Contracts.WebService;
-using Forms.Module.Common.Localized;
+using PatientContextValue = Forms.Module.Contracts.PatientContextValue;
 
 namespace Forms.Module.Common.Model
 {

@@ -4,7 +4,7 @@ using Forms.Module.Common.Entities;
 using Forms.Module.Common.Localized;
 using Forms.Module.Common.Model;
 using Forms.Module.Common.Nomenclature;
-using Forms.Module.Common.Query;
+using NomenclatureItem = Forms.Module.Common.Entities.NomenclatureItem;
 using Forms.Module.Contracts;
 
 namespace Forms.Module.Common.Model

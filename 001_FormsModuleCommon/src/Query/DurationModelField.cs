@@ -1,6 +1,6 @@
 using System;
 
-using Forms.Module.Common.Entities;
+using ModelField = Forms.Module.Common.Entities.ModelField;
 using Forms.Module.Contracts;
 using Forms.Module.Contracts.Query;
 

@@ -1,7 +1,6 @@
 using System.Linq;
 using Forms.Module.Contracts;
 using Forms.Module.Contracts.Query;
-using Forms.Module.Common.Entities;
 
 namespace Forms.Module.Common.Query
 {

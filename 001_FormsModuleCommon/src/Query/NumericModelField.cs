@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Forms.Module.Common.Entities;
+using ModelField = Forms.Module.Common.Entities.ModelField;
 using Forms.Module.Contracts.Query;
 namespace Forms.Module.Common.Query
 {

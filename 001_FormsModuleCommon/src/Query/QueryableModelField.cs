@@ -1,5 +1,5 @@
 using System;
-using Forms.Module.Common.Entities;
+using ModelField = Forms.Module.Common.Entities.ModelField;
 using Forms.Module.Contracts.Query;
 namespace Forms.Module.Common.Query
 {
@@ -17,9 +17,9 @@ namespace Forms.Module.Common.Query
 		/// Resolves the id against the current module descriptor on every call rather than caching.
 		/// </summary>
 		public static ModelField GetField(Guid id) { return EditionContext.Current.Module.Descriptor.GetEntity<ModelField>(id); }
-		public static ModelFieldExpression GetExpression(ModelField field) { return new ModelFieldExpression(field.GetAncestor<Model>(), field); }
-		public SortedModelField Ascending { get { ModelField field = GetField(m_id); return new SortedModelField(field.GetAncestor<Model>(), field, Direction.Ascending); } }
-		public SortedModelField Descending { get { ModelField field = GetField(m_id); return new SortedModelField(field.GetAncestor<Model>(), field, Direction.Descending); } }
+		public static ModelFieldExpression GetExpression(ModelField field) { return new ModelFieldExpression(field.GetAncestor<Entities.Model>(), field); }
+		public SortedModelField Ascending { get { ModelField field = GetField(m_id); return new SortedModelField(field.GetAncestor<Entities.Model>(), field, Direction.Ascending); } }
+		public SortedModelField Descending { get { ModelField field = GetField(m_id); return new SortedModelField(field.GetAncestor<Entities.Model>(), field, Direction.Descending); } }
 		public Condition IsNull { get { ModelField field = GetField(m_id); return new EqualCondition(GetExpression(field), new NullExpression()); } }
 	}
 }
