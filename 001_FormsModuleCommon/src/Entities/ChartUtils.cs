@@ -22,7 +22,7 @@ namespace Forms.Module.Common.Entities
                 // Each category adds two stack entries, a 10 by 10 colour swatch and then its
                 // name.
                 elements.Add(new Border(new Square(10, 10, c.Color), 1));
-                elements.Add(new Border(new Text(c.Name, context.NormalFont, false, Theme.TextSize - 2, Theme.TextColor, TextAlignment.Trailing, false), 1));
+                elements.Add(new Border(new Text(c.Name, context.NormalFont, false, Theme.TextSize - 2, Theme.TextColor, TextAlignment.Right, false), 1));
             }
 
             return new Stack(elements.ToArray());

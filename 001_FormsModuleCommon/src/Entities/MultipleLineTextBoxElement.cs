@@ -183,7 +183,7 @@ namespace Forms.Module.Common.Entities
 								break;
 						}
 
-						line.Add(new Printing.Run(splittedContent[i].Trim(), font, this.Theme.TextSize, this.Theme.TextColor, null, false));
+						line.Add(new Printing.Run(splittedContent[i].Trim(), font, Theme.TextSize, Theme.TextColor, null, false));
 					}
 
 					// Split always returns at least one element, even for an empty string, so this
@@ -193,7 +193,7 @@ namespace Forms.Module.Common.Entities
 						line.Add(new Printing.LineBreak());
 					}
 
-					return new Printing.Border(new Printing.Text(line.ToArray(), printingContext.NormalFont, false, this.Theme.TextSize, Printing.TextAlignment.Left, true), 1, null, this.Theme.InputBackgroundColor);
+					return new Printing.Border(new Printing.Text(line.ToArray(), printingContext.NormalFont, false, Theme.TextSize, Printing.TextAlignment.Left, true), 1, null, Theme.InputBackgroundColor);
 				}
 			}
 

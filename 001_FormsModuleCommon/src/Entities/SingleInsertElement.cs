@@ -68,7 +68,7 @@ namespace Forms.Module.Common.Entities
                         writer.WriteAttributeString(string.Format("fm-scope{0}", v.Insert.Model.Lid), string.Format("data.model.{0}.item", field.FilteredName));
                         // DisplayView is used without a null check here, so each entry must have
                         // one.
-                        v.DisplayView.GenerateHtml(writer, context, v.DisplayView, availableWidth, forTouchDevice, false);
+                        v.DisplayView.GenerateHtml(writer, context, v.DisplayView, availableWidth, forTouchDevice, false, false);
                         writer.WriteEndElement();
                         writer.WriteEndElement();
                     }

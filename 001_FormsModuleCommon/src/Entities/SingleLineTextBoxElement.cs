@@ -269,11 +269,11 @@ namespace Forms.Module.Common.Entities
 					}
 
 					// String editors may hold null, hence the fallback to an empty text.
-					var text = new Printing.Text(content ?? string.Empty, font, false, this.Theme.TextSize, this.Theme.TextColor, textAlign, false);
+					var text = new Printing.Text(content ?? string.Empty, font, false, Theme.TextSize, Theme.TextColor, textAlign, false);
 					// Right-aligned numbers also push the text block to the right edge (1.0);
 					// everything else stays at the left (0.0).
 					text.HorizontalAlignment = textAlign == Printing.TextAlignment.Left ? 0.0 : 1.0;
-					return new Printing.Border(text, 1, null, this.Theme.InputBackgroundColor);
+					return new Printing.Border(text, 1, null, Theme.InputBackgroundColor);
 				}
 			}
 

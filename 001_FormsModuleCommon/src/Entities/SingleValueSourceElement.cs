@@ -7,7 +7,7 @@ namespace Forms.Module.Common.Entities {
    /// Value-source element bound to a single owned ValueSource.
    /// </summary>
    public abstract class SingleValueSourceElement : ValueSourceElement {
-      private ValueSource m_Value;
+      protected ValueSource m_Value;
 
       internal SingleValueSourceElement(Dictionary<Guid, Entity> entities, Guid id) : base(entities, id) { }
 

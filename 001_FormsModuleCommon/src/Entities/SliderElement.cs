@@ -176,7 +176,7 @@ namespace Forms.Module.Common.Entities
             var valueSource = Value as ModelValueSource;
             if (valueSource == null) return null;
 
-            TextAlignment alignment = TextAlignment.center;
+            TextAlignment alignment = TextAlignment.Center;
 
             int min = 0;
             // Fields that are not integer fields print min and max as 0.
@@ -218,7 +218,7 @@ namespace Forms.Module.Common.Entities
                 }
                 var normalFont = printingContext.NormalFont;
                 var text = new Text(textContent ?? string.Empty, normalFont, false, Theme.TextSize, Theme.TextColor, alignment, false);
-                text.HorizontalAlignment = alignment == TextAlignment.center ? 0d : 1d;
+                text.HorizontalAlignment = alignment == TextAlignment.Center ? 0d : 1d;
                 // The text is framed by a 1-unit border on the theme's input background, like an
                 // input field.
                 return new Border(text, 1, null, Theme.InputBackgroundColor);

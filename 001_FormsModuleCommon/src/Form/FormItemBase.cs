@@ -37,7 +37,7 @@ namespace Forms.Module.Common.Form
         /// Shared field descriptors, one per queryable column, created once per type and exposed
         /// through the static *_field properties.
         /// </summary>
-        private static readonly IntegerFormItemField m_id_field = new IntegerFormItemField(FormItemField.Id);
+        private static readonly IntegerFormItemField m_id_field = new IntegerFormItemField(FormItemField.FicheId);
         private static readonly IntegerFormItemField m_patientId_field = new IntegerFormItemField(FormItemField.PatientId);
         private static readonly IntegerFormItemField m_intervenantId_field = new IntegerFormItemField(FormItemField.IntervenantId);
         private static readonly IntegerFormItemField m_intervenantModifId_field = new IntegerFormItemField(FormItemField.IntervenantModifId);
