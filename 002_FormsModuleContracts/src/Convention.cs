@@ -90,7 +90,7 @@ namespace Forms.Module.Contracts
 			return element.GetAttribute(IS_NULL) == TRUE ? null : element.InnerText;
 		}
 
-		public static void WriteString(XmlWriter writer, string name, string value)
+		public static void WriteString(this XmlWriter writer, string name, string value)
 		{
 			if (null == value)
 				WriteNull(writer, name);
@@ -101,7 +101,7 @@ namespace Forms.Module.Contracts
 		/// <summary>
 		/// Distinguishes null (is_null marker) from the empty string (empty element).
 		/// </summary>
-		public static string ReadString(XmlElement element)
+		public static string ReadString(this XmlElement element)
 		{
 			return GetValue(element);
 		}
@@ -111,7 +111,7 @@ namespace Forms.Module.Contracts
 			writer.WriteElementString(name, value.ToString(CultureInfo.InvariantCulture));
 		}
 
-		public static void WriteNullableInteger(XmlWriter writer, string name, int? value)
+		public static void WriteNullableInteger(this XmlWriter writer, string name, int? value)
 		{
 			if (value.HasValue)
 				writer.WriteElementString(name, value.Value.ToString(CultureInfo.InvariantCulture));
@@ -127,7 +127,7 @@ namespace Forms.Module.Contracts
 		/// <summary>
 		/// Both the is_null marker and an empty element read back as null.
 		/// </summary>
-		public static int? ReadNullableInteger(XmlElement element)
+		public static int? ReadNullableInteger(this XmlElement element)
 		{
 			var value = GetValue(element);
 			return string.IsNullOrEmpty(value) ? null : (int?)Int32.Parse(value, CultureInfo.InvariantCulture);
@@ -197,7 +197,7 @@ namespace Forms.Module.Contracts
 			writer.WriteElementString(name, value.ToString("s", CultureInfo.InvariantCulture));
 		}
 
-		public static void WriteNullableDateTime(XmlWriter writer, string name, DateTime? value)
+		public static void WriteNullableDateTime(this XmlWriter writer, string name, DateTime? value)
 		{
 			if (value.HasValue)
 				writer.WriteElementString(name, value.Value.ToString("s", CultureInfo.InvariantCulture));
@@ -215,7 +215,7 @@ namespace Forms.Module.Contracts
 			return DateTime.ParseExact(element.InnerText, new[] { "s", "g", "d", "dd/MM/yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None);
 		}
 
-		public static DateTime? ReadNullableDateTime(XmlElement element)
+		public static DateTime? ReadNullableDateTime(this XmlElement element)
 		{
 			var value = GetValue(element);
 			return string.IsNullOrEmpty(value) ? null : (DateTime?)DateTime.ParseExact(element.InnerText, new[] { "s", "g", "d", "dd/MM/yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None);

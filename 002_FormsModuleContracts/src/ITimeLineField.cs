@@ -1,0 +1,9 @@
+namespace Forms.Module.Contracts
+{
+    /// <summary>
+    /// A time line field; a marker with no members.
+    /// </summary>
+    public interface ITimeLineField : IModelField
+    {
+    }
+}
