@@ -2700,16 +2700,16 @@ namespace Forms.Module.Common
                         string title = string.Empty;
                         switch (practician.Titre)
                         {
-                            case Contracts.Services.Easily.Titre.Medecin:
+                            case Contracts.Services.Easily.Titre.Docteur:
                                 title = "Dr ";
                                 break;
                             case Contracts.Services.Easily.Titre.Personnel:
                                 switch (practician.Sexe)
                                 {
-                                    case Contracts.Services.Easily.Sexe.Feminin:
+                                    case Contracts.Services.Easily.Sexe.Femme:
                                         title = "Mme ";
                                         break;
-                                    case Contracts.Services.Easily.Sexe.Masculin:
+                                    case Contracts.Services.Easily.Sexe.Homme:
                                         title = "M. ";
                                         break;
                                 }

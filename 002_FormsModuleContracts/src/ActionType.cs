@@ -8,6 +8,8 @@ namespace Forms.Module.Contracts
         Default,
         Save,
         Validate,
-        Update
+        Update,
+        Creation,
+        Open
     }
 }

@@ -161,6 +161,8 @@ namespace Forms.Module.Contracts
         [EnumMember,Description("Date de terme théorique")] DATE_TERME_TH,
 
         [EnumMember,Description("Volume expiratoire maximal par seconde")] VEMS,
+
+        [EnumMember,Description("Valeur personnalisée")] Custom,
     }
 
 }

@@ -190,10 +190,10 @@ public abstract class ModelEditorBase
 						ValidationMessage message = new ValidationMessage(rule.Id.ToString("N"), rule.ErrorMessage.French);
 						// The action decides which rule modes apply. Save reports only Save rules
 						// as errors and NonBlockingSave rules as warnings; Validate does the same
-						// for Validate and NonBlockingValidate. NotSet reports nothing.
+						// for Validate and NonBlockingValidate. Default reports nothing.
 						switch(actionType)
 						{
-						case ActionType.NotSet:
+						case ActionType.Default:
 							break;
 						case ActionType.Save:
 							switch(rule.ValidationMode)
@@ -561,7 +561,7 @@ public abstract class ModelEditorBase
 			try
 			{
                 // Any save action other than Save is treated as Validate.
-                Contracts.ActionType selectType = patientActivity.SaveAction == Entities.SaveActionType.Save ? Contracts.ActionType.Save : Contracts.ActionType.Validate;
+                Contracts.ActionType selectType = patientActivity.SaveAction == Entities.PatientActivitySaveAction.OnSave ? Contracts.ActionType.Save : Contracts.ActionType.Validate;
                 string documentId = null;
                 if (patientActivity.ExtraProperties != null)
                 {
@@ -674,12 +674,12 @@ public abstract class ModelEditorBase
 				if(value is DateTime)
 				{
 					atcd.Date = ((DateTime)value).ToShortDateString();
-					atcd.PeriodeType = Contracts.Services.Easily.TypePeriode.JourMoisAnnee;
+					atcd.PeriodeType = Contracts.Services.Easily.TypePeriode.Jour;
 				}
 				else
 				{
 					// A text value is only tested to choose the precision: "2019" gives Annee,
-					// "03/2019" gives MoisAnnee, "15/03/2019" gives JourMoisAnnee. If none match,
+					// "03/2019" gives Mois, "15/03/2019" gives Jour. If none match,
 					// PeriodeType is left unset.
 					string date = Convert.ToString(value);
 					DateTime d;
@@ -689,11 +689,11 @@ public abstract class ModelEditorBase
 					}
 					else if(DateTime.TryParseExact(date, "MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
 					{
-						atcd.PeriodeType = Contracts.Services.Easily.TypePeriode.MoisAnnee;
+						atcd.PeriodeType = Contracts.Services.Easily.TypePeriode.Mois;
 					}
 					else if (DateTime.TryParseExact(date, "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
 					{
-						atcd.PeriodeType = Contracts.Services.Easily.TypePeriode.JourMoisAnnee;
+						atcd.PeriodeType = Contracts.Services.Easily.TypePeriode.Jour;
 					}
 					// The text is stored unchanged, whatever format it matched.
 					atcd.Date = Convert.ToString(value);
@@ -731,7 +731,7 @@ public abstract class ModelEditorBase
 		public Contracts.Services.Easily.Antecedent Get(GynecoObstetriquePatientAntecedent entity)
 		{
 			DiagnosticAntecedent atcd = new DiagnosticAntecedent();
-			atcd.TypeAntecedent = TypeAntecedent.GynecoObstetrique;
+			atcd.TypeAntecedent = TypeAntecedent.Gynecologique;
 			FillDefaultValues(atcd, entity);
 			FillDiagnosticValues(atcd, entity);
 			return atcd;
@@ -755,7 +755,7 @@ public abstract class ModelEditorBase
 		public Contracts.Services.Easily.Antecedent Get(FacteurRisquePatientAntecedent entity)
 		{
 			FacteurRisqueAntecedent atcd = new FacteurRisqueAntecedent();
-			atcd.TypeAntecedent = TypeAntecedent.FacteurRisque;
+			atcd.TypeAntecedent = TypeAntecedent.FacteursRisque;
 
 			FillDefaultValues(atcd, entity);
 
@@ -768,7 +768,7 @@ public abstract class ModelEditorBase
 				atcd.TypeFacteurRisque = TypeFacteurRisque.Alcool;
 				break;
 			case RiskFactorType.Addiction:
-				atcd.TypeFacteurRisque = TypeFacteurRisque.Addiction;
+				atcd.TypeFacteurRisque = TypeFacteurRisque.Toxicomanie;
 				break;
 			}
 

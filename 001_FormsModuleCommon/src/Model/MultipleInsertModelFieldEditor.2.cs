@@ -65,7 +65,7 @@ namespace Forms.Module.Common.Model
         protected override void InternalValidate()
         {
             foreach (var item in m_items)
-                item.Validate(ActionType.None);
+                item.Validate(ActionType.Default);
 
             if (Descriptor.Persistent)
             {

@@ -42,7 +42,13 @@ namespace Forms.Module.Contracts.Services.Easily
         [EnumMember]
         Non = 2,
         [EnumMember]
-        NonRenseigne = 3
+        NonRenseigne = 3,
+        [EnumMember]
+        Actuel = 4,
+        [EnumMember]
+        Sevre = 5,
+        [EnumMember]
+        Passe = 6
     }
 
     public enum EtatVenue
@@ -247,7 +253,8 @@ namespace Forms.Module.Contracts.Services.Easily
         Indetermine = 0,
         Professeur = 1,
         Docteur = 2,
-        Interne = 3
+        Interne = 3,
+        Personnel = 4
     }
 
     /// <summary>
