@@ -560,7 +560,7 @@ public abstract class ModelEditorBase
 		{
 			try
 			{
-                // Any save action other than Save is treated as Validate.
+                // Any save action other than OnSave is treated as Validate.
                 Contracts.ActionType selectType = patientActivity.SaveAction == Entities.PatientActivitySaveAction.OnSave ? Contracts.ActionType.Save : Contracts.ActionType.Validate;
                 string documentId = null;
                 if (patientActivity.ExtraProperties != null)
