@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Forms.Printing;
 using Forms.Module.Contracts;
-using Forms.Module.Common.Accessors;
 using Forms.Module.Common.Model;
 using System.Globalization;
 
@@ -23,7 +22,7 @@ namespace Forms.Module.Common.Entities
                 // Each category adds two stack entries, a 10 by 10 colour swatch and then its
                 // name.
                 elements.Add(new Border(new Square(10, 10, c.Color), 1));
-                elements.Add(new Border(new Text(c.Name, context.NormalFont, false, Theme.TextSize - 2, Theme.TextColor, TextAlignment.Trailing, false), 1));
+                elements.Add(new Border(new Text(c.Name, context.NormalFont, false, Theme.TextSize - 2, Theme.TextColor, TextAlignment.Right, false), 1));
             }
 
             return new Stack(elements.ToArray());
@@ -44,7 +43,7 @@ namespace Forms.Module.Common.Entities
                 set;
             }
 
-            public Color Color
+            public Forms.Printing.Color Color
             {
                 get;
                 set;
@@ -299,7 +298,7 @@ namespace Forms.Module.Common.Entities
         /// <summary>
         /// All markers are drawn in a 6 by 6 box; markers not listed here return null.
         /// </summary>
-        public static Shape CreateMarker(Color color, XYChartMarker marker)
+        public static Shape CreateMarker(Forms.Printing.Color color, XYChartMarker marker)
         {
             switch (marker)
             {

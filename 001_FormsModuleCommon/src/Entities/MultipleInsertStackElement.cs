@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Forms.Printing;
-using Forms.Module.Common.Printing;
 using Forms.Module.Common.Model;
 using System.Xml;
 using System;
@@ -441,10 +440,10 @@ namespace Forms.Module.Common.Entities
         /// First() throws if the model has no editor for the field, or if an item's insert has no
         /// entry in InsertsViews.
         /// </summary>
-        protected override Element InternalGeneratePdf(
+        protected override Forms.Printing.Element InternalGeneratePdf(
             EditionContext editionContext,
             PrintingContext printingContext,
-            Model.ModelEditorBase model,
+            Common.Model.ModelEditorBase model,
             int availableWidth)
         {
             if (Value is ModelValueSource)
@@ -453,17 +452,17 @@ namespace Forms.Module.Common.Entities
 
                 if (field != null)
                 {
-                    Model.ModelFieldEditorBase multipleInsertEditor =
+                    Common.Model.ModelFieldEditorBase multipleInsertEditor =
                         model.Fields.Where(f => f.Descriptor == field).First();
 
                     if (multipleInsertEditor is
-                        Model.MultipleInsertModelFieldEditor)
+                        Common.Model.MultipleInsertModelFieldEditor)
                     {
-                        List<Element> children =
-                            new List<Element>();
+                        List<Forms.Printing.Element> children =
+                            new List<Forms.Printing.Element>();
 
-                        foreach (Model.ModelEditorBase item in
-                            ((Model.MultipleInsertModelFieldEditor)multipleInsertEditor).InternalItems)
+                        foreach (Common.Model.ModelEditorBase item in
+                            ((Common.Model.MultipleInsertModelFieldEditor)multipleInsertEditor).InternalItems)
                         {
                             Insert insert = (Insert)item.Descriptor.Parent;
 
@@ -476,7 +475,7 @@ namespace Forms.Module.Common.Entities
 
                         // Every item is stacked into one column with relative width 1, all inside
                         // a single bordered margin.
-                        Element result = new Border(new Grid(new double[] { 1d }, children), Margin);
+                        Forms.Printing.Element result = new Border(new Grid(new double[] { 1d }, children), Margin);
 
                         return result;
                     }

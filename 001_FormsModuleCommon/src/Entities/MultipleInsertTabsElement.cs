@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Forms.Printing;
-using Forms.Module.Common.Printing;
 using Forms.Module.Common.Model;
 using System.Xml;
 
@@ -189,10 +188,10 @@ namespace Forms.Module.Common.Entities
             }
         }
 
-        protected override Element InternalGeneratePdf(
+        protected override Forms.Printing.Element InternalGeneratePdf(
             EditionContext editionContext,
             PrintingContext printingContext,
-            Model.ModelEditorBase model,
+            Common.Model.ModelEditorBase model,
             int availableWidth)
         {
             if (Value is ModelValueSource)
@@ -201,17 +200,17 @@ namespace Forms.Module.Common.Entities
 
                 if (field != null)
                 {
-                    Model.ModelFieldEditorBase multipleInsertEditor =
+                    Common.Model.ModelFieldEditorBase multipleInsertEditor =
                         model.Fields.Where(f => f.Descriptor == field).First();
 
                     if (multipleInsertEditor is
-                        Model.MultipleInsertModelFieldEditor)
+                        Common.Model.MultipleInsertModelFieldEditor)
                     {
-                        List<Element> children =
-                            new List<Element>();
+                        List<Forms.Printing.Element> children =
+                            new List<Forms.Printing.Element>();
 
-                        foreach (Model.ModelEditorBase item in
-                            ((Model.MultipleInsertModelFieldEditor)multipleInsertEditor).InternalItems)
+                        foreach (Common.Model.ModelEditorBase item in
+                            ((Common.Model.MultipleInsertModelFieldEditor)multipleInsertEditor).InternalItems)
                         {
                             Insert insert = (Insert)item.Descriptor.Parent;
 
@@ -255,7 +254,7 @@ namespace Forms.Module.Common.Entities
                             }
                         }
 
-                        Element result = new Border(new Grid(new double[] { 1d }, children), Margin);
+                        Forms.Printing.Element result = new Border(new Grid(new double[] { 1d }, children), Margin);
 
                         return result;
                     }

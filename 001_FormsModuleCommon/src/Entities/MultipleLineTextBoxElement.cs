@@ -5,7 +5,6 @@ namespace Forms.Module.Common.Entities
 	using System.Collections.Generic;
 	using System.Linq;
 	using Printing = Forms.Printing;
-	using Model = Forms.Module.Common.Model;
 	using Services = Forms.Module.Contracts.Services;
 
 	/// <summary>
@@ -133,7 +132,7 @@ namespace Forms.Module.Common.Entities
 		/// Prints the text as one run per line, separated by explicit line breaks inside a bordered
 		/// block.
 		/// </summary>
-		protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Model.ModelEditorBase model, int availableWidth)
+		protected override Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Common.Model.ModelEditorBase model, int availableWidth)
 		{
 			if (this.Value is ModelValueSource)
 			{
@@ -144,13 +143,13 @@ namespace Forms.Module.Common.Entities
 					var fieldEditor = model.Fields.Where(f => f.Descriptor == field).First();
 
 					var content = "";
-					if (fieldEditor is Model.StringModelFieldEditor)
+					if (fieldEditor is Common.Model.StringModelFieldEditor)
 					{
-						content = ((Model.StringModelFieldEditor)fieldEditor).Value;
+						content = ((Common.Model.StringModelFieldEditor)fieldEditor).Value;
 					}
-					else if (fieldEditor is Model.ComputedStringModelFieldEditor)
+					else if (fieldEditor is Common.Model.ComputedStringModelFieldEditor)
 					{
-						content = ((Model.ComputedStringModelFieldEditor)fieldEditor).Value;
+						content = ((Common.Model.ComputedStringModelFieldEditor)fieldEditor).Value;
 					}
 
 					if (content == null)
@@ -184,7 +183,7 @@ namespace Forms.Module.Common.Entities
 								break;
 						}
 
-						line.Add(new Printing.Run(splittedContent[i].Trim(), font, this.Theme.TextSize, this.Theme.TextColor, null, false));
+						line.Add(new Printing.Run(splittedContent[i].Trim(), font, Theme.TextSize, Theme.TextColor, null, false));
 					}
 
 					// Split always returns at least one element, even for an empty string, so this
@@ -194,7 +193,7 @@ namespace Forms.Module.Common.Entities
 						line.Add(new Printing.LineBreak());
 					}
 
-					return new Printing.Border(new Printing.Text(line.ToArray(), printingContext.NormalFont, false, this.Theme.TextSize, Printing.TextAlignment.Left, true), 1, null, this.Theme.InputBackgroundColor);
+					return new Printing.Border(new Printing.Text(line.ToArray(), printingContext.NormalFont, false, Theme.TextSize, Printing.TextAlignment.Left, true), 1, null, Theme.InputBackgroundColor);
 				}
 			}
 

@@ -1,5 +1,4 @@
 using System.Xml;
-using ElementFactory = Forms.Module.Common.Core.ElementFactory;
 using System;
 using System.Collections.Generic;
 using Forms.Module.Common.Model;
@@ -105,7 +104,7 @@ namespace Forms.Module.Common.Entities
         }
 
         /// <inheritdoc />
-        protected override Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
+        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
         {
             // l'élément est transparent pour le pdf (rend vide)
             return null;

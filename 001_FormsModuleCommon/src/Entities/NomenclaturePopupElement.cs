@@ -3,7 +3,6 @@ using Forms.Printing;
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using ElementFactory = Forms.Module.Common.Core.ElementFactory;
 
 
 namespace Forms.Module.Common.Entities
@@ -186,7 +185,7 @@ namespace Forms.Module.Common.Entities
                     var nomenclature = (valueSource.Field as NomenclatureModelField).Nomenclature;
                     if (nomenclature != null)
                     {
-                        writer.WriteAttributeString("fm-nomenclature-popup", Module.Contracts.Convention.FormatGuid(nomenclature.Id));
+                        writer.WriteAttributeString("fm-nomenclature-popup", Contracts.Convention.FormatGuid(nomenclature.Id));
                     }
                 }
             }
@@ -274,7 +273,7 @@ namespace Forms.Module.Common.Entities
         }
 
         /// <inheritdoc />
-        protected override Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
+        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, ModelEditorBase model, int availableWidth)
         {
             // Returning null leaves nothing in the PDF for this element.
             return null;

@@ -68,7 +68,7 @@ namespace Forms.Module.Common.Entities
                         writer.WriteAttributeString(string.Format("fm-scope{0}", v.Insert.Model.Lid), string.Format("data.model.{0}.item", field.FilteredName));
                         // DisplayView is used without a null check here, so each entry must have
                         // one.
-                        v.DisplayView.GenerateHtml(writer, context, v.DisplayView, availableWidth, forTouchDevice, false);
+                        v.DisplayView.GenerateHtml(writer, context, v.DisplayView, availableWidth, forTouchDevice, false, false);
                         writer.WriteEndElement();
                         writer.WriteEndElement();
                     }
@@ -79,7 +79,7 @@ namespace Forms.Module.Common.Entities
             }
         }
 
-        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Model.ModelEditorBase model, int availableWidth)
+        protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Common.Model.ModelEditorBase model, int availableWidth)
         {
             var mvs = Value as ModelValueSource;
             if (mvs != null)

@@ -5,6 +5,8 @@ using System.Xml;
 using Forms.Module.Common.Entities;
 using Forms.Module.Contracts;
 using Forms.Module.Contracts.Services.Easily;
+using PatientContextValue = Forms.Module.Contracts.PatientContextValue;
+using PatientActivity = Forms.Module.Contracts.PatientActivity;
 
 namespace Forms.Module.Common.Model
 {
@@ -63,7 +65,7 @@ namespace Forms.Module.Common.Model
         protected override void InternalValidate()
         {
             foreach (var item in m_items)
-                item.Validate(ActionType.None);
+                item.Validate(ActionType.Default);
 
             if (Descriptor.Persistent)
             {
