@@ -7,6 +7,7 @@ using Forms.Module.Common.Model;
 using Forms.Module.Common.Module;
 using Forms.Module.Common.Nomenclature;
 using Forms.Module.Contracts;
+using NomenclatureItem = Forms.Module.Contracts.NomenclatureItem;
 using Forms.Modules.TEST_MODULE.Antecedents;
 using Forms.Modules.TEST_MODULE.Antecedents.Inclusions;
 using System;

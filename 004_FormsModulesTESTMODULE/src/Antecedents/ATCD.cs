@@ -12,6 +12,7 @@ using Forms.Module.Common.Insert;
 using Forms.Module.Common.Nomenclature;
 using Forms.Module.Common.Letter;
 using Forms.Modules.TEST_MODULE.Antecedents.Inclusions;
+using StringModelField = Forms.Module.Common.Query.StringModelField;
 
 namespace Forms.Modules.TEST_MODULE.Antecedents
 {

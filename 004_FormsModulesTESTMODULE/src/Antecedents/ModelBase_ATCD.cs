@@ -5,13 +5,11 @@ using Forms.Module.Common;
 using Forms.Module.Common.Entities;
 using Forms.Module.Common.Query;
 using Forms.Module.Common.Model;
-using Forms.Module.Common.Printing;
-using Forms.Module.Common.Validation;
 using Forms.Module.Common.Insert;
-using Forms.Module.Common.Update;
 
 using Forms.Modules.TEST_MODULE.Antecedents.Inclusions;
 using Forms.Module.Contracts;
+using StringModelField = Forms.Module.Common.Entities.StringModelField;
 
 namespace Forms.Modules.TEST_MODULE.Antecedents
 {

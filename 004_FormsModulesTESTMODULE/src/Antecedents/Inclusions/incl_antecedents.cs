@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Forms.Module.Common;
 using Forms.Module.Common.Insert;
 using Forms.Module.Common.Query;
-using Forms.Module.Common.Search;
 
 using Forms.Module.Contracts;
 
