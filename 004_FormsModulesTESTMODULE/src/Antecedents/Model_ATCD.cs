@@ -43,7 +43,7 @@ namespace Forms.Modules.TEST_MODULE.Antecedents
                 };
                 ExportATCD psychologieExportContent = new ExportATCD
                 {
-                    type = "psychologie",
+                    type = "psychiatrie",
                 };
                 // Anything that is not ALL or PSY goes into the "antecedent" group, including
                 // codes outside the listed ones. Each item must carry an id, because an empty id
@@ -66,7 +66,8 @@ namespace Forms.Modules.TEST_MODULE.Antecedents
                 }
                 // Empty groups are left out, so only groups that hold ids reach the JSON. Two MED
                 // items and one ALL item give
-                // [{"type":"antecedent","list":[a,b]},{"type":"allergie","list":[c]}].
+                // [{"type":"antecedent","list":[a,b]},{"type":"allergie","list":[c]}]; PSY items go
+                // to {"type":"psychiatrie",...}, the name ExportATCD reads back.
                 if (antecedentExportContent.list.Any())
                 {
                     contentListExport.Add(antecedentExportContent);
