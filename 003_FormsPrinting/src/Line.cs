@@ -14,7 +14,7 @@ namespace Forms.Printing
         private readonly Color m_color;
         private readonly Point[] m_points;
 
-        public Line(Color color, double thickness, Point[] points)
+        public Line(Color color, double thickness, params Point[] points)
         {
             m_color = color;
             m_thickness = thickness;

@@ -12,7 +12,7 @@ namespace Forms.Printing
         private readonly Point m_start;
         private readonly PathSegment[] m_segments;
 
-        public Path(Color stroke, Color fill, Point start, PathSegment[] segments)
+        public Path(Color stroke, Color fill, Point start, params PathSegment[] segments)
         {
             m_stroke = stroke;
             m_fill = fill;

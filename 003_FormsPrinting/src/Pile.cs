@@ -19,7 +19,7 @@ namespace Forms.Printing
         /// </summary>
         public int? Height { get; set; }
 
-        public Pile(Element[] elements)
+        public Pile(params Element[] elements)
         {
             m_elements = elements;
         }

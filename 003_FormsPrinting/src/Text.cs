@@ -27,7 +27,7 @@ namespace Forms.Printing
         /// Each '\n' in the text becomes a LineBreak between runs, so "a\nb" gives Run("a"),
         /// LineBreak, Run("b"). The underline argument is not stored here.
         /// </summary>
-        public Text(string text, Font font, bool underline, int size, Color foreground, TextAlignment alignment, bool wrap)
+        public Text(string text, Font font, bool underline, int size, Color foreground, TextAlignment alignment = TextAlignment.Left, bool wrap = false)
         {
             m_font = font;
             m_size = size;

@@ -23,6 +23,11 @@ namespace Forms.Printing
         /// <summary>
         /// The text is justified.
         /// </summary>
-        Justify
+        Justify,
+
+        /// <summary>
+        /// The text is aligned on its trailing side, the right for left-to-right text.
+        /// </summary>
+        Trailing
     }
 }
