@@ -265,6 +265,12 @@ namespace Forms.Printing
             // because each page's resource dictionary lists all of them and content streams refer
             // to them only by name.
             this.Content.RegisterResources(fonts, bitmaps, shapes);
+            // The header, footer and page numbers are drawn in this font even when the content
+            // does not use it.
+            if (this.HeaderFooterFont != null)
+            {
+                fonts.Add(this.HeaderFooterFont);
+            }
 
             {
                 int number = 0;

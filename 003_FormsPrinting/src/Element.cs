@@ -92,13 +92,19 @@ namespace Forms.Printing
 
         /// <summary>
         /// Draws the element when its box meets the visible part of the strip, then its children,
-        /// which each apply their own absolute matrix. The state is saved around InternalDraw so
-        /// that what it changes does not leak into the next element.
+        /// which each apply their own absolute matrix. Vertically the visible part is half-open,
+        /// so that an element ending at a page break is not drawn again on the next page. The
+        /// state is saved around InternalDraw so that what it changes does not leak into the next
+        /// element.
         /// </summary>
         public void Draw(PdfContentBuilder builder, Rectangle visible)
         {
             var bounds = GetBounds();
-            if (bounds.Right >= visible.X && bounds.X <= visible.Right && bounds.Bottom >= visible.Y && bounds.Y <= visible.Bottom)
+            bool meetsX = bounds.Right >= visible.X && bounds.X <= visible.Right;
+            bool meetsY = bounds.Y < visible.Bottom && !bounds.Y.AlmostEqualTo(visible.Bottom)
+                && (bounds.Y >= visible.Y || bounds.Y.AlmostEqualTo(visible.Y)
+                    || (bounds.Bottom > visible.Y && !bounds.Bottom.AlmostEqualTo(visible.Y)));
+            if (meetsX && meetsY)
             {
                 builder.PushState();
                 builder.Transform(m_absoluteMatrix);
@@ -113,10 +119,10 @@ namespace Forms.Printing
         }
 
         /// <summary>
-        /// Gives where the page should end, never below page.Bottom: page.Bottom itself when
-        /// nothing here runs across it; otherwise the top of an element that cannot be clipped,
-        /// or the lowest of its children's stops. A value at or above page.Y means that no break
-        /// helps.
+        /// Gives the Y where the page should end, never greater than page.Bottom: page.Bottom
+        /// itself when nothing here runs across it; otherwise the top of an element that cannot be
+        /// clipped, or the smallest of its children's stops. A value not greater than page.Y means
+        /// that no break helps.
         /// </summary>
         public double GetNextStop(Rectangle page)
         {

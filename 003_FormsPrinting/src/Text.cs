@@ -186,10 +186,11 @@ namespace Forms.Printing
                     totalWidth += part.Width;
                 }
 
-                // Justification is applied only when more than one character is present and the
-                // gap is at most 20% of the width, so short last lines stay ragged. Example: width
-                // 100, text 85 wide with 16 chars in 1 part gives spacing 15/15 = 1.0.
-                if (totalLength > 1)
+                // Justification is applied only when the parts hold more characters than there
+                // are parts (the spacing is divided by the difference) and the gap is at most 20%
+                // of the width, so short last lines stay ragged. Example: width 100, text 85 wide
+                // with 16 chars in 1 part gives spacing 15/15 = 1.0.
+                if (totalLength > m_parts.Count)
                 {
                     if (m_text.m_alignment == TextAlignment.Justify)
                     {
@@ -264,11 +265,11 @@ namespace Forms.Printing
         }
 
         /// <summary>
-        /// Appends to m_lines, which is only ever added to in the code shown, so each call adds
-        /// more lines.
+        /// Rebuilds m_lines for the width, so a text measured again does not keep its old lines.
         /// </summary>
         private void BuildLines(double width)
         {
+            m_lines.Clear();
             // Layout our text
 
             Line currentLine = new Line(this);

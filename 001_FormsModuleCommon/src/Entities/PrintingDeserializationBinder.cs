@@ -42,7 +42,7 @@ namespace Forms.Module.Common.Entities
                 System.Type type = null;
                 // Generic lists carry their item type's assembly inside the name, so the list type
                 // is rebuilt from the item type's current qualified name.
-                if (typeName.StartsWith("System.Collections.Generic.List`1[[Forms.Printing.Text+Line"))
+                if (typeName.StartsWith("System.Collections.Generic.List`1[[Forms.Printing.Text+Line,"))
                 {
                     string at = assembly.GetType("Forms.Printing.Text+Line").AssemblyQualifiedName;
                     type = System.Type.GetType("System.Collections.Generic.List`1[[" + at + "]]");
