@@ -23,11 +23,6 @@ namespace Forms.Printing
         /// <summary>
         /// The text is justified.
         /// </summary>
-        Justify,
-
-        /// <summary>
-        /// The text is aligned on its trailing side, the right for left-to-right text.
-        /// </summary>
-        Trailing
+        Justify
     }
 }
