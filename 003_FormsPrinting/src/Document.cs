@@ -54,7 +54,7 @@ namespace Forms.Printing
         /// Scales a font design value to the 1000-unit glyph space PDF uses; with unitsPerEm 2048,
         /// a value of 1024 gives 500. Integer truncation drops the fraction.
         /// </summary>
-        private static int ToPdfUnit(int value, int unitsPerEm)
+        internal static int ToPdfUnit(int value, int unitsPerEm)
         {
             return (int)((double)value / unitsPerEm * 1000.0);
         }

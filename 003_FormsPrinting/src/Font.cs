@@ -49,12 +49,11 @@ namespace Forms.Printing
         }
 
         /// <summary>
-        /// Scales a value in font units to the 1000-unit glyph space, truncating, as
-        /// Document.ToPdfUnit does.
+        /// Scales a value in font units to the 1000-unit glyph space, through Document.ToPdfUnit.
         /// </summary>
         private int ToGlyphSpace(int value)
         {
-            return (int)((double)value / m_ttf.HeadTable.UnitsPerEm * 1000.0);
+            return Document.ToPdfUnit(value, m_ttf.HeadTable.UnitsPerEm);
         }
     }
 }
