@@ -231,8 +231,8 @@ namespace Forms.Module.Common.API
             var contenuCSV = new StringBuilder();
 
             var i = 0;
-            // The header line holds the French labels joined by ';'. Values are neither quoted nor
-            // escaped, so a ';' or a line break inside a value shifts the columns.
+            // The header line holds the French labels joined by ';'. A value holding a ';', a quote
+            // or a line break is quoted, with inner quotes doubled.
             foreach (var col in fichierCsv.Columns)
             {
                 if (i > 0) contenuCSV.Append(";");
@@ -252,7 +252,7 @@ namespace Forms.Module.Common.API
                     // lines have the same number of separators.
                     if (row.Values.TryGetValue(col.Key, out val))
                     {
-                        contenuCSV.Append(val ?? string.Empty);
+                        contenuCSV.Append(EscapeCsv(val ?? string.Empty));
                     }
                     i++;
                 }
@@ -264,6 +264,12 @@ namespace Forms.Module.Common.API
             Buffer.BlockCopy(contenuCSV.ToString().ToCharArray(), 0, bytesCSV, 0, bytesCSV.Length);
 
             return bytesCSV;
+        }
+
+        private static string EscapeCsv(string value)
+        {
+            if (value.IndexOfAny(new[] { ';', '"', '\r', '\n' }) < 0) return value;
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
     }
 }
