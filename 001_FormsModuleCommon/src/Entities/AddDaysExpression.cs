@@ -25,7 +25,9 @@ namespace Forms.Module.Common.Entities
         {
             try
             {
-                DateTime date = Convert.ToDateTime(FieldExpression.Evaluate(context, model));
+                object fieldValue = FieldExpression.Evaluate(context, model);
+                if (fieldValue == null) return null;
+                DateTime date = Convert.ToDateTime(fieldValue);
                 // Invariant culture keeps numeric strings parsing the same on every server. A
                 // double rounds to even, so 2.5 gives 2.
                 int nbDays = Convert.ToInt32(DaysExpression.Evaluate(context, model), CultureInfo.InvariantCulture);
