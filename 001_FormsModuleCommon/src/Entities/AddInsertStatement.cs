@@ -72,7 +72,7 @@ namespace Forms.Module.Common.Entities {
           builder.Append(this.Editor.Lid.ToString());
           builder.Append("(data, \"");
           // Only the French title is emitted, and the quotes in it are not escaped.
-          builder.Append(this.Title.French);
+          builder.Append(this.Title != null ? this.Title.French : "");
           builder.AppendLine("\", function(d) {");
           builder.IncreaseIndent();
           // Append true pushes to the end and false unshifts to the front; $apply is needed
