@@ -28,11 +28,16 @@ namespace Forms.Module.Common.Entities
 				// check dates
 				if (this.Type == ExpressionType.Date)
 				{
+					// duration on the left, date on the right
+					if (leftValue is TimeSpan)
+					{
+						return (DateTime)rightValue + (TimeSpan)leftValue;
+					}
+
 					// cast operands
 					DateTime left = (DateTime)leftValue;
-					// The explicit casts assume the date operand is on the left; a duration on the
-					// left with a date on the right still reports the Date type, fails the cast
-					// and yields null.
+					// The explicit casts below assume the date operand is on the left; the swapped
+					// order is handled above.
 					TimeSpan right = (TimeSpan)rightValue;
 
 					// evaluate
