@@ -210,7 +210,7 @@ namespace Forms.Module.Common.Entities
             // passed as HTML only when a French rich text exists. The click handler is passed only
             // when a function is bound. Otherwise both arrive as null and their attributes are
             // omitted.
-            CreateButton(Id, writer, context, availableWidth, forTouchDevice, Label.French, ExpressionLabel, PredefinedImage, Image, Style, TooltipRichText != null && TooltipRichText.French != null ?TooltipRichText.French.ToHtml() : null, TooltipExpression, OnClick != null && OnClick.Function != null ? OnClick.GetJavascriptFunctionDeclaration() : null, HorizontalAlignment, IsClickable, AlwaysClickable);
+            CreateButton(Id, writer, context, availableWidth, forTouchDevice, Label != null ? Label.French : null, ExpressionLabel, PredefinedImage, Image, Style, TooltipRichText != null && TooltipRichText.French != null ?TooltipRichText.French.ToHtml() : null, TooltipExpression, OnClick != null && OnClick.Function != null ? OnClick.GetJavascriptFunctionDeclaration() : null, HorizontalAlignment, IsClickable, AlwaysClickable);
         }
 
         /// <summary>
