@@ -38,7 +38,7 @@ public void ConstructCallBack(JavascriptBuilder builder, FunctionCall functionCa
     builder.AppendLine(".then(function(response) { ");
     builder.IncreaseIndent();
 	builder.AppendLine("var retourJson = response.json();");
-	builder.AppendLine("retourJson.then(function(myJSON) {");
+	builder.AppendLine("return retourJson.then(function(myJSON) {");
 
 	builder.AppendLine("scope.functionVariables = variableTemp;");
 	builder.AppendLine("scope.functionParameters = parameterTemp;");
@@ -64,7 +64,7 @@ public void ConstructCallBack(JavascriptBuilder builder, FunctionCall functionCa
 	builder.Append("scope.functionVariables.");
     builder.Append(functionVariable.FilteredName);
 
-	builder.AppendLine(" = 'err.toString()';");
+	builder.AppendLine(" = err.toString();");
 
 	builder.Append("scope.");
 	builder.Append(functionCall.Function.FunctionName);
