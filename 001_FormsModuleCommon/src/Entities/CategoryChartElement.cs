@@ -323,7 +323,7 @@ namespace Forms.Module.Common.Entities
                 // The print output needs the runtime editor for the configured field. If there is
                 // none, the method returns null.
                 var field = (MultipleInsertModelFieldEditor)model.Fields.Where(f => f.Descriptor == valueSource.Field).FirstOrDefault();
-                if (field != null)
+                if (field != null && CategoryAxisField != null)
                 {
                     var categories = new List<_Category>();
                     var series = new List<_Series>();
@@ -554,9 +554,9 @@ namespace Forms.Module.Common.Entities
 
                         // Every legend row takes 10 more units from the plot's vertical margin.
                         voffset += legends.Count * 10;
-                        // Legends are laid out from 10 units above the bottom edge, and later rows
-                        // go further down from there.
-                        _Legend.DrawLegendsIn(legends, elements, 0, height - 10);
+                        // Legends are laid out so the last row sits 10 units above the bottom edge,
+                        // with earlier rows above it.
+                        _Legend.DrawLegendsIn(legends, elements, 0, height - legends.Count * 10);
                     }
 
                     // Margins are applied on both sides, so the plot shrinks by twice each offset.
