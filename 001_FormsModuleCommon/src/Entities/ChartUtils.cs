@@ -86,7 +86,7 @@ namespace Forms.Module.Common.Entities
                     // already forced Day.
                     step = CategoryDateStep.Month;
                 }
-                else if (step != CategoryDateStep.Day && step != CategoryDateStep.Year)
+                else if (step != CategoryDateStep.Day && step != CategoryDateStep.Month)
                 {
                     step = CategoryDateStep.Year;
                 }
