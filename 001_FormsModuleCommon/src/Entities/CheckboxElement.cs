@@ -214,9 +214,9 @@ namespace Forms.Module.Common.Entities
 
 					var icon = currentValue ? printingContext.CheckedBox : printingContext.UncheckedBox;
 
-					// Label is dereferenced here without a check, so printing also requires a
-					// Label object even when a dynamic label is set.
-					var label = this.Label.French;
+					// A missing Label object gives a null static label, so a dynamic label alone
+					// is enough for printing.
+					var label = this.Label?.French;
 
                     // A null result from the dynamic label keeps the static French label as the
                     // fallback.
