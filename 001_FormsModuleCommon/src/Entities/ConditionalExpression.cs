@@ -83,9 +83,9 @@ namespace Forms.Module.Common.Entities
         }
 
         /// <summary>
-        /// Throws if Then or Else is null, even though evaluation allows either to be missing.
+        /// Uses the type of the present branch when only one of Then or Else is set.
         /// </summary>
-        public override ExpressionType Type => ExpressionHelper.GetCommonType(Then.Type, Else.Type);
+        public override ExpressionType Type => Then == null ? Else.Type : Else == null ? Then.Type : ExpressionHelper.GetCommonType(Then.Type, Else.Type);
 
         internal ConditionalExpression(Dictionary<System.Guid, Entity> entities, System.Guid id) : base(entities, id)
         {
