@@ -32,9 +32,12 @@ namespace Forms.Module.Common.Entities
             {
                 statement.RegisterContext(registrationContext);
             }
-            foreach (Statement statement in Else.Statements)
+            if (Else != null)
             {
-                statement.RegisterContext(registrationContext);
+                foreach (Statement statement in Else.Statements)
+                {
+                    statement.RegisterContext(registrationContext);
+                }
             }
         }
         /// <summary>
@@ -57,9 +60,12 @@ namespace Forms.Module.Common.Entities
             builder.DecreaseIndent();
             builder.AppendLine("} else {");
             builder.IncreaseIndent();
-            foreach (Statement statement in Else.Statements)
+            if (Else != null)
             {
-                statement.GetJavascript(context, builder);
+                foreach (Statement statement in Else.Statements)
+                {
+                    statement.GetJavascript(context, builder);
+                }
             }
             builder.DecreaseIndent();
             builder.AppendLine("}");
@@ -93,8 +99,8 @@ namespace Forms.Module.Common.Entities
         {
             m_If = Entity.ReadEntity<Expression>(this, entities, element, "If", null);
             m_Then = Entity.ReadEntity<StatementList>(this, entities, element, "Then", null);
-            // Then and Else default to null when absent, but RegisterContext and GetJavascript
-            // iterate them without checking, so both lists must be present.
+            // Then and Else default to null when absent; RegisterContext and GetJavascript
+            // iterate Then without checking, so the Then list must be present.
             m_Else = Entity.ReadEntity<StatementList>(this, entities, element, "Else", null);
             base.ReadData(entities, element);
         }
