@@ -165,7 +165,7 @@ namespace Forms.Module.Common.Entities
 				{
 					var column = Columns[i];
 					writer.WriteStartElement("fm-grid-column");
-					writer.WriteAttributeString("fm-label", column.Label.French);
+					writer.WriteAttributeString("fm-label", column.Label != null ? column.Label.French : null);
 					writer.WriteAttributeString("fm-width", widths[i].ToString());
 					writer.WriteAttributeString("fm-index", i.ToString());
 
@@ -195,8 +195,9 @@ namespace Forms.Module.Common.Entities
 
 					// The column content is given the column's computed width so nested elements
 					// fit the cell.
-					column.Content.GenerateHtml(writer, context, view, widths[i], forTouchDevice, true, true);
-					writer.WriteEndElement();
+					if (column.Content != null)
+						column.Content.GenerateHtml(writer, context, view, widths[i], forTouchDevice, true, true);
+					writer.WriteFullEndElement();
 				}
 				writer.WriteEndElement();
 			}
