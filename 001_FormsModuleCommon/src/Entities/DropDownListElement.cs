@@ -89,9 +89,8 @@ namespace Forms.Module.Common.Entities
                         writer.WriteAttributeString("fm-change", OnItemSelected.GetJavascriptFunctionDeclaration());
                     }
 
-                    // HintText is dereferenced without a null check, so a dropdown whose XML lacks
-                    // HintText fails here.
-                    if (!string.IsNullOrEmpty(HintText.French))
+                    // A dropdown whose XML lacks HintText emits no placeholder.
+                    if (HintText != null && !string.IsNullOrEmpty(HintText.French))
                     {
                         writer.WriteAttributeString("fm-placeholder", HintText.French);
                     }
