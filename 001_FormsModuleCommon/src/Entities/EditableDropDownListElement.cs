@@ -69,13 +69,12 @@ namespace Forms.Module.Common.Entities
                     {
                         writer.WriteAttributeString("fm-label-format", nomenclatureField.PracticianLabelFormat.ToString());
                     }
-                    if (this.Filter == null)
+                    if (nomenclatureField.Nomenclature != null && this.Filter == null)
                     {
-                        // Nomenclature is dereferenced here without the null check used above, so
-                        // it must be set.
+                        // Options are only emitted when the nomenclature is set.
                         writer.WriteAttributeString("fm-options", $"nomenclatures.{nomenclatureField.Nomenclature.Id:N}.items");
                     }
-                    else
+                    else if (nomenclatureField.Nomenclature != null)
                     {
                         // With a filter, the items pass through fm_preparenomenclature together
                         // with the registered filter function.
