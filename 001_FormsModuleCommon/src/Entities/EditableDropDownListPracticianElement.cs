@@ -72,8 +72,8 @@ namespace Forms.Module.Common.Entities
                     {
                         writer.WriteAttributeString("fm-change", this.OnItemSelected.GetJavascriptFunctionDeclaration());
                     }
-                    // HintText must be non-null because it is dereferenced directly.
-                    if (!string.IsNullOrEmpty(this.HintText.French))
+                    // The placeholder is only written when a hint text with a French value exists.
+                    if (this.HintText != null && !string.IsNullOrEmpty(this.HintText.French))
                         writer.WriteAttributeString("fm-placeholder", this.HintText.French);
                     if (this.IsEnable != null)
                         writer.WriteAttributeString("fm-enable", this.IsEnable.GetAngularExpression());
