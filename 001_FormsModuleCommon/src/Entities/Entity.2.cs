@@ -719,7 +719,7 @@ namespace Forms.Module.Common.Entities
             var result = new Forms.Module.Contracts.NomenclatureItem
             {
                 Id = Id,
-                Title = Title.French,
+                Title = Title != null ? Title.French : null,
                 IsSelectable = IsSelectable,
                 Actif = IsActive,
                 OrdreAffichage = ordreAffichage,
