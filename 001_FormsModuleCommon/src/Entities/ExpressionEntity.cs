@@ -463,7 +463,7 @@ namespace Forms.Module.Common.Entities
                 builder.Append(LeftOperand is NullExpression ? null : ".$id");
                 builder.Append(" != ");
                 RightOperand.GetAngularExpression(builder);
-                builder.Append(LeftOperand is NullExpression ? null : ".$id");
+                builder.Append(RightOperand is NullExpression ? null : ".$id");
                 builder.Append(')');
             }
             else if (ExpressionHelper.GetCommonType(LeftOperand.Type, RightOperand.Type) == ExpressionType.String)
@@ -887,11 +887,10 @@ namespace Forms.Module.Common.Entities
                 // gives 1200.
                 var powerParam = (decimal)Math.Pow(10.0, param);
 
-                // The intermediate value is cast to int. If the scaled value is outside the Int32
-                // range the cast overflows, and the resulting exception is caught and becomes
-                // null.
-                var resultInt = (int)Math.Truncate(powerParam * value);
-                return ((decimal)resultInt) / powerParam;
+                // The intermediate value stays in decimal, so scaled values outside the Int32
+                // range are still truncated.
+                var truncated = Math.Truncate(powerParam * value);
+                return truncated / powerParam;
             }
             catch
             {
