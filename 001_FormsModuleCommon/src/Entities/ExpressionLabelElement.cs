@@ -90,20 +90,23 @@ namespace Forms.Module.Common.Entities
                         break;
                 }
 
-                // Text is not null-checked here, unlike in the PDF path.
-                var expression = Text.GetToStringAngularExpression();
-                // String values are passed through fm_string_to_html. Nomenclature items show
-                // their $title. Other types are used as they are.
-                if (Text.Type == ExpressionType.String || Text.Type == ExpressionType.TranslatedString)
+                // Without a Text expression no fm-text attribute is written, as in the PDF path.
+                if (Text != null)
                 {
-                    expression = "fm_string_to_html(" + expression + ")";
+                    var expression = Text.GetToStringAngularExpression();
+                    // String values are passed through fm_string_to_html. Nomenclature items show
+                    // their $title. Other types are used as they are.
+                    if (Text.Type == ExpressionType.String || Text.Type == ExpressionType.TranslatedString)
+                    {
+                        expression = "fm_string_to_html(" + expression + ")";
+                    }
+                    else
+                    if (Text.Type == ExpressionType.NomenclatureItem)
+                    {
+                        expression = "fm_string_to_html(" + expression + ".$title)";
+                    }
+                    writer.WriteAttributeString("fm-text", expression);
                 }
-                else
-                if (Text.Type == ExpressionType.NomenclatureItem)
-                {
-                    expression = "fm_string_to_html(" + expression + ".$title)";
-                }
-                writer.WriteAttributeString("fm-text", expression);
 
                 writer.WriteString(string.Empty);
                 writer.WriteEndElement();
