@@ -57,6 +57,11 @@ namespace Forms.Module.Common.Entities
                 {
                     builder.Append(", ");
                 }
+                if (parameter.ExpressionParameter == null)
+                {
+                    builder.Append("undefined");
+                    continue;
+                }
                 builder.Append("scope.$eval(\"");
                 builder.Append(parameter.ExpressionParameter.GetAngularExpression());
                 builder.Append("\")");
