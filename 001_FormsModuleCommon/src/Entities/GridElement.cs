@@ -124,8 +124,8 @@ namespace Forms.Module.Common.Entities
                 // Each column gets its share of what is left rather than of the whole width, so
                 // truncation losses go to the last column and the widths sum to availableWidth.
                 // Example: 100 px with weights 1,1,1 gives 33, then 33 (67 * 1/2), then 34. If all
-                // weights are zero the division gives NaN.
-                columnWidth[j] = (int)(remainingWidth * (Columns[j].Weight / remainingWeight));
+                // weights are zero every column gets 0 px.
+                columnWidth[j] = remainingWeight > 0 ? (int)(remainingWidth * (Columns[j].Weight / remainingWeight)) : 0;
                 remainingWidth -= columnWidth[j];
                 remainingWeight -= Columns[j].Weight;
 
