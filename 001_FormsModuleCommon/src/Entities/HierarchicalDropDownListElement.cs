@@ -76,8 +76,8 @@ namespace Forms.Module.Common.Entities
                         writer.WriteAttributeString("fm-change", OnItemSelected.GetJavascriptFunctionDeclaration());
                     }
 
-                    // HintText must be present; it is dereferenced without a null check.
-                    if (!string.IsNullOrEmpty(HintText.French))
+                    // HintText is optional; the placeholder is only written when it has French text.
+                    if (HintText != null && !string.IsNullOrEmpty(HintText.French))
                     {
                         writer.WriteAttributeString("fm-placeholder", HintText.French);
                     }
