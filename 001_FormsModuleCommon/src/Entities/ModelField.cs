@@ -45,7 +45,7 @@ namespace Forms.Module.Common.Entities
     }
     string IModelField.Label
     {
-      get { return Label.French; }
+      get { return Label != null ? Label.French : null; }
     }
 
     /// <summary>
