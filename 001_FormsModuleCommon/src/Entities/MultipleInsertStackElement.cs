@@ -160,6 +160,7 @@ namespace Forms.Module.Common.Entities
                                         forTouchDevice,
                                         false,
                                         false);
+                                    writer.WriteEndElement();
                                 }
 
                                 writer.WriteEndElement();
@@ -414,6 +415,7 @@ namespace Forms.Module.Common.Entities
                                                 }
                                             }
 
+                                            writer.WriteEndElement();
                                             writer.WriteEndElement();
                                         }
                                     }
