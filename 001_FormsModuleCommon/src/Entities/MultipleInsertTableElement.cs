@@ -166,9 +166,30 @@ namespace Forms.Module.Common.Entities
               }
 
               writer.WriteAttributeString("style", "margin: 2px; text-align: center;");
-              // The header label is written raw as markup, so it must already be HTML. In this
-              // mode only the French label is shown and ExpressionLabel is not used.
-              writer.WriteRaw(header.Label.French.ToHtml());
+              // The header label is written raw as markup, so it must already be HTML. When an
+              // ExpressionLabel is set, it is bound instead of the French label.
+              if (header.ExpressionLabel != null)
+              {
+                string expression = header.ExpressionLabel.GetToStringAngularExpression();
+                if (header.ExpressionLabel.Type == ExpressionType.String ||
+                    header.ExpressionLabel.Type == ExpressionType.TranslatedString)
+                {
+                  expression = "fm_string_to_html(" + expression + ")";
+                }
+
+                writer.WriteAttributeString("class", "fm_label fm_label_important_light");
+                writer.WriteAttributeString("ng-bind-html", expression + " | to_trusted");
+                writer.WriteString(string.Empty);
+              }
+              else if (header.Label != null && header.Label.French != null)
+              {
+                writer.WriteRaw(header.Label.French.ToHtml());
+              }
+              else
+              {
+                writer.WriteString(string.Empty);
+              }
+
               writer.WriteEndElement();
               writer.WriteEndElement();
               headerIndex++;
