@@ -177,6 +177,8 @@ namespace Forms.Module.Common.Entities
                             forTouchDevice,
                             false,
                             false);
+
+                        writer.WriteEndElement();
                     }
 
                     writer.WriteEndElement();
