@@ -395,7 +395,7 @@ namespace Forms.Module.Common.Entities
             // These markers must be turned back into tags in this order only after encoding. Doing
             // it before HtmlEncode would escape the '<', '>' and '"' that are put back here.
             html = html.Replace(";||;", ";\">").Replace("||span style", "<span style=\"").Replace("||div style", "<div style=\"").Replace("||p style", "<p style=\"").Replace("||/span||", "</span>");
-            html = html.Replace("||br _moz_dirty=v||", "<br _moz_dirty=\"\">").Replace("||br _moz_dirty=t||", "<br _moz_dirty=\"true\">");
+            html = html.Replace("||br _moz_dirty=v||", "<br _moz_dirty=\"\" />").Replace("||br _moz_dirty=t||", "<br _moz_dirty=\"true\" />");
 
 
             html = html.Replace("||br/||", "<br/>").Replace("||br /||", "<br />");
@@ -599,8 +599,8 @@ namespace Forms.Module.Common.Entities
                         try
                         {
                             // Declarations are split on ';' and then on ':'. Empty pieces, such as
-                            // the one after a trailing ';', are skipped. Keys are compared exactly
-                            // as written. Example: "font-size:14px;color:#ff0000;" sets Size to 14
+                            // the one after a trailing ';', are skipped. Keys and values are
+                            // trimmed of surrounding spaces. Example: "font-size:14px;color:#ff0000;" sets Size to 14
                             // and FontColor to (1, 0, 0).
                             var styles = node.Attributes["style"].Value.Split(';');
 
@@ -608,8 +608,8 @@ namespace Forms.Module.Common.Entities
                             {
                                 var attribute = line.Split(':');
 
-                                var key = attribute[0];
-                                var value = attribute[1];
+                                var key = attribute[0].Trim();
+                                var value = attribute[1].Trim();
 
                                 switch (key)
                                 {
@@ -667,8 +667,8 @@ namespace Forms.Module.Common.Entities
                             {
                                 var attribute = line.Split(':');
 
-                                var key = attribute[0];
-                                var value = attribute[1];
+                                var key = attribute[0].Trim();
+                                var value = attribute[1].Trim();
 
                                 switch (key)
                                 {
@@ -718,8 +718,8 @@ namespace Forms.Module.Common.Entities
                             {
                                 var attribute = line.Split(':');
 
-                                var key = attribute[0];
-                                var value = attribute[1];
+                                var key = attribute[0].Trim();
+                                var value = attribute[1].Trim();
 
                                 switch (key)
                                 {
