@@ -100,14 +100,14 @@ namespace Forms.Module.Common.Entities
 				writer.WriteAttributeString("fm-change", this.OnLostFocus.GetJavascriptFunctionDeclaration());
 			}
 
-			// Only the French texts are used. HintText and UsageText are dereferenced without null
-			// checks, so both are expected to be present after ReadData.
-			if (!string.IsNullOrEmpty(this.HintText.French))
+			// Only the French texts are used. HintText and UsageText may be absent after ReadData,
+			// in which case the attribute is omitted.
+			if (!string.IsNullOrEmpty(this.HintText?.French))
 			{
 				writer.WriteAttributeString("fm-placeholder", this.HintText.French);
 			}
 
-			if (!string.IsNullOrEmpty(this.UsageText.French))
+			if (!string.IsNullOrEmpty(this.UsageText?.French))
 			{
 				writer.WriteAttributeString("fm-usagetext", this.UsageText.French);
 			}
