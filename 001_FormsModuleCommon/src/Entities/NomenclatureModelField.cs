@@ -28,7 +28,7 @@ namespace Forms.Module.Common.Entities
 				StringBuilder builder = new StringBuilder();
 				// Index 0 of the list keyed by the formatted nomenclature id; an empty list gives
 				// an undefined value in the script.
-				builder.Append(string.Format("nomenclatures['{0}'][0]", Convention.FormatGuid(this.Nomenclature.Id)));
+				builder.Append(string.Format("(nomenclatures['{0}'].items[0] || {{}}).$id", Convention.FormatGuid(this.Nomenclature.Id)));
 				return builder.ToString();
 			}
 			else if (DefaultValue != null)
