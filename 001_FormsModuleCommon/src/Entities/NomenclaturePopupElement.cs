@@ -214,7 +214,7 @@ namespace Forms.Module.Common.Entities
             writer.WriteAttributeString("fm-selection-mode", SelectionMode.ToString());
             writer.WriteAttributeString("fm-mode", this.PopupMode.ToString());
             // Only the French text of the title is written.
-            writer.WriteAttributeString("fm-title", Title.French);
+            writer.WriteAttributeString("fm-title", Title != null ? Title.French : null);
             // The search bar is only requested when enabled. The attribute is absent rather than
             // "false" otherwise.
             if (IsSearchEnabled)
@@ -257,7 +257,7 @@ namespace Forms.Module.Common.Entities
 
             // An empty French label leaves out the label cell, so a button with an image only has
             // just the image cell.
-            if (!string.IsNullOrEmpty(Label.French))
+            if (Label != null && !string.IsNullOrEmpty(Label.French))
             {
                 // la cellule du libellé
                 writer.WriteStartElement("td");                     // début élément td
