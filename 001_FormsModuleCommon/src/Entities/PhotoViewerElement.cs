@@ -108,7 +108,10 @@ namespace Forms.Module.Common.Entities
 							Bitmap image = null;
 							using (var ms = new MemoryStream(bytes))
 							{
-								image = new Bitmap(ms);
+								using (var source = new Bitmap(ms))
+								{
+									image = new Bitmap(source);
+								}
 							}
 
 							// Width.Value throws when Width is unset, so a printed photo needs an
