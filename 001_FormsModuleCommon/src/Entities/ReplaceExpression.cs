@@ -44,11 +44,11 @@ namespace Forms.Module.Common.Entities
 
         public override void GetAngularExpression(System.Text.StringBuilder builder)
         {
-            // Emits a JavaScript .replace call on the source, e.g. source.replace(old, new).
+            // Emits a JavaScript split/join on the source that replaces every occurrence, e.g. source.split(old).join(new).
             StringValue.GetAngularExpression(builder);
-            builder.Append(".replace(");
+            builder.Append(".split(");
             OldString.GetAngularExpression(builder);
-            builder.Append(", ");
+            builder.Append(").join(");
             NewString.GetAngularExpression(builder);
             builder.Append(")");
         }
