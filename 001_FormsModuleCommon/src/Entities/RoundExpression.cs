@@ -23,7 +23,7 @@ namespace Forms.Module.Common.Entities
 			int decimals = Convert.ToInt32(RightOperand.Evaluate(context, model), CultureInfo.InvariantCulture);
 
 			// round
-			return Decimal.Round(real, decimals);
+			return Decimal.Round(real, decimals, MidpointRounding.AwayFromZero);
 		}
 
 		/// <inheritdoc/>
