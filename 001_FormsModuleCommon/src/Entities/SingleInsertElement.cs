@@ -29,14 +29,14 @@ namespace Forms.Module.Common.Entities
         {
             foreach (var insertView in InsertsViews)
             {
-                // An edit view equal to the display view falls through both branches, so that
-                // display view is not registered by this loop.
+                // An edit view equal to the display view is not added to the edit views, but the
+                // display view's own context is registered, as in the stack and tabs elements.
                 if (insertView.EditView != null && insertView.EditView != insertView.DisplayView && !registerContext.EditViews.Contains(insertView.EditView))
                 {
                     registerContext.EditViews.Add(insertView.EditView);
                     insertView.EditView.RegisterContext(registerContext);
                 }
-                else if (insertView.EditView == null && insertView.DisplayView != null)
+                else if ((insertView.EditView == null || insertView.EditView == insertView.DisplayView) && insertView.DisplayView != null)
                 {
                     insertView.DisplayView.RegisterContext(registerContext);
                 }
