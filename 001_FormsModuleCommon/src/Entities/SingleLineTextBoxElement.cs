@@ -40,12 +40,12 @@ namespace Forms.Module.Common.Entities
 			writer.WriteAttributeString("data-element-id", this.Id.ToString("N"));
 			// Only the French text of the translated strings is emitted, so a hint stored only in
 			// another language produces no placeholder.
-			if (!string.IsNullOrEmpty(this.HintText.French))
+			if (this.HintText != null && !string.IsNullOrEmpty(this.HintText.French))
 			{
 				writer.WriteAttributeString("fm-placeholder", this.HintText.French);
 			}
 
-			if (!string.IsNullOrEmpty(this.UsageText.French))
+			if (this.UsageText != null && !string.IsNullOrEmpty(this.UsageText.French))
 			{
 				writer.WriteAttributeString("fm-tooltip-text", this.UsageText.French);
 			}
