@@ -44,12 +44,12 @@ namespace Forms.Module.Common.Entities
             // indexes on an empty value never throw.
             if (!string.IsNullOrEmpty(substringValue))
             {
-                var from = (int)From.Evaluate(context, model);
+                var from = (int)System.Convert.ToDecimal(From.Evaluate(context, model));
                 if (To != null)
                 {
                     // To is used as a length, not an end index: "abcdef" with From 1 and To 3
                     // gives "bcd". An out-of-range From or length throws.
-                    var to = (int)To.Evaluate(context, model);
+                    var to = (int)System.Convert.ToDecimal(To.Evaluate(context, model));
                     return substringValue.Substring(from, to);
                 }
                 else
