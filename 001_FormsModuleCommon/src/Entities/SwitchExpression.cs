@@ -49,7 +49,8 @@ namespace Forms.Module.Common.Entities
                     var condition = c.Condition.Evaluate(context, model);
                     bool match;
                     // Comparison follows the case condition's type: nomenclature items compare by
-                    // Id, strings by value, integers after unboxing.
+                    // Id, strings by value, integers by numeric value; a null never matches an
+                    // integer.
                     switch (c.Condition.Type)
                     {
                         case ExpressionType.NomenclatureItem:
@@ -61,7 +62,7 @@ namespace Forms.Module.Common.Entities
                             match = (string)condition == (string)switchValue;
                             break;
                         case ExpressionType.Integer:
-                            match = (int)condition == (int)switchValue;
+                            match = condition != null && switchValue != null && System.Convert.ToDecimal(condition) == System.Convert.ToDecimal(switchValue);
                             break;
                         default:
                             // Conditions of any other type, such as Real, never match and are
