@@ -35,9 +35,12 @@ namespace Forms.Module.Common.Entities
                     statement.RegisterContext(registrationContext);
                 }
             }
-            foreach (Statement statement in Default.Statements)
+            if (Default != null)
             {
-                statement.RegisterContext(registrationContext);
+                foreach (Statement statement in Default.Statements)
+                {
+                    statement.RegisterContext(registrationContext);
+                }
             }
         }
         /// <summary>
@@ -75,9 +78,12 @@ namespace Forms.Module.Common.Entities
             }
             builder.AppendLine("default:");
             builder.IncreaseIndent();
-            foreach (Statement statement in Default.Statements)
+            if (Default != null)
             {
-                statement.GetJavascript(context, builder);
+                foreach (Statement statement in Default.Statements)
+                {
+                    statement.GetJavascript(context, builder);
+                }
             }
             builder.DecreaseIndent();
             builder.AppendLine("}");
