@@ -25,7 +25,7 @@ namespace Forms.Module.Common.Entities
                     TimeSpan ts = (TimeSpan)Operand.Evaluate(context, model);
                     // A month is taken as 365.25 / 12 = 30.4375 days, e.g. 100 days gives 3.28,
                     // truncated to 3; the hours part of the duration is ignored.
-                    return Math.Truncate(ts.Days / (365.25 / 12));
+                    return (int)Math.Truncate(ts.Days / (365.25 / 12));
                 }
                 else
                     return null;
