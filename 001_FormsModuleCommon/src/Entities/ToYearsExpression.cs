@@ -25,7 +25,7 @@ namespace Forms.Module.Common.Entities
                     TimeSpan ts = (TimeSpan)Operand.Evaluate(context, model);
                     // A year is taken as 365.25 days to average in leap years, e.g. 800 days gives
                     // 2.19, truncated to 2.
-                    return Math.Truncate(ts.Days / 365.25);
+                    return (int)Math.Truncate(ts.Days / 365.25);
                 }
                 else
                     return null;
