@@ -140,10 +140,11 @@ namespace Forms.Module.Common.Entities
             {
                 if (BackgroundColor.HasValue)
                 {
-                    // Each component is multiplied by 255, and commas are replaced by dots so
-                    // cultures with a comma decimal separator still give a valid rgba value.
+                    // R, G and B are multiplied by 255 while alpha stays in 0-1, and commas are
+                    // replaced by dots so cultures with a comma decimal separator still give a
+                    // valid rgba value.
                     // Example: R = 0.5 formats as "127,5" in French and is written as "127.5".
-                    writer.WriteAttributeString("fm-background", string.Format(@"rgba({0},{1},{2},{3})", (BackgroundColor.Value.R * 255).ToString().Replace(',', '.'), (BackgroundColor.Value.G * 255).ToString().Replace(',', '.'), (BackgroundColor.Value.B * 255).ToString().Replace(',', '.'), (BackgroundColor.Value.A * 255).ToString().Replace(',', '.')));
+                    writer.WriteAttributeString("fm-background", string.Format(@"rgba({0},{1},{2},{3})", (BackgroundColor.Value.R * 255).ToString().Replace(',', '.'), (BackgroundColor.Value.G * 255).ToString().Replace(',', '.'), (BackgroundColor.Value.B * 255).ToString().Replace(',', '.'), BackgroundColor.Value.A.ToString().Replace(',', '.')));
                 }
             }
 
