@@ -78,10 +78,9 @@ namespace Forms.Module.Common.Model
             else if (node is StringNode)
             {
                 string value = ((StringNode)node).Value;
-                // An empty string on an optional field is stored as null, so it reads as "no
-                // value"; a mandatory field keeps the empty string, so it passes the mandatory
-                // check.
-                if (!m_descriptor.Mandatory && value.Length == 0)
+                // An empty string is stored as null, so it reads as "no value" and a mandatory
+                // field fails the mandatory check.
+                if (value.Length == 0)
                 {
                     m_value = null;
                 }
