@@ -811,7 +811,7 @@ namespace Forms.Module.Contracts
 										}
 										newBlock.element.control.valeur = elementControl.SelectSingleNode("valeur").InnerText;
 
-										newBlock.element.control.height = elementControl.SelectSingleNode("height")?.InnerText == INDEFINI
+										newBlock.element.control.height = (elementControl.SelectSingleNode("height")?.InnerText ?? INDEFINI) == INDEFINI
 											? null
 											: (int?)Convert.ToInt32(elementControl.SelectSingleNode("height")?.InnerText);
 
