@@ -446,7 +446,7 @@ namespace Forms.Module.Contracts
                         break;
 
                     default:
-                        return new NumberNode(decimal.Parse(builder.ToString(), CultureInfo.InvariantCulture));
+                        return new NumberNode(decimal.Parse(builder.ToString(), NumberStyles.Number | NumberStyles.AllowExponent, CultureInfo.InvariantCulture));
                 }
             }
         }
