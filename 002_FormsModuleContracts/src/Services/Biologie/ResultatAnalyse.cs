@@ -121,10 +121,9 @@ namespace Forms.Module.Contracts.Services.Biologie
     [System.Runtime.Serialization.DataContract]
     public class DemandeAnalyse
     {
-        /// <summary>
-        /// Carries no DataMember attributes, unlike a typical DataContract type.
-        /// </summary>
+        [System.Runtime.Serialization.DataMember]
         public int Id { get; set; }
+        [System.Runtime.Serialization.DataMember]
         public string Libelle { get; set; }
     }
 
