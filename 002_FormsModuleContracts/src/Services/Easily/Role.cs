@@ -27,6 +27,12 @@ namespace Forms.Module.Contracts.Services.Easily
         /// </summary>
         public ObjectNode GetData()
         {
+            return GetData(new HashSet<Role>());
+        }
+
+        private ObjectNode GetData(HashSet<Role> visited)
+        {
+            visited.Add(this);
             var node = new ObjectNode();
             node.Add("Code", Code);
             node.Add("DateFinObligatoireSurHabilitation", DateFinObligatoireSurHabilitation);
@@ -34,11 +40,11 @@ namespace Forms.Module.Contracts.Services.Easily
             node.Add("Libelle", Libelle);
             node.Add("Message", Message);
             node.Add("NomImage", NomImage);
-            if (RoleParent != null)
+            if (RoleParent != null && !visited.Contains(RoleParent))
             {
-                // Recurses into the parent. If a parent lists this role among its SousRoles, the
-                // recursion never ends.
-                node.Add("RoleParent", RoleParent.GetData());
+                // Recurses into the parent. Roles already written are skipped, so a parent that
+                // lists this role among its SousRoles does not loop.
+                node.Add("RoleParent", RoleParent.GetData(visited));
             }
 
             node.Add("SiteCode", SiteCode);
@@ -47,7 +53,10 @@ namespace Forms.Module.Contracts.Services.Easily
                 var list = new ArrayNode();
                 foreach (var sousRole in SousRoles)
                 {
-                    list.Add(sousRole.GetData());
+                    if (!visited.Contains(sousRole))
+                    {
+                        list.Add(sousRole.GetData(visited));
+                    }
                 }
 
                 node.Add("SousRoles", list);
