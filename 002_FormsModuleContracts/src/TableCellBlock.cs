@@ -16,6 +16,7 @@ namespace Forms.Module.Contracts
         /// Représente le contenu entier de la case du tableau vide.
         /// Ne PAS préinitialiser makeTable cf. cellStructure.
         /// </summary>
+        [DataMember]
         public TableElement element;
         
         /// <summary>
