@@ -178,7 +178,7 @@ namespace Forms.Modules.TEST_MODULE.Antecedents
 
 
                     // Psychologies
-                    var psychologieExport = antecedentExportList.Where(e => e.type == "psychiatrie").FirstOrDefault();
+                    var psychologieExport = antecedentExportList.Where(e => e.type == "psychologie" || e.type == "psychiatrie").FirstOrDefault();
                     if (psychologieExport != null)
                     {
                         var listeTroublePsychiatrie = ModuleAPI.VSMService.RecupererTroublePsyParIds(psychologieExport.list);
