@@ -646,7 +646,7 @@ namespace Forms.Module.Common.Entities
 			}
 			else if (this.BackgroundColor != null)
 			{
-				writer.WriteAttributeString("fm-background", string.Format("rgba({0},{1},{2},{3})", (this.BackgroundColor.Value.R * 255).ToString().Replace(',', '.'), (this.BackgroundColor.Value.G * 255).ToString().Replace(',', '.'), (this.BackgroundColor.Value.B * 255).ToString().Replace(',', '.'), (this.BackgroundColor.Value.A * 255).ToString().Replace(',', '.')));
+				writer.WriteAttributeString("fm-background", string.Format("rgba({0},{1},{2},{3})", (this.BackgroundColor.Value.R * 255).ToString().Replace(',', '.'), (this.BackgroundColor.Value.G * 255).ToString().Replace(',', '.'), (this.BackgroundColor.Value.B * 255).ToString().Replace(',', '.'), this.BackgroundColor.Value.A.ToString().Replace(',', '.')));
 			}
 
 			if (this.Content != null)
