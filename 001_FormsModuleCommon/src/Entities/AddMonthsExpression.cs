@@ -25,7 +25,9 @@ namespace Forms.Module.Common.Entities
         {
             try
             {
-                DateTime date = Convert.ToDateTime(FieldExpression.Evaluate(context, model));
+                object fieldValue = FieldExpression.Evaluate(context, model);
+                if (fieldValue == null) return null;
+                DateTime date = Convert.ToDateTime(fieldValue);
                 // A fractional month count rounds to even through Convert, for example 1.5 gives
                 // 2.
                 int nbMonths = Convert.ToInt32(MonthsExpression.Evaluate(context, model), CultureInfo.InvariantCulture);

@@ -25,7 +25,9 @@ namespace Forms.Module.Common.Entities
         {
             try
             {
-                DateTime date = Convert.ToDateTime(FieldExpression.Evaluate(context, model));
+                object fieldValue = FieldExpression.Evaluate(context, model);
+                if (fieldValue == null) return null;
+                DateTime date = Convert.ToDateTime(fieldValue);
                 // Invariant culture keeps numeric strings consistent. Fractions round to even, for
                 // example 0.5 gives 0.
                 int nbYears = Convert.ToInt32(YearsExpression.Evaluate(context, model), CultureInfo.InvariantCulture);

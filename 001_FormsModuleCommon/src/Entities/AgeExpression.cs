@@ -26,10 +26,13 @@ namespace Forms.Module.Common.Entities
         {
             try
             {
-                // Null or unparsable dates throw, and the catch returns null. Convert.ToDateTime
-                // uses the current culture for strings.
-                DateTime referenceDate = Convert.ToDateTime(ReferenceDate.Evaluate(context, model));
-                DateTime birthDate = Convert.ToDateTime(BirthDate.Evaluate(context, model));
+                // A null date gives null; unparsable dates throw, and the catch returns null.
+                // Convert.ToDateTime uses the current culture for strings.
+                object referenceValue = ReferenceDate.Evaluate(context, model);
+                object birthValue = BirthDate.Evaluate(context, model);
+                if (referenceValue == null || birthValue == null) return null;
+                DateTime referenceDate = Convert.ToDateTime(referenceValue);
+                DateTime birthDate = Convert.ToDateTime(birthValue);
 
                 int age;
                 if (ResultType == AgeResultType.Day)

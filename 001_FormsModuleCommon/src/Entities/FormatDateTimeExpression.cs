@@ -23,9 +23,11 @@ namespace Forms.Module.Common.Entities
         {
             try
             {
-                // Convert.ToDateTime turns a null value into DateTime.MinValue, so an empty
-                // operand is formatted as that date rather than giving null.
-                DateTime dt = Convert.ToDateTime(Value.Evaluate(context, model));
+                // An empty operand gives null rather than the formatted DateTime.MinValue that
+                // Convert.ToDateTime makes of it.
+                object value = Value.Evaluate(context, model);
+                if (value == null) return null;
+                DateTime dt = Convert.ToDateTime(value);
                 // Formatting follows the current culture of the server thread, so the same date
                 // can come out differently per culture.
                 switch (Format)
