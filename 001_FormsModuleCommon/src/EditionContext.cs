@@ -947,6 +947,7 @@ namespace Forms.Module.Common
                 {
                     var parameter = parameters[i];
                     if (i > 0) sb.Append(", ");
+                    if (parameter.ExpressionParameter == null) { sb.Append("undefined"); continue; }
                     sb.Append("scope.$eval(\"");
                     sb.Append(parameter.ExpressionParameter.GetAngularExpression());
                     sb.Append("\")");

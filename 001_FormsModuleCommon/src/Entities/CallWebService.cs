@@ -84,6 +84,7 @@ public void ConstructFonctionParameter(JavascriptBuilder builder, FunctionCallPa
 			if (i > 0) {
 				builder.Append(", ");
 			}
+			if (p.ExpressionParameter == null) { builder.Append("undefined"); continue; }
 			builder.Append("scope.$eval(\"");
 			builder.Append(p.ExpressionParameter.GetAngularExpression());
 			builder.Append("\")");

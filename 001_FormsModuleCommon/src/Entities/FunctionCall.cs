@@ -46,6 +46,7 @@ namespace Forms.Module.Common.Entities
                 if (i > 0) {
                     sb.Append(", ");
                 }
+                if (p.ExpressionParameter == null) { sb.Append("undefined"); continue; }
                 p.ExpressionParameter.GetAngularExpression(sb);
             }
             sb.Append(")");

@@ -44,6 +44,7 @@ namespace Forms.Module.Common.Entities {
         for (int i = 0; i < sortedParameters.Length; ++i) {
           FunctionCallParameter p = sortedParameters[i];
           builder.Append(", ");
+          if (p.ExpressionParameter == null) { builder.Append("undefined"); continue; }
           builder.Append("scope.$eval(\"");
           builder.Append(p.ExpressionParameter.GetAngularExpression());
           builder.Append("\")");

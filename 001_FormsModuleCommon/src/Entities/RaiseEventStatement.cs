@@ -34,6 +34,7 @@ namespace Forms.Module.Common.Entities
                 {
                     if(i > 0)
                         builder.Append(", ");
+                    if (orderedParameters[i].ExpressionParameter == null) { builder.Append("undefined"); continue; }
                     builder.Append("scope.$eval(\"");
                     builder.Append(orderedParameters[i].ExpressionParameter.GetAngularExpression());
                     builder.Append("\")");
