@@ -61,7 +61,7 @@ namespace Forms.Module.Common.Entities
                 {
                     writer.WriteAttributeString("fm-change", this.OnItemSelected.GetJavascriptFunctionDeclaration());
                 }
-                if (!string.IsNullOrEmpty(this.HintText.French))
+                if (this.HintText != null && !string.IsNullOrEmpty(this.HintText.French))
                 {
                     writer.WriteAttributeString("fm-placeholder", this.HintText.French);
                 }

@@ -56,9 +56,8 @@ namespace Forms.Module.Common.Entities
                 {
                     writer.WriteAttributeString("fm-change", this.OnItemSelected.GetJavascriptFunctionDeclaration());
                 }
-                // HintText is dereferenced directly, so it must be non-null; only the French text
-                // is ever emitted.
-                if (!string.IsNullOrEmpty(this.HintText.French))
+                // A missing HintText emits no placeholder; only the French text is ever emitted.
+                if (this.HintText != null && !string.IsNullOrEmpty(this.HintText.French))
                 {
                     writer.WriteAttributeString("fm-placeholder", this.HintText.French);
                 }

@@ -84,11 +84,10 @@ namespace Forms.Module.Common.Entities
                     {
                         writer.WriteAttributeString("fm-change", this.OnItemSelected.GetJavascriptFunctionDeclaration());
                     }
-                    // HintText and EditableHintText must both be non-null because they are
-                    // dereferenced directly.
-                    if (!string.IsNullOrEmpty(this.HintText.French))
+                    // A missing HintText or EditableHintText emits no placeholder.
+                    if (this.HintText != null && !string.IsNullOrEmpty(this.HintText.French))
                         writer.WriteAttributeString("fm-placeholder", this.HintText.French);
-                    if (!string.IsNullOrEmpty(this.EditableHintText.French))
+                    if (this.EditableHintText != null && !string.IsNullOrEmpty(this.EditableHintText.French))
                         writer.WriteAttributeString("fm-editable-placeholder", this.EditableHintText.French);
                     if (this.IsEnable != null)
                         writer.WriteAttributeString("fm-enable", this.IsEnable.GetAngularExpression());
