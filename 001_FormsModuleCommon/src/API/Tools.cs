@@ -135,7 +135,7 @@ namespace Forms.Module.Common.API
                     // output is a single line break.
                     if (!fichierCsv.Columns.TryGetValue(field.Id, out col))
                     {
-                        col = new CsvColumn(field.Id, field.Label.French);
+                        col = new CsvColumn(field.Id, field.Label != null ? field.Label.French : null);
                         fichierCsv.Columns.Add(field.Id, col);
                     }
 

@@ -264,7 +264,7 @@ namespace Forms.Module.Common.Entities
 
                 writer.WriteAttributeString("field_id", Convention.FormatGuid(field.Id));
                 // Only the French label is written.
-                writer.WriteAttributeString("label", field.Label.French);
+                writer.WriteAttributeString("label", field.Label != null ? field.Label.French : null);
                 writer.WriteAttributeString("order", order.ToString());
                 // Booleans are written lower-case, "true" or "false", to match XML boolean text;
                 // ToString alone gives "True".
