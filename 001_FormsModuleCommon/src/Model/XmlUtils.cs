@@ -18,7 +18,7 @@ namespace Forms.Module.Common.Model
 		public static void WriteNomenclatureItem(XmlWriter writer, string name, NomenclatureItem value)
 		{
 			// Only the French title is written for this item type.
-			Convention.WriteNomenclatureItem(writer, name, value == null ? (Guid?)null : value.Id, value == null ? (LocalizedText)null : value.Title.French);
+			Convention.WriteNomenclatureItem(writer, name, value == null ? (Guid?)null : value.Id, value == null || value.Title == null ? (LocalizedText)null : value.Title.French);
 		}
 
 
