@@ -156,7 +156,7 @@ namespace Forms.Module.Common.Entities
 					// Truncation loss therefore flows to later columns, and the last column takes
 					// the whole remainder. With 299 px and weights 1,1,1 the widths are 99, 100
 					// and 100, which sum to 299.
-					widths[i] = (int)(remainingWidth / weight * column.Weight);
+					widths[i] = weight > 0 ? (int)(remainingWidth / weight * column.Weight) : 0;
 					remainingWidth -= widths[i];
 					weight -= column.Weight;
 				}
@@ -344,7 +344,7 @@ namespace Forms.Module.Common.Entities
 						var remainingWidth = availableWidth - 2;
 						for (var c = 0; c < Columns.Length; c++)
 						{
-							widths[c] = (int)(Columns[c].Weight / weight * remainingWidth);
+							widths[c] = weight > 0 ? (int)(Columns[c].Weight / weight * remainingWidth) : 0;
 							remainingWidth -= widths[c];
 							weight -= Columns[c].Weight;
 						}

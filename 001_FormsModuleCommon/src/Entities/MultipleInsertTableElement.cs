@@ -128,7 +128,7 @@ namespace Forms.Module.Common.Entities
             // Width is spread by the weights still unassigned, so integer truncation never piles
             // up at the end. Example: 404px available gives 400; weights 1,1,2 give 100, then
             // 300/3*1 = 100, then 200/2*2 = 200.
-            columnWidth[i] = (int)((remainingSize / totalWeight) * header.Weight);
+            columnWidth[i] = totalWeight > 0 ? (int)((remainingSize / totalWeight) * header.Weight) : 0;
             remainingSize -= columnWidth[i];
             // Shrinking the total weight with the remaining size keeps the last column absorbing
             // all leftover pixels, so the columns always sum to the available size.
@@ -476,7 +476,7 @@ namespace Forms.Module.Common.Entities
             {
               // Same remaining-weight split as in the HTML, so the last column absorbs the
               // rounding.
-              columnWidth[j] = (int)((this.Headers[j].Weight / totalWeight) * remainingSize);
+              columnWidth[j] = totalWeight > 0 ? (int)((this.Headers[j].Weight / totalWeight) * remainingSize) : 0;
               remainingSize -= columnWidth[j];
               totalWeight -= this.Headers[j].Weight;
             }
