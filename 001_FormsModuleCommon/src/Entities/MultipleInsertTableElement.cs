@@ -338,9 +338,13 @@ namespace Forms.Module.Common.Entities
                 // self-closed.
                 writer.WriteString(string.Empty);
               }
-              else
+              else if (header.Label != null && header.Label.French != null)
               {
                 writer.WriteRaw(header.Label.French.ToHtml());
+              }
+              else
+              {
+                writer.WriteString(string.Empty);
               }
 
               writer.WriteEndElement();
