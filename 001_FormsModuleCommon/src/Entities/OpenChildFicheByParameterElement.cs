@@ -57,7 +57,7 @@ namespace Forms.Module.Common.Entities
 
             writer.WriteAttributeString("fm-width", availableWidth.ToString());
 
-            writer.WriteAttributeString("fm-caption", Label.French);
+            writer.WriteAttributeString("fm-caption", Label != null ? Label.French : null);
             if (context.Readonly)
             {
                 writer.WriteAttributeString("fm-readonly", "fm-readonly");

@@ -78,8 +78,8 @@ namespace Forms.Module.Common.Entities
 
             writer.WriteAttributeString("fm-width", availableWidth.ToString());
 
-            // Only the French text of the label is written, so Label must not be null.
-            writer.WriteAttributeString("fm-caption", Label.French);
+            // Only the French text of the label is written; without a Label no caption is.
+            writer.WriteAttributeString("fm-caption", Label != null ? Label.French : null);
             if (context.Readonly)
             {
                 writer.WriteAttributeString("fm-readonly", "fm-readonly");
