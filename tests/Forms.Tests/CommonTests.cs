@@ -52,6 +52,15 @@ namespace Forms.Tests
         }
 
         [Fact]
+        public void AddingDaysToAnEmptyDateGivesNoDate()
+        {
+            var addDays = Read<AddDaysExpression>("AddDaysExpression",
+                $"<FieldExpression><NullExpression Id=\"{Guid.NewGuid()}\"/></FieldExpression><DaysExpression><IntegerExpression Id=\"{Guid.NewGuid()}\"><Value>3</Value></IntegerExpression></DaysExpression>");
+
+            Assert.Null(addDays.Evaluate(null, null));
+        }
+
+        [Fact]
         public void FilterNameMakesAnIdentifierOfADesignerName()
         {
             Assert.Equal("Date_d_antecedent__", Utils.FilterName("Date d'antécédent ?"));

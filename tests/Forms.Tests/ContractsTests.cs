@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Xml;
 using Forms.Module.Contracts;
+using Forms.Module.Contracts.Services.Easily;
 using Xunit;
 
 namespace Forms.Tests
@@ -21,6 +23,7 @@ namespace Forms.Tests
             Assert.IsType<NullNode>(array[4]);
             Assert.Equal(false, ((ObjectNode)array[5]).GetBool("b"));
             Assert.Equal("{\"a\":[1,-2.5,\"x\\\"y\",true,null,{\"b\":false}],\"c\":{}}", node.ToJSON());
+            Assert.Equal(1500m, ((ObjectNode)DataNode.FromJSON("{\"e\": 1.5E3}")).GetNumber("e"));
         }
 
         [Fact]
@@ -56,6 +59,19 @@ namespace Forms.Tests
             Assert.Null(Convention.ReadNullableInteger(element("n")));
             Assert.Equal(new DateTime(2019, 3, 15, 10, 20, 30), Convention.ReadNullableDateTime(element("d")));
             Assert.Null(Convention.ReadNullableDateTime(element("dn")));
+        }
+
+        [Fact]
+        public void RoleOfALinkedTreeIsWrittenOnceWithItsParent()
+        {
+            var parent = new Role { Code = 1, SousRoles = new List<Role>() };
+            var child = new Role { Code = 2, RoleParent = parent };
+            parent.SousRoles.Add(child);
+
+            var node = child.GetData();
+
+            Assert.Equal(1m, node.GetObject("RoleParent").GetNumber("Code"));
+            Assert.Empty(node.GetObject("RoleParent").GetArray("SousRoles"));
         }
 
         [Fact]

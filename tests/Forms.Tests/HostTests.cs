@@ -92,6 +92,8 @@ namespace Forms.Tests
             Assert.Contains("<libelle_antecedent>F32 Dépression</libelle_antecedent>", exported);
             Assert.DoesNotContain("<id>99</id>", exported);
             Assert.Equal(string.Empty, m_log.ToString());
+            // Imports stored before the group was written as "psychiatrie" name it "psychologie".
+            Assert.Contains("<libelle_antecedent>F32 Dépression</libelle_antecedent>", Call("ExportATCD", @"{""PARAMETERS"":""[{\""type\"":\""psychologie\"",\""list\"":[7]}]""}"));
 
             string failed = Call("ExportATCD", @"{""PARAMETERS"":""[{not json""}");
             Assert.Contains("Une erreur est survenue lors de la récupération des antécédents", failed);
