@@ -128,7 +128,7 @@ namespace Forms.Module.Common.Entities
             // Width is spread by the weights still unassigned, so integer truncation never piles
             // up at the end. Example: 404px available gives 400; weights 1,1,2 give 100, then
             // 300/3*1 = 100, then 200/2*2 = 200.
-            columnWidth[i] = (int)((remainingSize / totalWeight) * header.Weight);
+            columnWidth[i] = totalWeight > 0 ? (int)((remainingSize / totalWeight) * header.Weight) : 0;
             remainingSize -= columnWidth[i];
             // Shrinking the total weight with the remaining size keeps the last column absorbing
             // all leftover pixels, so the columns always sum to the available size.
@@ -166,9 +166,30 @@ namespace Forms.Module.Common.Entities
               }
 
               writer.WriteAttributeString("style", "margin: 2px; text-align: center;");
-              // The header label is written raw as markup, so it must already be HTML. In this
-              // mode only the French label is shown and ExpressionLabel is not used.
-              writer.WriteRaw(header.Label.French.ToHtml());
+              // The header label is written raw as markup, so it must already be HTML. When an
+              // ExpressionLabel is set, it is bound instead of the French label.
+              if (header.ExpressionLabel != null)
+              {
+                string expression = header.ExpressionLabel.GetToStringAngularExpression();
+                if (header.ExpressionLabel.Type == ExpressionType.String ||
+                    header.ExpressionLabel.Type == ExpressionType.TranslatedString)
+                {
+                  expression = "fm_string_to_html(" + expression + ")";
+                }
+
+                writer.WriteAttributeString("class", "fm_label fm_label_important_light");
+                writer.WriteAttributeString("ng-bind-html", expression + " | to_trusted");
+                writer.WriteString(string.Empty);
+              }
+              else if (header.Label != null && header.Label.French != null)
+              {
+                writer.WriteRaw(header.Label.French.ToHtml());
+              }
+              else
+              {
+                writer.WriteString(string.Empty);
+              }
+
               writer.WriteEndElement();
               writer.WriteEndElement();
               headerIndex++;
@@ -317,9 +338,13 @@ namespace Forms.Module.Common.Entities
                 // self-closed.
                 writer.WriteString(string.Empty);
               }
-              else
+              else if (header.Label != null && header.Label.French != null)
               {
                 writer.WriteRaw(header.Label.French.ToHtml());
+              }
+              else
+              {
+                writer.WriteString(string.Empty);
               }
 
               writer.WriteEndElement();
@@ -455,7 +480,7 @@ namespace Forms.Module.Common.Entities
             {
               // Same remaining-weight split as in the HTML, so the last column absorbs the
               // rounding.
-              columnWidth[j] = (int)((this.Headers[j].Weight / totalWeight) * remainingSize);
+              columnWidth[j] = totalWeight > 0 ? (int)((this.Headers[j].Weight / totalWeight) * remainingSize) : 0;
               remainingSize -= columnWidth[j];
               totalWeight -= this.Headers[j].Weight;
             }
