@@ -37,7 +37,7 @@ options: --module <manifest, or its folder>  --context <ContextData.json>  --vsm
         /// The manifest used without --module: the module's build output, from this program's own folder (the
         /// build output of a project two folders below the repository root).
         /// </summary>
-        private const string DefaultManifest = "../../../../../004_FormsModulesTESTMODULE/bin/Debug/net48/Module.manifest.xml";
+        private const string DefaultManifest = "../../../../../Forms.Modules.TEST_MODULE/bin/Debug/net48/Module.manifest.xml";
 
         private static readonly Dictionary<string, Func<Program, string>> s_commands = new Dictionary<string, Func<Program, string>>
         {
