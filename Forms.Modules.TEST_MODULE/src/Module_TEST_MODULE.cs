@@ -30,12 +30,12 @@ namespace Forms.Modules.TEST_MODULE
 
         public static Module_TEST_MODULE Instance => s_instance;
 
-        public override System.DateTime BuildDate => s_buildDate;
+        public override System.DateTime BuildDate => m_buildDate;
 
         /// <summary>
         /// Fixed tick count, so the value does not change between runs.
         /// </summary>
-        private readonly System.DateTime s_buildDate = new System.DateTime(637947085831943965L);
+        private readonly System.DateTime m_buildDate = new System.DateTime(637947085831943965L);
 
         #region factory methods
         public override ModelEditorBase CreateModelEditor(EditionContext context, Model model)

@@ -24,8 +24,7 @@ namespace Forms.Module.Common.API
         {
 
            // The parameters are forwarded unchanged, and the result is returned as received.
-           var test= GetService<ILivretService>().RechercheProduitXpresso(parametres);
-            return test;
+            return GetService<ILivretService>().RechercheProduitXpresso(parametres);
         }
         #endregion
 

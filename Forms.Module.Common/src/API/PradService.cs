@@ -22,8 +22,7 @@ namespace Forms.Module.Common.API
 		public List<MomentJournee> GetAllBySite()
 		{
 			// Takes no site argument; the site scoping implied by the name is left to the service.
-			var test= GetService<IPradService>().GetAllBySite();
-			return test;
+			return GetService<IPradService>().GetAllBySite();
 		}
 
 		/// <summary>
@@ -34,8 +33,7 @@ namespace Forms.Module.Common.API
 		public List<MomentJournee> GetTousMomentsJourneeDeUfEtSite(string ufCode)
 		{
 			// Slots for the given unit, scoped by site as the name states.
-			var test = GetService<IPradService>().GetTousMomentsJourneeDeUfEtSite(ufCode);
-			return test;
+			return GetService<IPradService>().GetTousMomentsJourneeDeUfEtSite(ufCode);
 			}
 
         /// <summary>

@@ -37,13 +37,13 @@ namespace Forms.Module.Common.Entities {
       builder.AppendLine("var data = {");
       builder.IncreaseIndent();
       for (int i = 0; i < this.FieldValues.Length; ++i) {
-        var binning = this.FieldValues[i];
+        var fieldValue = this.FieldValues[i];
         // Fields with no value expression are left out of data, so the Create/Add function fills
         // their defaults.
-        if (binning.Value != null) {
-          builder.Append(string.Format("\"{0}\": scope.$eval(\"{1}\")", binning.Field.FilteredName, binning.Value.GetAngularExpression()));
+        if (fieldValue.Value != null) {
+          builder.Append(string.Format("\"{0}\": scope.$eval(\"{1}\")", fieldValue.Field.FilteredName, fieldValue.Value.GetAngularExpression()));
           // Nomenclature values are stored by $id, the same as in SetModelFieldValueStatement.
-          if (binning.Field is NomenclatureModelField) builder.Append(".$id");
+          if (fieldValue.Field is NomenclatureModelField) builder.Append(".$id");
           builder.AppendLine(",");
         }
       }

@@ -21,7 +21,7 @@ namespace Forms.Module.Common.Entities
 			{
 				// A duration dividend is taken as its total seconds, so 90 minutes divided by 60
 				// gives 90.
-				decimal length;
+				decimal dividend;
 
 				// evaluate operand
 				if (LeftOperand.Type == ExpressionType.Duration)
@@ -29,25 +29,25 @@ namespace Forms.Module.Common.Entities
 					// cast to a duration
 					TimeSpan leftValue = (TimeSpan)LeftOperand.Evaluate(context, model);
 
-					// cast to length
-					length = (decimal)leftValue.TotalSeconds;
+					// cast to dividend
+					dividend = (decimal)leftValue.TotalSeconds;
 				}
 
 				// another valid type
 				else
 				{
 					// cast operands
-					length = Convert.ToDecimal(LeftOperand.Evaluate(context, model), CultureInfo.InvariantCulture);
+					dividend = Convert.ToDecimal(LeftOperand.Evaluate(context, model), CultureInfo.InvariantCulture);
 				}
 
 				// cast operands
-				decimal width = Convert.ToDecimal(RightOperand.Evaluate(context, model), CultureInfo.InvariantCulture);
+				decimal divisor = Convert.ToDecimal(RightOperand.Evaluate(context, model), CultureInfo.InvariantCulture);
 
 				// check divisor
-				if (width != 0M)
+				if (divisor != 0M)
 				{
 					// evaluate
-					return length / width;
+					return dividend / divisor;
 				}
 
 				// nothing to evaluate

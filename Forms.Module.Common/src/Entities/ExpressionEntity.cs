@@ -301,12 +301,12 @@ namespace Forms.Module.Common.Entities
         /// Emits "(left op right)". The surrounding parentheses keep the result correct when it is
         /// nested inside other operators.
         /// </summary>
-        public static void GetAngularExpression(StringBuilder builder, Expression leftOperand, Expression rightOperand, string operand)
+        public static void GetAngularExpression(StringBuilder builder, Expression leftOperand, Expression rightOperand, string operatorSymbol)
         {
             builder.Append('(');
             leftOperand.GetAngularExpression(builder);
             builder.Append(" ");
-            builder.Append(operand);
+            builder.Append(operatorSymbol);
             builder.Append(" ");
             rightOperand.GetAngularExpression(builder);
             builder.Append(')');

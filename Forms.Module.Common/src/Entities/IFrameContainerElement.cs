@@ -41,9 +41,8 @@ namespace Forms.Module.Common.Entities
                     // the attribute value stable for matching on the client.
                     writer.WriteAttributeString("data-element-id", this.Id.ToString("N"));
 
-                    string script = "";
                     // The source attribute is always written, even when its value is empty.
-                    writer.WriteAttributeString("src", script);
+                    writer.WriteAttributeString("src", "");
 
                     // WriteFullEndElement keeps an explicit closing tag, because browsers do not
                     // accept a self-closed iframe.

@@ -91,13 +91,12 @@ namespace Forms.Module.Common.Entities {
 		}
 
 		public void GenerateHtmlContent(XmlWriter writer, EditionContext context, View view, int availableWidth, bool forTouchDevice, bool omitContainer) {
-			// This is the height-to-width ratio, not a height; it is multiplied by the width
-			// actually given.
-			double height = (double) this.ImageReference.Height / this.ImageReference.Width;
+			// The height-to-width ratio, multiplied by the width actually given.
+			double heightToWidthRatio = (double) this.ImageReference.Height / this.ImageReference.Width;
 			int imageWidth = availableWidth;
 			// Uses availableWidth, not GetWidth, so the picture follows the width the container
 			// grants. For example, availableWidth 200 with a ratio of 0.75 gives 150.
-			int imageHeight = (int) (availableWidth * height);
+			int imageHeight = (int) (availableWidth * heightToWidthRatio);
 			string alignment = "top";
 			if (this.Content != null) {
 				// Maps the content's vertical ratio to CSS vertical-align within the VAlign
@@ -146,7 +145,6 @@ namespace Forms.Module.Common.Entities {
 					// Print uses the real bitmap size, not ImageReference.Width, when Width is
 					// unset.
 					int imageWidth = this.Width ?? backgroundImage.Width;
-					// This is a printed height, unlike the ratio named height in the HTML path.
 					// For example, a 1000×500 bitmap at width 300 gives 150.
 					double height = (double) backgroundImage.Height / backgroundImage.Width * imageWidth;
 					PrintingImage image = new PrintingImage(backgroundImage, imageWidth);

@@ -347,15 +347,15 @@ public abstract class ModelEditorBase
 					{
 						// CustomType is looked up by reflection, so when the contract type has no
 						// such property, custom values are left out without error.
-						var propConstructor = typeof(Contracts.PatientContextValue).GetProperty("CustomType");
-						if(propConstructor != null)
+						var customTypeProperty = typeof(Contracts.PatientContextValue).GetProperty("CustomType");
+						if(customTypeProperty != null)
 						{
 							string customType = Convert.ToString(contextValue.CustomType.Evaluate(context, this));
 
 							// A custom value always uses the Custom type, whatever the entry's
 							// declared type.
 							Contracts.PatientContextValue entity = new Contracts.PatientContextValue(Contracts.PatientContextValueType.Custom, value, date);
-							propConstructor.SetValue(entity, customType);
+							customTypeProperty.SetValue(entity, customType);
 							values.Add(entity);
 						}
 					}

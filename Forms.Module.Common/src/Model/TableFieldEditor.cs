@@ -67,16 +67,16 @@ namespace Forms.Module.Common.Model
         {
             // The client expects the table wrapped as {"Table": ...}. SetData removes this same
             // prefix, so the two methods have to stay in step.
-            string test = "{\"Table\":";
+            string json = "{\"Table\":";
             ObjectNode data = new ObjectNode();
 
             if (m_value != null)
             {
                 // The closing brace is added only here. A null table goes out as a JSON null, not
                 // as {"Table":null}.
-                test += Parent.ModuleAPI.EasilyService.ToJson(m_value) + "}";
+                json += Parent.ModuleAPI.EasilyService.ToJson(m_value) + "}";
 
-                data.Add("value", new StringNode(test));
+                data.Add("value", new StringNode(json));
             }
             else
             {
