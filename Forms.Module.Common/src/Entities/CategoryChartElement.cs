@@ -9,8 +9,6 @@ using Forms.Printing;
 using Forms.Module.Common.Model;
 using Forms.Module.Contracts;
 
-using DateOrNetTime = System.Nullable<System.DateTime>;
-
 namespace Forms.Module.Common.Entities
 {
     public sealed class CategoryChartElement : SingleValueSourceElement
@@ -146,9 +144,9 @@ namespace Forms.Module.Common.Entities
         #region _DateCategory (class)
         private class _DateCategory : _Category
         {
-            private readonly DateOrNetTime m_value;
+            private readonly DateTime? m_value;
 
-            public DateOrNetTime Value => m_value;
+            public DateTime? Value => m_value;
 
             public _DateCategory(IDateModelFieldEditor editor, ChartUtils.CategoryDateStep step)
             {
@@ -157,7 +155,7 @@ namespace Forms.Module.Common.Entities
                 Label = ChartUtils.GetLabel(m_value, step);
             }
 
-            public _DateCategory(DateOrNetTime value, ChartUtils.CategoryDateStep step)
+            public _DateCategory(DateTime? value, ChartUtils.CategoryDateStep step)
             {
                 m_value = value;
                 Label = ChartUtils.GetLabel(m_value, step);

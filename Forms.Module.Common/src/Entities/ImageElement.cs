@@ -19,8 +19,8 @@ namespace Forms.Module.Common.Entities {
 	/// <property name="Publish" type="Forms.Module.Common.Expression" optional="true"/>
 	/// <property name="Content" type="Forms.Module.Common.ContainableElement" optional="true"/>
 	/// <property name="Margin" type="int" default="2"/>
-	/// <property name="HorizontalAlignment" type="double?" default="Forms.Module.Common.Util.AveragedAlignment"/>
-	/// <property name="VerticalAlignment" type="double?" default="Forms.Module.Common.Util.AveragedAlignment"/>
+	/// <property name="HorizontalAlignment" type="double?" default="Forms.Module.Common.HAlign.center"/>
+	/// <property name="VerticalAlignment" type="double?" default="Forms.Module.Common.VAlign.center"/>
 	/// <property name="IsVisible" type="Forms.Module.Common.Expression" optional="true"/>
 	/// <property name="Width" type="int?" optional="true"/>
 	/// <property name="ImageReference" type="Forms.Module.Common.Image"/>
@@ -193,7 +193,7 @@ namespace Forms.Module.Common.Entities {
 		/// <param name="element">The xml element.</param>
 		internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element) {
 			m_Margin = Entity.ReadInt(this, entities, element, "Margin", (int) 2);
-			// Both alignments default to 0.5, centred, as in the schema's averaged alignment.
+			// Both alignments default to 0.5, centred, as the schema declares.
 			m_HorizontalAlignment = Entity.ReadNullableDouble(this, entities, element, "HorizontalAlignment", (double?) 0.5);
 			m_VerticalAlignment = Entity.ReadNullableDouble(this, entities, element, "VerticalAlignment", (double?) 0.5);
 			m_IsVisible = (Expression) Entity.ReadEntity(this, entities, element, "IsVisible", (Expression) null);
