@@ -1834,7 +1834,7 @@ namespace Forms.Module.Common
                                 // document resolution. The result is in centimetres times
                                 // resolution, not inches.
                                 var centimeters = bm.Width / bm.HorizontalResolution * 2.54;
-                                size = centimeters * (double)printingContext.Document.HorizontalResolution;
+                                size = centimeters * printingContext.Document.HorizontalResolution;
                                 imgLogo = new Forms.Printing.Image(bm, (int)size);
                                 imgLogo.HorizontalAlignment = 0.5;
                                 imgLogo.VerticalAlignment = 0.5;
@@ -2063,7 +2063,7 @@ namespace Forms.Module.Common
                 m_model.OnFichePrinting();
 
                 var document = new Forms.Printing.Document();
-                document.Margin = 1.0 * (double)document.HorizontalResolution;
+                document.Margin = 1.0 * document.HorizontalResolution;
 
                 var printingContext = new PrintingContext(document, identifiers);
 
@@ -2127,7 +2127,7 @@ namespace Forms.Module.Common
                 m_model.OnFichePrinting();
 
                 var document = new Forms.Printing.Document();
-                document.Margin = 1.0 * (double)document.HorizontalResolution;
+                document.Margin = 1.0 * document.HorizontalResolution;
 
                 var printingContext = new PrintingContext(document);
 

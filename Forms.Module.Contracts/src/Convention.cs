@@ -740,7 +740,7 @@ namespace Forms.Module.Contracts
 									// The range check keeps Convert.ToInt32 from throwing on huge
 									// values. An absent or unparseable colspan stays null.
 									if (double.TryParse(attributeValue, out result) && result >= int.MinValue && result <= int.MaxValue)
-										newBlock.colspan = (int?)Convert.ToInt32(result);
+										newBlock.colspan = Convert.ToInt32(result);
 								}
 
 								newBlock.width = block.Attributes["largeur"].Value == INDEFINI

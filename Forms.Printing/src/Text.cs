@@ -154,7 +154,7 @@ namespace Forms.Printing
                     {
                         // The underline sits at 10% of the line height above the shifted origin
                         // and is 5% of the line height thick.
-                        builder.DrawRectangle(0, ((double)ComputedSize.Height* 0.1) , part.Width, (((double)ComputedSize.Height * 0.05)));
+                        builder.DrawRectangle(0, ComputedSize.Height * 0.1, part.Width, ComputedSize.Height * 0.05);
                         builder.Fill();
                     }
                     builder.DrawString(0, 0, part.Text, part.Run.Font, part.Run.Size, m_characterSpacing);

@@ -28,7 +28,7 @@ namespace Forms.Module.Common.Entities {
     public override void GetJavascript(EditionContext context, JavascriptBuilder builder) {
       // The cast assumes MultipleInsertValue is a ModelValueSource; any other ValueSource throws
       // InvalidCastException here.
-      string multipleFieldName = ((ModelValueSource)(object)this.MultipleInsertValue).Field.FilteredName;
+      string multipleFieldName = ((ModelValueSource)this.MultipleInsertValue).Field.FilteredName;
 
       // Parameters are sorted by FilteredName so the emitted argument order is stable; it must
       // match the order the callback function's declaration uses.

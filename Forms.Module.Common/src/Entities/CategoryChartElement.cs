@@ -563,8 +563,8 @@ namespace Forms.Module.Common.Entities
 
                     // Drawing units per value unit along the value axis. For example, a chart
                     // height of 120 over a value size of 60 gives 2.
-                    var ratio = Orientation == CategoryChartOrientation.Vertical ? (double)(chartHeight / valueSize) : (double)(chartWidth / valueSize);
-                    var categorySize = Orientation == CategoryChartOrientation.Vertical ? (double)(chartWidth / categories.Count) : (double)(chartHeight / categories.Count);
+                    var ratio = Orientation == CategoryChartOrientation.Vertical ? chartHeight / valueSize : chartWidth / valueSize;
+                    var categorySize = Orientation == CategoryChartOrientation.Vertical ? chartWidth / categories.Count : chartHeight / categories.Count;
                     // valueMin is never positive here, so Abs(valueMin)*ratio is the distance from
                     // the low edge of the plot to value zero. The axis lines, bands, ticks and
                     // series all offset from this point.

@@ -75,11 +75,11 @@ namespace Forms.Module.Common.Entities {
 		/// <param name="element">The xml element.</param>
 		internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element) {
 			// Each border and the background default to None when the attribute is missing.
-			m_LeftBorderStyle = Entity.ReadEnum<CellBorderStyle>(this, entities, element, "LeftBorderStyle", (CellBorderStyle) CellBorderStyle.None);
-			m_TopBorderStyle = Entity.ReadEnum<CellBorderStyle>(this, entities, element, "TopBorderStyle", (CellBorderStyle) CellBorderStyle.None);
-			m_RightBorderStyle = Entity.ReadEnum<CellBorderStyle>(this, entities, element, "RightBorderStyle", (CellBorderStyle) CellBorderStyle.None);
-			m_BottomBorderStyle = Entity.ReadEnum<CellBorderStyle>(this, entities, element, "BottomBorderStyle", (CellBorderStyle) CellBorderStyle.None);
-			m_BackgroundStyle = Entity.ReadEnum<CellBackgroundStyle>(this, entities, element, "BackgroundStyle", (CellBackgroundStyle) CellBackgroundStyle.None);
+			m_LeftBorderStyle = Entity.ReadEnum<CellBorderStyle>(this, entities, element, "LeftBorderStyle", CellBorderStyle.None);
+			m_TopBorderStyle = Entity.ReadEnum<CellBorderStyle>(this, entities, element, "TopBorderStyle", CellBorderStyle.None);
+			m_RightBorderStyle = Entity.ReadEnum<CellBorderStyle>(this, entities, element, "RightBorderStyle", CellBorderStyle.None);
+			m_BottomBorderStyle = Entity.ReadEnum<CellBorderStyle>(this, entities, element, "BottomBorderStyle", CellBorderStyle.None);
+			m_BackgroundStyle = Entity.ReadEnum<CellBackgroundStyle>(this, entities, element, "BackgroundStyle", CellBackgroundStyle.None);
 			base.ReadData(entities, element);
 		}
 		#endregion

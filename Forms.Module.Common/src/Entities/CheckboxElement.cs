@@ -200,7 +200,7 @@ namespace Forms.Module.Common.Entities
 				{
 					// First() throws if the model has no editor for this field, so every bound
 					// field must have a matching editor in the model.
-					var editor = (ModelFieldEditorBase) model.Fields.Where( f => f.Descriptor == field ).First();
+					var editor = model.Fields.Where( f => f.Descriptor == field ).First();
 
 					// Récupère la valeur de la case à cocher
 					bool currentValue = false;

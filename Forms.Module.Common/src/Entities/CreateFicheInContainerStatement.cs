@@ -31,7 +31,7 @@ namespace Forms.Module.Common.Entities
             // This finds the container registered for this view whose value source is bound to
             // Field, comparing by reference. Every container value is cast to ModelValueSource,
             // and that cast throws if a value is of another kind.
-            ChildFormContainerElement childFormContainerElement = context.View.RegistrationContext.ChildFormContainerElements.FirstOrDefault(c => (object)((ModelValueSource)(object)c.Value).Field == (object)Field);
+            ChildFormContainerElement childFormContainerElement = context.View.RegistrationContext.ChildFormContainerElements.FirstOrDefault(c => (object)((ModelValueSource)c.Value).Field == (object)Field);
             // When the field has no registered container in this view, nothing at all is emitted.
             if (childFormContainerElement != null)
             {

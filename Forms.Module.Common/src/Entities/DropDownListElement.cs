@@ -126,7 +126,7 @@ namespace Forms.Module.Common.Entities
                 if (field != null)
                 {
                     // Throws if the model has no editor for this field.
-                    var editor = (ModelFieldEditorBase) model.Fields.Where( f => f.Descriptor == field ).First();
+                    var editor = model.Fields.Where( f => f.Descriptor == field ).First();
 
                     string value = "";
 

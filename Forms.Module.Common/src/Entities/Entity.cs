@@ -449,7 +449,7 @@ namespace Forms.Module.Common.Entities
                 // of the tag's type is registered under that id and is filled in later when the
                 // defining element arrives. The cast throws InvalidCastException if the registered
                 // entity is not a T.
-                return (T)(object)item;
+                return (T)item;
             }
             else
             {
@@ -470,7 +470,7 @@ namespace Forms.Module.Common.Entities
                 // wherever it has them.
                 item.ReadData(entities, entity);
 
-                return (T)(object)item;
+                return (T)item;
             }
         }
 

@@ -110,7 +110,7 @@ namespace Forms.Module.Common.Entities
 				if ( field != null )
 				{
 					// Throws if no editor in the model matches the field.
-					var editor = (ModelFieldEditorBase) model.Fields.Where( f => f.Descriptor == field ).First();
+					var editor = model.Fields.Where( f => f.Descriptor == field ).First();
 
 					string value = "";
 

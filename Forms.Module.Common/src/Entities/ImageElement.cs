@@ -192,14 +192,14 @@ namespace Forms.Module.Common.Entities {
 		/// <param name="entities">A dictionary containing the entities by id.</param>
 		/// <param name="element">The xml element.</param>
 		internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element) {
-			m_Margin = Entity.ReadInt(this, entities, element, "Margin", (int) 2);
+			m_Margin = Entity.ReadInt(this, entities, element, "Margin", 2);
 			// Both alignments default to 0.5, centred, as the schema declares.
 			m_HorizontalAlignment = Entity.ReadNullableDouble(this, entities, element, "HorizontalAlignment", (double?) 0.5);
 			m_VerticalAlignment = Entity.ReadNullableDouble(this, entities, element, "VerticalAlignment", (double?) 0.5);
-			m_IsVisible = (Expression) Entity.ReadEntity(this, entities, element, "IsVisible", (Expression) null);
+			m_IsVisible = Entity.ReadEntity(this, entities, element, "IsVisible", (Expression) null);
 			m_Width = Entity.ReadNullableInt(this, entities, element, "Width", null);
 			m_ImageReference = (Image) Entity.ReadEntity(this, entities, element, "ImageReference", (Image) null);
-			m_Tooltip = (Expression) Entity.ReadEntity(this, entities, element, "Tooltip", (Expression) null);
+			m_Tooltip = Entity.ReadEntity(this, entities, element, "Tooltip", (Expression) null);
 			base.ReadData(entities, element);
 		}
 		#endregion

@@ -165,14 +165,14 @@ namespace Forms.Module.Common.Entities {
 			// A missing Content reads as an empty array, so the loops over Content never see null
 			// from the XML.
 			m_Content = Entity.ReadEntities(this, entities, element, "Content", new Element[] { });
-			m_Margin = Entity.ReadInt(this, entities, element, "Margin", (int) 0);
+			m_Margin = Entity.ReadInt(this, entities, element, "Margin", 0);
 			m_HorizontalAlignment = Entity.ReadNullableDouble(this, entities, element, "HorizontalAlignment", null);
 			// The stored vertical default is 0.5, the centre, while GetVerticalAlignment treats
 			// null as 0.
 			m_VerticalAlignment = Entity.ReadNullableDouble(this, entities, element, "VerticalAlignment", (double?) 0.5);
-			m_IsVisible = (Expression) Entity.ReadEntity(this, entities, element, "IsVisible", (Expression) null);
+			m_IsVisible = Entity.ReadEntity(this, entities, element, "IsVisible", (Expression) null);
 			m_Width = Entity.ReadNullableInt(this, entities, element, "Width", null);
-			m_Height = Entity.ReadInt(this, entities, element, "Height", (int) 200);
+			m_Height = Entity.ReadInt(this, entities, element, "Height", 200);
 			base.ReadData(entities, element);
 		}
 		#endregion

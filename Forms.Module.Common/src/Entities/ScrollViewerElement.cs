@@ -155,15 +155,15 @@ namespace Forms.Module.Common.Entities {
 		internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element) {
 			// Defaults match the schema above: Height 200, Margin 0, VerticalAlignment 0.5, which
 			// is the centre. The base fields are read last.
-			m_Height = Entity.ReadInt(this, entities, element, "Height", (int) 200);
-			m_Margin = Entity.ReadInt(this, entities, element, "Margin", (int) 0);
+			m_Height = Entity.ReadInt(this, entities, element, "Height", 200);
+			m_Margin = Entity.ReadInt(this, entities, element, "Margin", 0);
 			m_HorizontalAlignment = Entity.ReadNullableDouble(this, entities, element, "HorizontalAlignment", null);
 			// Stored default is 0.5, yet GetVerticalAlignment falls back to 0 only when the value
 			// is explicitly null.
 			m_VerticalAlignment = Entity.ReadNullableDouble(this, entities, element, "VerticalAlignment", (double?) 0.5);
-			m_IsVisible = (Expression) Entity.ReadEntity(this, entities, element, "IsVisible", (Expression) null);
+			m_IsVisible = Entity.ReadEntity(this, entities, element, "IsVisible", (Expression) null);
 			m_Width = Entity.ReadNullableInt(this, entities, element, "Width", null);
-			m_StretchVertical = Entity.ReadBool(this, entities, element, "StretchVertical", (bool) false);
+			m_StretchVertical = Entity.ReadBool(this, entities, element, "StretchVertical", false);
 			base.ReadData(entities, element);
 		}
 		#endregion

@@ -37,7 +37,7 @@ namespace Forms.Module.Common.Entities
         }
         internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element)
         {
-            m_Variable = ReadEntity<FunctionVariable>(this, entities, element, "Variable", (FunctionVariable)null);
+            m_Variable = ReadEntity<FunctionVariable>(this, entities, element, "Variable", null);
             m_Value = ReadEntity(this, entities, element, "Value", (Expression)null);
 
             base.ReadData(entities, element);

@@ -72,9 +72,9 @@ namespace Forms.Module.Common.Entities {
 		/// <param name="element">The xml element.</param>
 		internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element) {
 			// Content is read by the base class in base.ReadData.
-			m_Title = (TranslatedString) Entity.ReadEntity(this, entities, element, "Title", (TranslatedString) null);
-			m_Visibility = (Expression) Entity.ReadEntity(this, entities, element, "Visibility", (Expression) null);
-			m_OnClick = (FunctionCall) Entity.ReadEntity(this, entities, element, "OnClick", (FunctionCall) null);
+			m_Title = Entity.ReadEntity(this, entities, element, "Title", (TranslatedString) null);
+			m_Visibility = Entity.ReadEntity(this, entities, element, "Visibility", (Expression) null);
+			m_OnClick = Entity.ReadEntity(this, entities, element, "OnClick", (FunctionCall) null);
 			base.ReadData(entities, element);
 		}
 		#endregion

@@ -416,8 +416,8 @@ namespace Forms.Module.Common.Entities
             var height2 = height - marginTop * 2;
             // Canvas units per data unit. For example, a width of 360 over a span of 0 to 10 gives
             // 36 per unit.
-            var ratioX = (double)(width3 / totalX);
-            var ratioY = (double)(height2 / totalY);
+            var ratioX = width3 / totalX;
+            var ratioY = height2 / totalY;
             // The origin sits |min| scaled units from the plot corner. With minX = -2 and ratioX =
             // 36, the vertical axis is at x = 72.
             var origin = new Point(

@@ -149,7 +149,7 @@ namespace Forms.Printing.Ttf {
 
         public Rectangle BBox {
             get {
-                return new Rectangle((Int16)m_xMin, (Int16)m_yMin, this.Width, this.Height);
+                return new Rectangle(m_xMin, m_yMin, this.Width, this.Height);
             }
         }
 
@@ -237,7 +237,7 @@ namespace Forms.Printing.Ttf {
                 }
 
                 // Read flags
-                int numPoints = (int)(1 + m_endPtsOfContours[m_numberOfContours - 1]);
+                int numPoints = 1 + m_endPtsOfContours[m_numberOfContours - 1];
 
                 byte previousFlag = 0;
                 byte repeatFlag = 0;

@@ -28,7 +28,7 @@ namespace Forms.Printing.Ttf {
                     m_glyfs.Add(new Glyf(i));
                 }
                 else {
-                    stream.Seek((uint) (offset + locaTable.Offsets[i]));
+                    stream.Seek(offset + locaTable.Offsets[i]);
                     m_glyfs.Add(new Glyf(stream, i));
                 }
             }
