@@ -454,7 +454,7 @@ namespace Forms.Module.Common
             var xdoc = new XmlDocument();
             xdoc.LoadXml(xml);
             m_model.FromXml(xdoc.DocumentElement);
-            m_model.Validate(0);
+            m_model.Validate(ActionType.Default);
         }
 
         #endregion
@@ -2379,7 +2379,7 @@ namespace Forms.Module.Common
                 }
             }
 
-            Model.Validate(0);
+            Model.Validate(ActionType.Default);
         }
 
         #endregion

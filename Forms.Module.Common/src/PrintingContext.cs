@@ -192,7 +192,7 @@ namespace Forms.Module.Common
 
         /// <summary>
         /// Null text becomes empty and a null colour falls back to Theme.TextColor. The size is
-        /// always 11 and the alignment always left.
+        /// always Theme.TextSize and the alignment always left.
         /// </summary>
         public Text CreateText(string text, Color foregroundColor = null, bool bold = false, bool italic = false, bool wrap = false)
         {
@@ -205,7 +205,7 @@ namespace Forms.Module.Common
                 font = s_italicFont;
             else
                 font = s_normalFont;
-            Text label = new Text(text ?? string.Empty, font, false, 11, foregroundColor ?? Theme.TextColor, TextAlignment.Left, wrap);
+            Text label = new Text(text ?? string.Empty, font, false, Theme.TextSize, foregroundColor ?? Theme.TextColor, TextAlignment.Left, wrap);
             return label;
         }
 

@@ -201,7 +201,7 @@ namespace Forms.Module.Common.Entities
         /// </summary>
         public override int GetHeight()
         {
-            return 22;
+            return BUTTON_HEIGHT;
         }
 
         protected override void GenerateHtmlContent(XmlWriter writer, EditionContext context, View view, int availableWidth, bool forTouchDevice, bool omitContainer)

@@ -432,12 +432,11 @@ namespace Forms.Module.Common.Entities
                     double width = availableWidth;
                     double height = Height;
 
-                    // These are decimal.MaxValue and decimal.MinValue. Starting from them lets the
-                    // first band or point always set both bounds. If there is no band and no
+                    // Starting from decimal.MaxValue and decimal.MinValue lets the first band or
+                    // point always set both bounds. If there is no band and no
                     // point, they stay at these extremes until the clamps and overrides below.
-                    var valueMin = new decimal(-1, -1, -1, false, 0);
-                    // This is decimal.MinValue, the mirror of the start value for the minimum.
-                    var valueMax = new decimal(-1, -1, -1, true, 0);
+                    var valueMin = decimal.MaxValue;
+                    var valueMax = decimal.MinValue;
                     foreach (var p in ValuePlotBands)
                     {
                         valueMin = Math.Min(valueMin, (decimal)p.From);

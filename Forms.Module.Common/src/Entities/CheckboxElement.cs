@@ -15,7 +15,7 @@ namespace Forms.Module.Common.Entities
         /// Fixed height of the element in layout units; a single line, independent of the label
         /// length or WrapLabel.
         /// </summary>
-        public override int GetHeight() => 16;
+        public override int GetHeight() => CHECKBOX_HEIGHT;
 
 	    /// <summary>
 	    /// Writes one fm-checkbox element for the browser-side form engine. Every attribute must be

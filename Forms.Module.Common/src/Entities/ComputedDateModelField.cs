@@ -62,9 +62,9 @@ namespace Forms.Module.Common.Entities
 
 		internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element)
 		{
-			m_MinValue = ReadDate(this, entities, element, "MinValue", new DateTime(0L));
-			// Same open range as the editable date field: tick 0 up to DateTime.MaxValue.
-			m_MaxValue = ReadDate(this, entities, element, "MaxValue", new DateTime(3155378975999999999L));
+			m_MinValue = ReadDate(this, entities, element, "MinValue", DateTime.MinValue);
+			// Same open range as the editable date field: DateTime.MinValue up to DateTime.MaxValue.
+			m_MaxValue = ReadDate(this, entities, element, "MaxValue", DateTime.MaxValue);
 			base.ReadData(entities, element);
 		}
 

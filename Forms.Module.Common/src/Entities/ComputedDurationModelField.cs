@@ -61,7 +61,7 @@ namespace Forms.Module.Common.Entities
 
 		internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element)
 		{
-			m_MinValue = ReadDuration(this, entities, element, "MinValue", new System.TimeSpan(0, 00, 0, 0, 0));
+			m_MinValue = ReadDuration(this, entities, element, "MinValue", System.TimeSpan.Zero);
 			// Same defaults as the editable duration: 0 to 23:59:59.
 			m_MaxValue = ReadDuration(this, entities, element, "MaxValue", new System.TimeSpan(0, 23, 59, 59, 0));
 			base.ReadData(entities, element);

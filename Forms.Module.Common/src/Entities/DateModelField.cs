@@ -64,10 +64,9 @@ namespace Forms.Module.Common.Entities
 
 		internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element)
 		{
-			m_MinValue = ReadDate(this, entities, element, "MinValue", new DateTime(0L));
-			// This tick count is DateTime.MaxValue, so an absent MaxValue leaves the upper bound
-			// open; tick 0 is DateTime.MinValue.
-			m_MaxValue = ReadDate(this, entities, element, "MaxValue", new DateTime(3155378975999999999L));
+			m_MinValue = ReadDate(this, entities, element, "MinValue", DateTime.MinValue);
+			// An absent MaxValue leaves the upper bound open.
+			m_MaxValue = ReadDate(this, entities, element, "MaxValue", DateTime.MaxValue);
 			m_DefaultValue = ReadEntity<Expression>(this, entities, element, "DefaultValue", null);
 			m_Mandatory = ReadBool(this, entities, element, "Mandatory", false);
 			// Own settings are read before the base data.

@@ -21,7 +21,7 @@ namespace Forms.Module.Common.Entities
         public override int GetHeight()
         {
             // Fixed height in layout units, the same as the month picker.
-            return 21;
+            return DATEPICKER_HEIGHT;
         }
 
         protected override  void GenerateHtmlContent(XmlWriter writer, EditionContext context, View view, int availableWidth, bool forTouchDevice, bool omitContainer)

@@ -17,7 +17,7 @@ namespace Forms.Module.Common.Entities
 
         public override int GetHeight()
         {
-            return 21;
+            return DROPDOWNLIST_HEIGHT;
         }
 
         /// <summary>

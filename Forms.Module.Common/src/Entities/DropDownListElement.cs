@@ -15,7 +15,7 @@ namespace Forms.Module.Common.Entities
         /// <summary>
         /// Fixed height of the element in layout units.
         /// </summary>
-        public override int GetHeight() => 21;
+        public override int GetHeight() => DROPDOWNLIST_HEIGHT;
 
         #region Enregistrement
 

@@ -15,7 +15,7 @@ namespace Forms.Module.Common.Entities
 
         public override int GetHeight()
         {
-            return 21;
+            return DROPDOWNLIST_HEIGHT;
         }
         protected override Forms.Printing.Element InternalGeneratePdf(EditionContext editionContext, PrintingContext printingContext, Forms.Module.Common.Model.ModelEditorBase model, int availableWidth)
         {

@@ -20,7 +20,7 @@ namespace Forms.Module.Common.Entities
 
         public override int GetHeight()
         {
-            return 21;
+            return DROPDOWNLIST_HEIGHT;
         }
 
         protected override void InternalPrepare()

@@ -55,7 +55,7 @@ namespace Forms.Module.Common.Entities
 
 		internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element)
 		{
-			m_MinValue = ReadDuration(this, entities, element, "MinValue", new System.TimeSpan(0, 00, 0, 0, 0));
+			m_MinValue = ReadDuration(this, entities, element, "MinValue", System.TimeSpan.Zero);
 			// Default maximum is 23:59:59 with zero milliseconds, so an unset MaxValue limits
 			// entry to under one day; the minimum defaults to zero.
 			m_MaxValue = ReadDuration(this, entities, element, "MaxValue", new System.TimeSpan(0, 23, 59, 59, 0));

@@ -22,7 +22,7 @@ namespace Forms.Module.Common.Entities
 
         public override int GetHeight()
         {
-            return 13;
+            return LABEL_HEIGHT;
         }
 
         protected override void GenerateHtmlContent(XmlWriter writer, EditionContext context, View view, int availableWidth, bool forTouchDevice, bool omitContainer)

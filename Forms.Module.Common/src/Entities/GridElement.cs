@@ -287,7 +287,7 @@ namespace Forms.Module.Common.Entities
         /// </summary>
         private GridLine GetLines(CellElement cell)
         {
-            var lines = (GridLine)0;
+            var lines = GridLine.None;
 
             if (cell.TopBorderStyle != CellBorderStyle.None)
                 lines |= GridLine.Top;

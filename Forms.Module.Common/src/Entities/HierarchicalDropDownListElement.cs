@@ -15,7 +15,7 @@ namespace Forms.Module.Common.Entities
         /// <summary>
         /// Same fixed height as the flat dropdown.
         /// </summary>
-        public override int GetHeight() => 21;
+        public override int GetHeight() => DROPDOWNLIST_HEIGHT;
 
         #region Enregistrement
 

@@ -194,8 +194,8 @@ namespace Forms.Module.Common.Entities {
 		internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element) {
 			m_Margin = Entity.ReadInt(this, entities, element, "Margin", 2);
 			// Both alignments default to 0.5, centred, as the schema declares.
-			m_HorizontalAlignment = Entity.ReadNullableDouble(this, entities, element, "HorizontalAlignment", (double?) 0.5);
-			m_VerticalAlignment = Entity.ReadNullableDouble(this, entities, element, "VerticalAlignment", (double?) 0.5);
+			m_HorizontalAlignment = Entity.ReadNullableDouble(this, entities, element, "HorizontalAlignment", HAlign.center);
+			m_VerticalAlignment = Entity.ReadNullableDouble(this, entities, element, "VerticalAlignment", VAlign.center);
 			m_IsVisible = Entity.ReadEntity(this, entities, element, "IsVisible", (Expression) null);
 			m_Width = Entity.ReadNullableInt(this, entities, element, "Width", null);
 			m_ImageReference = (Image) Entity.ReadEntity(this, entities, element, "ImageReference", (Image) null);

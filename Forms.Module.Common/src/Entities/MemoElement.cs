@@ -51,7 +51,7 @@ namespace Forms.Module.Common.Entities
         /// </summary>
         public override int GetHeight()
         {
-            return 16;
+            return MEMO_HEIGHT;
         }
 
         /// <summary>

@@ -33,8 +33,8 @@ namespace Forms.Module.Common.Entities
         internal override void ReadData(Dictionary<Guid, Entity> entities, XmlElement element)
         {
             m_Url = Entity.ReadString(this, entities, element, "Url", string.Empty);
-            // An absent LastUpdate reads as DateTime ticks 0, the minimum DateTime value.
-            m_LastUpdate = Entity.ReadDate(this, entities, element, "LastUpdate", new DateTime(0L));
+            // An absent LastUpdate reads as the minimum DateTime value.
+            m_LastUpdate = Entity.ReadDate(this, entities, element, "LastUpdate", DateTime.MinValue);
             m_Name = Entity.ReadString(this, entities, element, "Name", string.Empty);
             m_Version = Entity.ReadString(this, entities, element, "Version", string.Empty);
             // An absent module element leaves Module null.

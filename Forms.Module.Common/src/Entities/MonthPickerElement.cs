@@ -18,7 +18,7 @@ namespace Forms.Module.Common.Entities
 
         public override int GetHeight()
         {
-            return 21;
+            return MONTHPICKER_HEIGHT;
         }
 
         protected override void GenerateHtmlContent(XmlWriter writer, 

@@ -145,7 +145,7 @@ namespace Forms.Module.Common.Entities
         {
             // The button has a fixed height of 22 whatever its content. The label is written on a
             // single table row, so it does not grow with the text.
-            return 22;
+            return BUTTON_HEIGHT;
         }
 
         /// <inheritdoc />

@@ -52,7 +52,7 @@ namespace Forms.Module.Common.Entities
         /// </summary>
         public override int GetHeight()
         {
-            return 22;
+            return BUTTON_HEIGHT;
         }
 
         /// <summary>

@@ -169,7 +169,7 @@ namespace Forms.Module.Common.Entities {
 			m_HorizontalAlignment = Entity.ReadNullableDouble(this, entities, element, "HorizontalAlignment", null);
 			// The stored vertical default is 0.5, the centre, while GetVerticalAlignment treats
 			// null as 0.
-			m_VerticalAlignment = Entity.ReadNullableDouble(this, entities, element, "VerticalAlignment", (double?) 0.5);
+			m_VerticalAlignment = Entity.ReadNullableDouble(this, entities, element, "VerticalAlignment", VAlign.center);
 			m_IsVisible = Entity.ReadEntity(this, entities, element, "IsVisible", (Expression) null);
 			m_Width = Entity.ReadNullableInt(this, entities, element, "Width", null);
 			m_Height = Entity.ReadInt(this, entities, element, "Height", 200);

@@ -160,7 +160,7 @@ namespace Forms.Module.Common.Entities {
 			m_HorizontalAlignment = Entity.ReadNullableDouble(this, entities, element, "HorizontalAlignment", null);
 			// Stored default is 0.5, yet GetVerticalAlignment falls back to 0 only when the value
 			// is explicitly null.
-			m_VerticalAlignment = Entity.ReadNullableDouble(this, entities, element, "VerticalAlignment", (double?) 0.5);
+			m_VerticalAlignment = Entity.ReadNullableDouble(this, entities, element, "VerticalAlignment", VAlign.center);
 			m_IsVisible = Entity.ReadEntity(this, entities, element, "IsVisible", (Expression) null);
 			m_Width = Entity.ReadNullableInt(this, entities, element, "Width", null);
 			m_StretchVertical = Entity.ReadBool(this, entities, element, "StretchVertical", false);

@@ -19,7 +19,7 @@ namespace Forms.Module.Common.Entities
         /// </summary>
         public override int GetHeight()
         {
-			return 21;
+			return TEXTBOX_HEIGHT;
         }
 
 		/// <summary>

@@ -19,7 +19,7 @@ namespace Forms.Module.Common.Entities
 
         public override int GetHeight()
         {
-            return 21;
+            return TIMEPICKER_HEIGHT;
         }
 
 

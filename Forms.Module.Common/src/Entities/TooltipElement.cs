@@ -65,7 +65,7 @@ namespace Forms.Module.Common.Entities
         /// </summary>
         public override int GetHeight()
         {
-            return 16;
+            return TOOLTIP_HEIGHT;
         }
 
         /// <summary>
