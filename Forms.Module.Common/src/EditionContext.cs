@@ -1933,14 +1933,12 @@ namespace Forms.Module.Common
 
         private Forms.Printing.Element CreatePdfHeader(PrintingContext printingContext, Entities.Form form)
         {
-            var h = form.PrintingHeader;
-            return CreatePdfHeader(printingContext, h);
+            return CreatePdfHeader(printingContext, form.PrintingHeader);
         }
 
         private Forms.Printing.Element CreatePdfHeader(PrintingContext printingContext, Entities.Page page)
         {
-            var h = page.PrintingHeader;
-            return CreatePdfHeader(printingContext, h);
+            return CreatePdfHeader(printingContext, page.PrintingHeader);
         }
 
         /// <summary>

@@ -184,8 +184,7 @@ namespace Forms.Module.Common
             Text label = CreateText(text, foregroundColor, bold, italic, wrap);
             if (backgroundColor != null)
             {
-                Border border = new Border(label, 1, null, backgroundColor);
-                return border;
+                return new Border(label, 1, null, backgroundColor);
             }
             return label;
         }
@@ -205,8 +204,7 @@ namespace Forms.Module.Common
                 font = s_italicFont;
             else
                 font = s_normalFont;
-            Text label = new Text(text ?? string.Empty, font, false, Theme.TextSize, foregroundColor ?? Theme.TextColor, TextAlignment.Left, wrap);
-            return label;
+            return new Text(text ?? string.Empty, font, false, Theme.TextSize, foregroundColor ?? Theme.TextColor, TextAlignment.Left, wrap);
         }
 
         /// <summary>

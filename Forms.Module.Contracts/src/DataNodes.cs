@@ -179,8 +179,7 @@ namespace Forms.Module.Contracts
                 foreach (var value in values)
                 {
                     // A null element makes StringNode throw ArgumentException.
-                    var str = new StringNode(value);
-                    arr.Add(str);
+                    arr.Add(new StringNode(value));
                 }
             node.Add(name, arr);
         }

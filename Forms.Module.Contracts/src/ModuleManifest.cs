@@ -91,9 +91,7 @@ namespace Forms.Module.Contracts
         /// </summary>
         public static ModuleManifest FromXml(string xmlManifest)
         {
-            var obj = new ModuleManifest();
-
-            return Deserialize(obj, xmlManifest);
+            return Deserialize(new ModuleManifest(), xmlManifest);
         }
 
         private static T Deserialize<T>(T obj, string data)

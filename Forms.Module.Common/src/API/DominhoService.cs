@@ -161,8 +161,7 @@ return EditionContext.Module.Descriptor.Host.GetFormSelectionsByFicheIds(ficheId
 			// items, so no EntityId lookup is needed here.
 			var query = new FormQuery(formParameters, condition, settings, sorts, EditionContext.ContextData.ResponsabilityCenterCode, EditionContext.ContextData.SpecialityCodes, EditionContext.ContextData.DossierSpecialiteId);
 			query.FormulaireSelectionId = EditionContext.ContextData.DocumentSelectionId;
-			var items = EditionContext.Module.Descriptor.Host.GetExternalFormItems(query);
-			return items;
+			return EditionContext.Module.Descriptor.Host.GetExternalFormItems(query);
 		}
 
 		public System.Collections.Generic.IEnumerable<ExternalFormItem> SelectForms(Guid[] formIds, Condition condition, params SortedField[] sorts)
@@ -179,8 +178,7 @@ return EditionContext.Module.Descriptor.Host.GetFormSelectionsByFicheIds(ficheId
 		{
 			var query = new FormQuery(formIds, condition, settings, sorts, EditionContext.ContextData.ResponsabilityCenterCode, EditionContext.ContextData.SpecialityCodes, EditionContext.ContextData.DossierSpecialiteId);
 			query.FormulaireSelectionId = EditionContext.ContextData.DocumentSelectionId;
-			var items = EditionContext.Module.Descriptor.Host.GetExternalFormItems(query);
-			return items;
+			return EditionContext.Module.Descriptor.Host.GetExternalFormItems(query);
 		}
 
 		/// <summary>
@@ -192,8 +190,7 @@ return EditionContext.Module.Descriptor.Host.GetFormSelectionsByFicheIds(ficheId
 		{
 			var query = new FormQuery(formIds, condition, settings, sorts, EditionContext.ContextData.ResponsabilityCenterCode, EditionContext.ContextData.SpecialityCodes, EditionContext.ContextData.DossierSpecialiteId);
 			query.FormulaireSelectionId = EditionContext.ContextData.DocumentSelectionId;
-			var items = EditionContext.Module.Descriptor.Host.GetExternalFormItems(query, useFormulaireSelection);
-			return items;
+			return EditionContext.Module.Descriptor.Host.GetExternalFormItems(query, useFormulaireSelection);
 		}
 
 		public System.Collections.Generic.IEnumerable<ExternalFormItem> SelectForms(string typeDocumentCode, Condition condition, QueryLoadSettings settings, params SortedField[] sorts)
@@ -207,8 +204,7 @@ return EditionContext.Module.Descriptor.Host.GetFormSelectionsByFicheIds(ficheId
 		{
 			var query = new FormQuery(typeDocumentCodes, condition, settings, sorts, EditionContext.ContextData.ResponsabilityCenterCode, EditionContext.ContextData.SpecialityCodes, EditionContext.ContextData.DossierSpecialiteId);
 			query.FormulaireSelectionId = EditionContext.ContextData.DocumentSelectionId;
-			var items = EditionContext.Module.Descriptor.Host.GetExternalFormItems(query);
-			return items;
+			return EditionContext.Module.Descriptor.Host.GetExternalFormItems(query);
 		}
 
 		public T SelectLetter<T>(Condition condition, params SortedField[] sorts) where T : LetterItemBase

@@ -21,8 +21,7 @@ namespace Forms.Module.Common.API
 		{
 			// The summary states that a prescription whose visa is past "En cours" cannot be
 			// loaded.
-			var result = GetService<IPrescriptionService>().ChargerPrescription(patientId, intervenantId, venueId, sejourId);
-			return result;
+			return GetService<IPrescriptionService>().ChargerPrescription(patientId, intervenantId, venueId, sejourId);
 		}
 
 		/// <summary>
@@ -33,8 +32,7 @@ namespace Forms.Module.Common.API
 		public DataResult<bool> PatientPossedePrescriptionEnCours(int patientId)
         {
             // Only the patient is needed; no practitioner or stay context is passed.
-            var result = GetService<IPrescriptionService>().PatientPossedePrescriptionEnCours(patientId);
-            return result;
+            return GetService<IPrescriptionService>().PatientPossedePrescriptionEnCours(patientId);
         }
 
 
@@ -45,8 +43,7 @@ namespace Forms.Module.Common.API
 		{
 			// Call this before Prescrire to check that the practitioner may sign the loaded
 			// prescription.
-			var result = GetService<IPrescriptionService>().VerificationDroitsIntervenant(patientId, intervenantId, venueId, sejourId);
-			return result;
+			return GetService<IPrescriptionService>().VerificationDroitsIntervenant(patientId, intervenantId, venueId, sejourId);
 		}
 
 		/// <summary>
@@ -61,8 +58,7 @@ namespace Forms.Module.Common.API
 		{
 			// Signs the prescription. The returned prescription carries the updated statuses and
 			// should replace the caller's copy.
-			var result = GetService<IPrescriptionService>().Prescrire(prescription, intervenantId, venueId, sejourId);
-			return result;
+			return GetService<IPrescriptionService>().Prescrire(prescription, intervenantId, venueId, sejourId);
 		}
 
 		/// <summary>
@@ -76,8 +72,7 @@ namespace Forms.Module.Common.API
 		public DataResult<Prescription> ArretPrescriptionElement(int prescriptionElementId, int intervenantId, int venueId, int sejourId)
 		{
 			// Stops one element by updating its visa; the whole prescription is returned.
-			var result = GetService<IPrescriptionService>().ArretPrescriptionElement(prescriptionElementId, intervenantId, venueId, sejourId);
-			return result;
+			return GetService<IPrescriptionService>().ArretPrescriptionElement(prescriptionElementId, intervenantId, venueId, sejourId);
 		}
 
 		/// <summary>
@@ -92,8 +87,7 @@ namespace Forms.Module.Common.API
 		public DataResult<Prescription> MiseAJourAld(int prescriptionElementId, int intervenantId, bool ald, int venueId, int sejourId)
 		{
 			// Changes only the ALD flag of one element; its visa is left as is.
-			var result = GetService<IPrescriptionService>().MiseAJourAld(prescriptionElementId, intervenantId, ald, venueId, sejourId);
-			return result;
+			return GetService<IPrescriptionService>().MiseAJourAld(prescriptionElementId, intervenantId, ald, venueId, sejourId);
 		}
 
 		/// <summary>
@@ -108,8 +102,7 @@ namespace Forms.Module.Common.API
 		public DataResult<Prescription> MiseAJourAlds(List<int> elementsIds, int intervenantId, bool ald, int venueId, int sejourId)
 		{
 			// Batch form of MiseAJourAld, applied to every listed element id.
-			var result = GetService<IPrescriptionService>().MiseAJourAlds(elementsIds, intervenantId, ald, venueId, sejourId);
-			return result;
+			return GetService<IPrescriptionService>().MiseAJourAlds(elementsIds, intervenantId, ald, venueId, sejourId);
 		}
 
 		/// <summary>
@@ -118,8 +111,7 @@ namespace Forms.Module.Common.API
 		public int? RecupererPrescriptionSigneeParPatientId(int patientId)
 		{
 			// Returns null when the service finds no signed prescription for the patient.
-			var result = GetService<IPrescriptionService>().RecupererPrescriptionSigneeParPatientId(patientId);
-			return result;
+			return GetService<IPrescriptionService>().RecupererPrescriptionSigneeParPatientId(patientId);
 		}
 
 		/// <summary>
@@ -132,8 +124,7 @@ namespace Forms.Module.Common.API
 		public DataResult<bool> EstPrescriptionSignable(Prescription prescription, int intervenantId, int venueId, int sejourId)
 		{
 			// Signability check that does not sign the prescription.
-			var result = GetService<IPrescriptionService>().EstPrescriptionSignable(prescription, intervenantId, venueId, sejourId);
-			return result;
+			return GetService<IPrescriptionService>().EstPrescriptionSignable(prescription, intervenantId, venueId, sejourId);
 		}
 
 	}

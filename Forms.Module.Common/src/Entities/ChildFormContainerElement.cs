@@ -96,9 +96,7 @@ namespace Forms.Module.Common.Entities
                             {
                                 BinaryFormatter formatter = new BinaryFormatter();
                                 formatter.Binder = new PrintingDeserializationBinder(model);
-                                var generatedElement = (Forms.Printing.Element)formatter.Deserialize(ms);
-
-                                return generatedElement;
+                                return (Forms.Printing.Element)formatter.Deserialize(ms);
                             }
                         }
                         catch (System.Exception ex)

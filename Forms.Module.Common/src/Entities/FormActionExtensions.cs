@@ -79,8 +79,7 @@ namespace Forms.Module.Common.Entities
                 // not defined in the enum, throws NotSupportedException rather than returning
                 // Guid.Empty.
                 default:
-                    NotSupportedException eNotSupported = new NotSupportedException();
-                    throw eNotSupported;
+                    throw new NotSupportedException();
             }
         }
     }

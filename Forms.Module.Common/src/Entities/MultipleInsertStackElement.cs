@@ -477,9 +477,7 @@ namespace Forms.Module.Common.Entities
 
                         // Every item is stacked into one column with relative width 1, all inside
                         // a single bordered margin.
-                        Forms.Printing.Element result = new Border(new Grid(new double[] { 1d }, children), Margin);
-
-                        return result;
+                        return new Border(new Grid(new double[] { 1d }, children), Margin);
                     }
                 }
             }

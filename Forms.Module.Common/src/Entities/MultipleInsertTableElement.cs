@@ -67,8 +67,7 @@ namespace Forms.Module.Common.Entities
     /// <returns>The model.</returns>
     public Model GetModel()
     {
-      Model model = ((MultipleInsertModelField)((ModelValueSource)this.Value).Field).References[0].Insert.Model;
-      return model;
+      return ((MultipleInsertModelField)((ModelValueSource)this.Value).Field).References[0].Insert.Model;
     }
 
     #endregion

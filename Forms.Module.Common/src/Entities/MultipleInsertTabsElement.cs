@@ -256,9 +256,7 @@ namespace Forms.Module.Common.Entities
                             }
                         }
 
-                        Forms.Printing.Element result = new Border(new Grid(new double[] { 1d }, children), Margin);
-
-                        return result;
+                        return new Border(new Grid(new double[] { 1d }, children), Margin);
                     }
                 }
             }

@@ -216,8 +216,7 @@ namespace Forms.Module.Common.Entities
                         textContent += string.Format(" (min = {0}, max = {1})", min, max);
                     }
                 }
-                var normalFont = printingContext.NormalFont;
-                var text = new Text(textContent ?? string.Empty, normalFont, false, Theme.TextSize, Theme.TextColor, alignment, false);
+                var text = new Text(textContent ?? string.Empty, printingContext.NormalFont, false, Theme.TextSize, Theme.TextColor, alignment, false);
                 text.HorizontalAlignment = alignment == TextAlignment.Center ? 0d : 1d;
                 // The text is framed by a 1-unit border on the theme's input background, like an
                 // input field.

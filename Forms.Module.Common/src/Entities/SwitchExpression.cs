@@ -120,8 +120,7 @@ namespace Forms.Module.Common.Entities
         {
             get
             {
-                var expressions = Cases;
-                return ExpressionHelper.GetCommonType(expressions);
+                return ExpressionHelper.GetCommonType(Cases);
             }
         }
 

@@ -77,9 +77,7 @@ namespace Forms.Module.Common.Entities
                                 // The binder built on the model restricts how types in the payload
                                 // are resolved during deserialization.
                                 formatter.Binder = new PrintingDeserializationBinder(model);
-                                var generatedElement = (Forms.Printing.Element)formatter.Deserialize(ms);
-
-                                return generatedElement;
+                                return (Forms.Printing.Element)formatter.Deserialize(ms);
                             }
                         }
                         catch (System.Exception ex)

@@ -548,8 +548,7 @@ namespace Forms.Module.Common.Entities
                 }
             }
 
-            Forms.Printing.Element e = new Canvas(width, height, elements.ToArray());
-            return e;
+            return new Canvas(width, height, elements.ToArray());
         }
 
         internal XYChartElement(Dictionary<Guid, Entity> entities, Guid id) : base(entities, id) { }

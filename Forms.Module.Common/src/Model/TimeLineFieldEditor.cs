@@ -581,9 +581,7 @@ namespace Forms.Module.Common.Model
 			else
 				option = option + "{" + "\"TriGroupe\":" + "\"" + EscapeJsonString(string.Join(",", listOptions)) + "\"" + "}";
 
-			String value = "{" + "\"TimeLine\"" +  ":" + "{"+ "\"Groupes\"" + ":" + "[" + strGroupes  +"]" +"," + "\"Elements\"" + ":" + "[" +strElements +"]" +"," + "\"Options\"" + ":" +option + "}" + "}";
-
-			return value;
+			return "{" + "\"TimeLine\"" +  ":" + "{"+ "\"Groupes\"" + ":" + "[" + strGroupes  +"]" +"," + "\"Elements\"" + ":" + "[" +strElements +"]" +"," + "\"Options\"" + ":" +option + "}" + "}";
 		}
 
 		private static string EscapeJsonString(string text)

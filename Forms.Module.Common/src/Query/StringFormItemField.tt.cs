@@ -97,8 +97,7 @@ namespace Forms.Module.Common.Query
 		{
 			var exp = new FormItemFieldExpression(ItemField);
 			var sExps = values.Select(v => new StringExpression(v)).ToArray();
-			var funcExp = new InCondition(exp, sExps);
-			return funcExp;
+			return new InCondition(exp, sExps);
 		}
 	}
 }

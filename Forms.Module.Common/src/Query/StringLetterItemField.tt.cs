@@ -94,8 +94,7 @@ namespace Forms.Module.Common.Query
 		{
 			var exp = new LetterItemFieldExpression(ItemField);
 			var sExps = values.Select(v => new StringExpression(v)).ToArray();
-			var funcExp = new InCondition(exp, sExps);
-			return funcExp;
+			return new InCondition(exp, sExps);
 		}
 	}
 }

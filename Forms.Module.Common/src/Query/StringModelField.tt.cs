@@ -102,8 +102,7 @@ namespace Forms.Module.Common.Query
 			var m = field.GetAncestor<Entities.Model>();
 			var exp = new ModelFieldExpression(m, field);
 			var sExps = values.Select(v => new StringExpression(v)).ToArray();
-			var funcExp = new InCondition(exp, sExps);
-			return funcExp;
+			return new InCondition(exp, sExps);
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Text;
 
 namespace Forms.Printing.Ttf {
     /// <summary>
@@ -35,9 +34,7 @@ namespace Forms.Printing.Ttf {
         }
 
         public override string ToString() {
-            StringBuilder sb = new StringBuilder();
-
-            return sb.ToString();
+            return string.Empty;
         }
     }
 }
