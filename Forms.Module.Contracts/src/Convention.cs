@@ -617,25 +617,23 @@ namespace Forms.Module.Contracts
 
 				Enum.TryParse(element.GetAttribute("tabHeaderSticky"), out table.stickyHeader);
 
-				var recordXmldoc = element;
-
 				// The XPath starts with "//" and searches the whole owning document by element
 				// name, not just this element. The element name must therefore be unique in the
 				// document, or cells and rows of several tables are merged.
-				var rowHeaderCells = recordXmldoc.SelectNodes(string.Format("//{0}/tabHeaderLigneCellules/headerCellule", element.Name));
+				var rowHeaderCells = element.SelectNodes(string.Format("//{0}/tabHeaderLigneCellules/headerCellule", element.Name));
 				if (rowHeaderCells != null && rowHeaderCells.Count > 0)
 				{
 					table.listRowHeaderCells = ReadTableCellList(rowHeaderCells);
 				}
 
-				var columnHeaderCells = recordXmldoc.SelectNodes(string.Format("//{0}/tabHeaderColonneCellules/headerCellule", element.Name));
+				var columnHeaderCells = element.SelectNodes(string.Format("//{0}/tabHeaderColonneCellules/headerCellule", element.Name));
 				if (columnHeaderCells != null && columnHeaderCells.Count > 0)
 				{
 					table.listColumnHeaderCells = ReadTableCellList(columnHeaderCells);
 				}
 
 
-				var rows = recordXmldoc.SelectNodes(string.Format("//{0}/tabLignes/ligne", element.Name));
+				var rows = element.SelectNodes(string.Format("//{0}/tabLignes/ligne", element.Name));
 				if (rows != null && rows.Count > 0)
 				{
 					table.listRows = new List<TableRow>();
@@ -821,13 +819,13 @@ namespace Forms.Module.Contracts
 										Enum.TryParse(elementControl.SelectSingleNode("alignement").InnerText, out newBlock.element.control.alignement);
 
 										var comboOptions = elementControl.SelectSingleNode("ComboOptions");
-										var labelLink = elementControl.SelectSingleNode("lien");
+										var controlLink = elementControl.SelectSingleNode("lien");
 
-										if (labelLink != null)
+										if (controlLink != null)
 										{
 											newBlock.element.control.link = new TableLink();
-											Enum.TryParse(labelLink.SelectSingleNode("type").InnerText, out newBlock.element.control.link.linkType);
-											newBlock.element.control.link.linkData = labelLink.SelectSingleNode("données").InnerText;
+											Enum.TryParse(controlLink.SelectSingleNode("type").InnerText, out newBlock.element.control.link.linkType);
+											newBlock.element.control.link.linkData = controlLink.SelectSingleNode("données").InnerText;
 										}
 
 										if (comboOptions != null)

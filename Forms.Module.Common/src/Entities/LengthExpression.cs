@@ -18,8 +18,8 @@ namespace Forms.Module.Common.Entities
             // 0, so an empty value and a missing one differ: "" gives 0, null gives null.
             try
             {
-                var editableZone = (string)Operand.Evaluate(context, model);
-                return editableZone.Length;
+                var text = (string)Operand.Evaluate(context, model);
+                return text.Length;
             }
             catch
             {

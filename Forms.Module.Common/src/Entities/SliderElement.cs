@@ -181,23 +181,23 @@ namespace Forms.Module.Common.Entities
             int min = 0;
             // Fields that are not integer fields print min and max as 0.
             int max = 0;
-            var locatedSiderModelField = valueSource.Field;
-            if (locatedSiderModelField is IntegerModelField)
+            var sliderModelField = valueSource.Field;
+            if (sliderModelField is IntegerModelField)
             {
-                min = ((IntegerModelField)locatedSiderModelField).MinValue;
-                max = ((IntegerModelField)locatedSiderModelField).MaxValue;
+                min = ((IntegerModelField)sliderModelField).MinValue;
+                max = ((IntegerModelField)sliderModelField).MaxValue;
             }
-            else if (locatedSiderModelField is ComputedIntegerModelField)
+            else if (sliderModelField is ComputedIntegerModelField)
             {
-                min = ((ComputedIntegerModelField)locatedSiderModelField).MinValue;
-                max = ((ComputedIntegerModelField)locatedSiderModelField).MaxValue;
+                min = ((ComputedIntegerModelField)sliderModelField).MinValue;
+                max = ((ComputedIntegerModelField)sliderModelField).MaxValue;
             }
             string textContent = string.Empty;
-            if (locatedSiderModelField != null)
+            if (sliderModelField != null)
             {
                 // First() requires an editor whose Descriptor is this field in model.Fields.
                 // Without one it throws.
-                var sliderEditor = model.Fields.Where(f => f.Descriptor == locatedSiderModelField).First();
+                var sliderEditor = model.Fields.Where(f => f.Descriptor == sliderModelField).First();
                 if (sliderEditor is IntegerModelFieldEditor)
                 {
                     var integerValue = ((IntegerModelFieldEditor)sliderEditor).Value;

@@ -14,12 +14,12 @@ namespace Forms.Module.Common.Entities
 
         public override object Evaluate(EditionContext context, ModelEditorBase model)
         {
-            var editableZone = (string)Operand.Evaluate(context, model);
-            if (!string.IsNullOrEmpty(editableZone))
+            var text = (string)Operand.Evaluate(context, model);
+            if (!string.IsNullOrEmpty(text))
             {
                 // ToUpper uses the current culture, while the browser uses toUpperCase, so results
                 // can differ for culture-sensitive letters.
-                return editableZone.ToUpper();
+                return text.ToUpper();
             }
             else
             {
