@@ -600,8 +600,8 @@ namespace Forms.Module.Common.Entities
                         {
                             // Declarations are split on ';' and then on ':'. Empty pieces, such as
                             // the one after a trailing ';', are skipped. Keys and values are
-                            // trimmed of surrounding spaces. Example: "font-size:14px;color:#ff0000;" sets Size to 14
-                            // and FontColor to (1, 0, 0).
+                            // trimmed of surrounding spaces. Example: "font-size:14px;color:#ff0000;"
+                            // sets Size to 14 and FontColor to (1, 0, 0).
                             var styles = node.Attributes["style"].Value.Split(';');
 
                             foreach (var line in styles.Where(s => !string.IsNullOrEmpty(s)))

@@ -44,7 +44,8 @@ namespace Forms.Module.Common.Entities
 
         public override void GetAngularExpression(System.Text.StringBuilder builder)
         {
-            // Emits a JavaScript split/join on the source that replaces every occurrence, e.g. source.split(old).join(new).
+            // Emits a JavaScript split/join on the source that replaces every occurrence, e.g.
+            // source.split(old).join(new).
             StringValue.GetAngularExpression(builder);
             builder.Append(".split(");
             OldString.GetAngularExpression(builder);
