@@ -1,10 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Xml;
+using System.Xml.Serialization;
 using Forms.Module.Contracts;
+using Forms.Module.Contracts.Services.Anesthesie;
+using Forms.Module.Contracts.Services.Biologie;
 using Forms.Module.Contracts.Services.Easily;
+using Forms.Module.Contracts.Services.Prescription;
 using Xunit;
 
 namespace Forms.Tests
@@ -72,6 +78,35 @@ namespace Forms.Tests
 
             Assert.Equal(1m, node.GetObject("RoleParent").GetNumber("Code"));
             Assert.Empty(node.GetObject("RoleParent").GetArray("SousRoles"));
+        }
+
+        private static T DataContractRoundTrip<T>(T value)
+        {
+            var serializer = new DataContractSerializer(typeof(T));
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, value);
+            stream.Position = 0;
+            return (T)serializer.ReadObject(stream);
+        }
+
+        [Fact]
+        public void ServiceContractsKeepTheirValuesThroughTheirSerializers()
+        {
+            var prescription = new Prescription { Id = 4, Cr = "cr", Elements = new List<Element> { new Element { Id = 9, Posologies = new List<Posologie> {
+                new Posologie { Rythme = new Rythme { NombreFoisJour = 3 }, Duree = new Duree { DureeValeur = 5 } } } } } };
+
+            var read = DataContractRoundTrip(prescription);
+            Assert.Equal("cr", read.Cr);
+            Assert.Equal(9, read.Elements.Single().Id);
+            Assert.Equal(3, read.Elements.Single().Posologies.Single().Rythme.NombreFoisJour);
+            Assert.Equal(5, read.Elements.Single().Posologies.Single().Duree.DureeValeur);
+            Assert.Equal(new[] { AnalyseLoadSetting.Nabm }, DataContractRoundTrip(new[] { AnalyseLoadSetting.Nabm }));
+
+            var xml = new XmlSerializer(typeof(acteur));
+            var writer = new StringWriter();
+            xml.Serialize(writer, new acteur { noRPPS = 10001234567 });
+            Assert.Contains("<noRPPS>10001234567</noRPPS>", writer.ToString());
+            Assert.Equal(10001234567, ((acteur)xml.Deserialize(new StringReader(writer.ToString()))).noRPPS);
         }
 
         [Fact]

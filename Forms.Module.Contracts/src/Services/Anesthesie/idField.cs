@@ -53,7 +53,7 @@ namespace Forms.Module.Contracts.Services.Anesthesie
         public int numeroAdeli { get; set; }
 
         [XmlElement("noRPPS")]
-        public int noRPPS { get; set; }
+        public long noRPPS { get; set; }
 
         [XmlElement("cps")]
         public int cps { get; set; }

@@ -3,21 +3,21 @@ using System.Runtime.Serialization;
 namespace Forms.Module.Contracts.Services.Biologie
 {
     /// <summary>
-    /// Selectors for related data to load. The members carry no EnumMember attributes.
+    /// Selectors for related data to load.
     /// </summary>
     [DataContract]
     public enum AnalyseLoadSetting
     {
-        Synonyme,
-        FicheDemande,
-        Nabm,
-        Conditionnement,
-        GroupementsHospitaliers,
-        ParametresEntrees,
-        Secteur,
-        Milieu,
-        Discipline,
-        Temperature,
-        Laboratoire
+        [EnumMember] Synonyme,
+        [EnumMember] FicheDemande,
+        [EnumMember] Nabm,
+        [EnumMember] Conditionnement,
+        [EnumMember] GroupementsHospitaliers,
+        [EnumMember] ParametresEntrees,
+        [EnumMember] Secteur,
+        [EnumMember] Milieu,
+        [EnumMember] Discipline,
+        [EnumMember] Temperature,
+        [EnumMember] Laboratoire
     }
 }

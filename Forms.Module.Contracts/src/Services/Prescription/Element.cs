@@ -5,31 +5,39 @@ using System.Runtime.Serialization;
 namespace Forms.Module.Contracts.Services.Prescription
 {
     /// <summary>
-    /// Both [Serializable] and [DataContract] apply. No member carries [DataMember], so
-    /// DataContractSerializer writes none of them, while binary serialization writes every
-    /// auto-property backing field.
+    /// Both [Serializable] and [DataContract] apply. DataContractSerializer writes the members
+    /// marked [DataMember], while binary serialization writes every auto-property backing field.
     /// </summary>
     [Serializable]
     [DataContract]
     public class
       Element
     {
+        [DataMember]
         public System.Boolean Ald { get; set; }
+        [DataMember]
         public System.Int32 Id { get; set; }
+        [DataMember]
         public System.Int32 IdSpecialite { get; set; }
+        [DataMember]
         public System.Nullable<System.Int32> IdGmv { get; set; }
+        [DataMember]
         public System.String CodeClasseAtc { get; set; }
         /// <summary>
         /// ModePrescription and Statut are enums. A numeric value that has no named member still
         /// round-trips under binary serialization.
         /// </summary>
+        [DataMember]
         public global::Forms.Module.Contracts.Services.Prescription.ModePrescription ModePrescription { get; set; }
+        [DataMember]
         public System.Int32 VoieAdministrationId { get; set; }
+        [DataMember]
         public System.Int32 FormeGaleniqueId { get; set; }
 
         /// <summary>
         /// Null and an empty list are distinct states here. Nothing in this type creates the list.
         /// </summary>
+        [DataMember]
         public System.Collections.Generic.List<global::Forms.Module.Contracts.Services.Prescription.Posologie> Posologies { get; set; }
 
         /// <summary>
@@ -38,9 +46,13 @@ namespace Forms.Module.Contracts.Services.Prescription
         /// </summary>
         public System.Int32 Type { get { return 1; } }
 
+        [DataMember]
         public global::Forms.Module.Contracts.Services.Prescription.StatutElementPrescription Statut { get; set; }
+        [DataMember]
         public System.String LibelleGmv { get; set; }
+        [DataMember]
         public System.String VoieAdministrationLibelle { get; set; }
+        [DataMember]
         public System.String LibelleSpecialite { get; set; }
     }
 }
