@@ -67,8 +67,8 @@ namespace Forms.Printing
             {
                 double dx = (ComputedSize.Width - m_thickness * 2 - m_content.ComputedSize.Width)
                             * m_content.HorizontalAlignment + m_thickness;
-                // Unlike Box, alignment is applied directly here, so VerticalAlignment 0 puts
-                // content at the bottom inside the frame.
+                // Layout y grows downward, so VerticalAlignment 0 puts content at the top, as in
+                // Grid and Pile; the frame is measured to its content, so no spare height remains.
                 double dy = (ComputedSize.Height - m_thickness * 2 - m_content.ComputedSize.Height)
                             * m_content.VerticalAlignment + m_thickness;
                 m_content.Position(AbsoluteMatrix.Translate(dx, dy));

@@ -310,13 +310,16 @@ namespace Forms.Printing
                         // When a character overflows the line, the wrap loop walks back through
                         // the pending characters to the last whitespace, or to a punctuation mark
                         // that stays on the line. The characters after that point are pushed back
-                        // to start the next line. If there is no break point, the pending text is
-                        // cut at the overflowing character.
+                        // to start the next line. If there is no break point, the pending text
+                        // moves whole to the next line when earlier runs began this one, and is
+                        // otherwise cut at the overflowing character, which stays on the line
+                        // when nothing else does.
                         if (currentLineWidth + charWidth > width)
                         {
                             if (m_wrap)
                             {
                                 bool first = true;
+                                int pending = tempList.Count;
                                 while (true)
                                 {
                                     // A whitespace character at the break is dropped rather than
@@ -337,7 +340,15 @@ namespace Forms.Printing
                                         tempList.RemoveAt(tempList.Count - 1);
                                     }
                                     else
+                                    {
+                                        text.Add(c);
+                                        for (int i = currentLine.Parts.Count > 0 ? 0 : Math.Max(pending, 1); i > 0; i--)
+                                        {
+                                            tempList.Add(text[text.Count - 1]);
+                                            text.RemoveAt(text.Count - 1);
+                                        }
                                         break;
+                                    }
 
                                     first = false;
                                 }

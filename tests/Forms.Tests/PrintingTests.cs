@@ -128,5 +128,24 @@ namespace Forms.Tests
             var spacing = Regex.Match(Encoding.ASCII.GetString(builder.ToArray()), @"(\S+) Tc").Groups[1].Value;
             Assert.InRange(double.Parse(spacing, CultureInfo.InvariantCulture), 0.0, 10.0);
         }
+
+        [Fact]
+        public void WrappingCutsAWordLongerThanTheLineAndLosesNoLetter()
+        {
+            string Parts(Text text, double width)
+            {
+                text.Measure(width);
+                text.Position(Matrix.Identity);
+                var builder = new PdfContentBuilder(new Dictionary<Font, string> { { s_regular, "F0" } }, null, null);
+                text.Draw(builder, new Rectangle(0, 0, 1000, 1000));
+                return string.Join("|", Regex.Matches(Encoding.ASCII.GetString(builder.ToArray()), @"\((.*?)\) Tj").Cast<Match>().Select(m => m.Groups[1].Value));
+            }
+            double Width(string text) => text.Sum(c => s_regular.GetCharAdvanceWidth(c)) / 100.0;
+
+            Assert.Equal("mmmm|mmmm|mm", Parts(new Text(new string('m', 10), s_regular, false, 10, Color.Black, TextAlignment.Left, true), Width("mmmmm") - 1));
+            // The second run overflows the line that the first began: it moves whole to the next line.
+            var runs = new Text(new Inline[] { new Run("aaaa ", s_regular, 10, Color.Black, null, false), new Run("mm", s_regular, 10, Color.Black, null, false) }, s_regular, false, 10, TextAlignment.Left, true);
+            Assert.Equal("aaaa ||mm", Parts(runs, Width("aaaa mm") - 1));
+        }
     }
 }
