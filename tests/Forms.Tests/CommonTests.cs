@@ -61,6 +61,20 @@ namespace Forms.Tests
         }
 
         [Fact]
+        public void MathOfAnIntegerIsRealAndTotalSecondsConvertsTheDurationInTheScript()
+        {
+            var greater = Read<GreaterThanExpression>("GreaterThanExpression",
+                $"<LeftOperand><ExponentialExpression Id=\"{Guid.NewGuid()}\"><Operand><IntegerExpression Id=\"{Guid.NewGuid()}\"><Value>1</Value></IntegerExpression></Operand></ExponentialExpression></LeftOperand>" +
+                $"<RightOperand><RealExpression Id=\"{Guid.NewGuid()}\"><Value>2.5</Value></RealExpression></RightOperand>");
+            var seconds = Read<ToTotalSecondsExpression>("ToTotalSecondsExpression",
+                $"<Operand><DurationExpression Id=\"{Guid.NewGuid()}\"><Value>00:02:00.5000000</Value></DurationExpression></Operand>");
+
+            Assert.Equal(true, greater.Evaluate(null, null));
+            Assert.Equal(120.5m, seconds.Evaluate(null, null));
+            Assert.StartsWith("fm_ex_time_to_total_seconds(", Script(seconds));
+        }
+
+        [Fact]
         public void FilterNameMakesAnIdentifierOfADesignerName()
         {
             Assert.Equal("Date_d_antecedent__", Utils.FilterName("Date d'antécédent ?"));

@@ -50,9 +50,9 @@ namespace Forms.Module.Common.Entities
 		/// <inheritdoc/>
 		public override ExpressionType Type
 		{
-			// Exp overflows the decimal range for operands above roughly 66, and the failed cast
-			// returns null.
-			get { return Operand.Type; }
+			// The value is a decimal whatever the operand's type. Exp overflows the decimal range
+			// for operands above roughly 66, and the failed cast returns null.
+			get { return ExpressionType.Real; }
 		}
 
 		// Constructor

@@ -52,7 +52,7 @@ namespace Forms.Module.Common.Entities
 		{
 			// Natural logarithm; zero gives negative infinity and a negative operand gives NaN,
 			// and both fail the decimal cast and return null.
-			get { return Operand.Type; }
+			get { return ExpressionType.Real; }
 		}
 
 		// Constructor

@@ -59,9 +59,8 @@ namespace Forms.Module.Common.Entities
 		/// <inheritdoc/>
 		public override ExpressionType Type
 		{
-			// The type follows the operands, so integer powers report an integer type even for
-			// fractional results such as 2 to the power -1.
-			get { return ExpressionHelper.GetCommonType(this.LeftOperand.Type, this.RightOperand.Type); }
+			// The value is a decimal whatever the operands' types, as for 2 to the power -1.
+			get { return ExpressionType.Real; }
 		}
 
 		// Constructor

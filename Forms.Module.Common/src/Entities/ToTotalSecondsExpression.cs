@@ -32,7 +32,9 @@ namespace Forms.Module.Common.Entities
             // Only duration operands produce any script text.
             if (Operand.Type == ExpressionType.Duration)
             {
+                builder.Append("fm_ex_time_to_total_seconds(");
                 Operand.GetAngularExpression(builder);
+                builder.Append(")");
             }
         }
 
