@@ -1437,7 +1437,8 @@ namespace Forms.Module.Common
                     jb.AppendLine("scope.ReceiveCustomMessage = function(event) {");
                     jb.IncreaseIndent();
 
-                    jb.AppendLine("if (HasValue(event.data)) {");
+                    // Only messages from the page's own origin reach the scope's functions.
+                    jb.AppendLine("if (event.origin === window.location.origin && HasValue(event.data)) {");
                     jb.IncreaseIndent();
 
                     // This assumes event.data is a JSON string. Any other message posted to the

@@ -31,14 +31,14 @@ namespace Forms.Tests
         /// <summary>
         /// The bytes of object n, located through the cross-reference table.
         /// </summary>
-        private static string Object(string pdf, int n)
+        internal static string Object(string pdf, int n)
         {
             var xref = int.Parse(Regex.Match(pdf, @"startxref\r\n(\d+)").Groups[1].Value);
             var offset = int.Parse(pdf.Substring(pdf.IndexOf("0000000000 65535 f\r\n", xref) + 20 * n, 10));
             return pdf.Substring(offset, pdf.IndexOf("endobj", offset) - offset);
         }
 
-        private static string Content(string stream)
+        internal static string Content(string stream)
         {
             var start = stream.IndexOf("stream\r\n") + 8;
             var bytes = Encoding.GetEncoding(28591).GetBytes(stream.Substring(start, stream.LastIndexOf("\r\nendstream") - start));

@@ -260,11 +260,11 @@ namespace Forms.Module.Common.Entities
 
                 if (YMinValue.HasValue)
                 {
-                    writer.WriteAttributeString("fm-y-min", YMinValue.Value.ToString());
+                    writer.WriteAttributeString("fm-y-min", YMinValue.Value.ToString(CultureInfo.InvariantCulture));
                 }
                 if (YMaxValue.HasValue)
                 {
-                    writer.WriteAttributeString("fm-y-max", YMaxValue.Value.ToString());
+                    writer.WriteAttributeString("fm-y-max", YMaxValue.Value.ToString(CultureInfo.InvariantCulture));
                 }
                 if (Stack)
                 {

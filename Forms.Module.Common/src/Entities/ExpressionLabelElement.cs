@@ -27,12 +27,12 @@ namespace Forms.Module.Common.Entities
 
         protected override void GenerateHtmlContent(XmlWriter writer, EditionContext context, View view, int availableWidth, bool forTouchDevice, bool omitContainer)
         {
-            // The responsive branch writes an empty label. The computed expression is not used
-            // there.
+            // The responsive branch writes a plain label bound to the computed expression.
             if (view.ViewType == ViewType.Responsive)
             {
                 var expression = Text.GetToStringAngularExpression();
                 writer.WriteStartElement("label");
+                writer.WriteAttributeString("ng-bind", expression);
                 writer.WriteString(string.Empty);
                 writer.WriteEndElement();
             }

@@ -107,16 +107,14 @@ namespace Forms.Module.Common.Entities
                     }
                 }
 
-                // Requires a summary title whenever a summary view with content is present,
-                // because the title's French text is read without a null check. The summary view
-                // is generated with the outer view and is 2 pixels narrower than the available
-                // width.
+                // A summary view without a title gets an empty fm-title. The summary view is
+                // generated with the outer view and is 2 pixels narrower than the available width.
                 if (this.SummaryView != null && this.SummaryView.Content != null)
                 {
                     writer.WriteStartElement("div");
                     writer.WriteAttributeString(
                         "fm-title",
-                        this.SummaryTitle.French);
+                        this.SummaryTitle?.French);
                     SummaryView.GenerateHtml(writer, context, view, availableWidth - 2, forTouchDevice, false, false);
                     writer.WriteEndElement();
                 }

@@ -58,6 +58,12 @@ namespace Forms.Module.Common.Entities
             {
                 registrationContext.AddNomenclature(this.Nomenclature);
             }
+            // The filter is registered as Filter_<Lid>, the function that the ng-options
+            // expression below passes the items through.
+            if (this.Filter != null)
+            {
+                registrationContext.AddFilter(this.Filter);
+            }
         }
 
         /// <summary>
@@ -88,9 +94,14 @@ namespace Forms.Module.Common.Entities
             }
             writer.WriteAttributeString("ng-model", variableName);
             // The value of each option is the item $id and its text is $title. Ordering by $index
-            // keeps the items in their order within the nomenclature rather than in key order.
-            writer.WriteAttributeString("ng-options", String.Format("item.$id as item.$title for (key, item) in nomenclatures.{0}.items | orderBy:'$index'",
-                Forms.Module.Contracts.Convention.FormatGuid(this.Nomenclature.Id)));
+            // keeps the items in their order within the nomenclature rather than in key order. A
+            // filter keeps only the items for which it is true.
+            var items = String.Format("nomenclatures.{0}.items", Forms.Module.Contracts.Convention.FormatGuid(this.Nomenclature.Id));
+            if (this.Filter != null)
+            {
+                items = String.Format("fm_preparenomenclature({0}, Filter_{1})", items, this.Filter.Lid);
+            }
+            writer.WriteAttributeString("ng-options", String.Format("item.$id as item.$title for (key, item) in {0} | orderBy:'$index'", items));
             if (OnItemSelected != null && OnItemSelected.Function != null)
             {
                 // currentNomenclature holds the selected item only while the function runs and is

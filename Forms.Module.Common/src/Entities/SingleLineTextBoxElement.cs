@@ -1,6 +1,7 @@
 namespace Forms.Module.Common.Entities
 {
 	using System;
+	using System.Globalization;
 	using System.Xml;
 	using System.Collections.Generic;
 	using System.Linq;
@@ -87,16 +88,16 @@ namespace Forms.Module.Common.Entities
 					writer.WriteAttributeString("fm-number-format", ((RealModelField)field).Precision.ToString());
 
 					writer.WriteAttributeString("fm-mandatory", ((RealModelField)field).Mandatory ? "true" : "false");
-					writer.WriteAttributeString("fm-max", ((RealModelField)field).MaxValue.ToString());
-					writer.WriteAttributeString("fm-min", ((RealModelField)field).MinValue.ToString());
+					writer.WriteAttributeString("fm-max", ((RealModelField)field).MaxValue.ToString(CultureInfo.InvariantCulture));
+					writer.WriteAttributeString("fm-min", ((RealModelField)field).MinValue.ToString(CultureInfo.InvariantCulture));
 				}
 				else if (field is ComputedRealModelField)
 				{
 					writer.WriteAttributeString("fm-align", "right");
 					writer.WriteAttributeString("fm-number-format", ((ComputedRealModelField)field).Precision.ToString());
 
-					writer.WriteAttributeString("fm-max", ((ComputedRealModelField)field).MaxValue.ToString());
-					writer.WriteAttributeString("fm-min", ((ComputedRealModelField)field).MinValue.ToString());
+					writer.WriteAttributeString("fm-max", ((ComputedRealModelField)field).MaxValue.ToString(CultureInfo.InvariantCulture));
+					writer.WriteAttributeString("fm-min", ((ComputedRealModelField)field).MinValue.ToString(CultureInfo.InvariantCulture));
 				}
 				else if (field is StringModelField)
 				{

@@ -89,7 +89,7 @@ namespace Forms.Module.Common.Entities
             // neither is set.
             if (XMinValue.HasValue)
             {
-                writer.WriteAttributeString("fm-x-min", XMinValue.Value.ToString());
+                writer.WriteAttributeString("fm-x-min", XMinValue.Value.ToString(CultureInfo.InvariantCulture));
             }
             else if (XMinValueExpression != null)
             {
@@ -97,7 +97,7 @@ namespace Forms.Module.Common.Entities
             }
             if (XMaxValue.HasValue)
             {
-                writer.WriteAttributeString("fm-x-max", XMaxValue.Value.ToString());
+                writer.WriteAttributeString("fm-x-max", XMaxValue.Value.ToString(CultureInfo.InvariantCulture));
             }
             else if (XMaxValueExpression != null)
             {
@@ -105,7 +105,7 @@ namespace Forms.Module.Common.Entities
             }
             if (YMinValue.HasValue)
             {
-                writer.WriteAttributeString("fm-y-min", YMinValue.Value.ToString());
+                writer.WriteAttributeString("fm-y-min", YMinValue.Value.ToString(CultureInfo.InvariantCulture));
             }
             else if (YMinValueExpression != null)
             {
@@ -113,7 +113,7 @@ namespace Forms.Module.Common.Entities
             }
             if (YMaxValue.HasValue)
             {
-                writer.WriteAttributeString("fm-y-max", YMaxValue.Value.ToString());
+                writer.WriteAttributeString("fm-y-max", YMaxValue.Value.ToString(CultureInfo.InvariantCulture));
             }
             else if (YMaxValueExpression != null)
             {
@@ -210,9 +210,9 @@ namespace Forms.Module.Common.Entities
 
             foreach (var plotBand in PlotBands)
             {
-                // Bands on the X axis widen the Y range, and bands on the Y axis widen the X
-                // range.
-                if (plotBand.Axis == XYChartPlotBandAxis.X)
+                // Bands on the X axis widen the X range, and bands on the Y axis widen the Y
+                // range, as each is drawn along its own axis.
+                if (plotBand.Axis == XYChartPlotBandAxis.Y)
                 {
                     minY = Math.Min(minY, (decimal)plotBand.From);
                     maxY = Math.Max(maxY, (decimal)plotBand.To);
@@ -242,7 +242,8 @@ namespace Forms.Module.Common.Entities
                 if (modelValue != null)
                 {
                     var multipleInsert = modelValue.Field as MultipleInsertModelField;
-                    if (multipleInsert != null)
+                    // A series without an X or a Y field is left out, as in the HTML.
+                    if (multipleInsert != null && s.XAxisField != null && s.YAxisField != null)
                     {
                         // First throws if the form model has no editor for this field.
                         var multipleInsertEditor = model.Fields.Where(f => f.Descriptor == multipleInsert).First() as MultipleInsertModelFieldEditor;
@@ -255,18 +256,15 @@ namespace Forms.Module.Common.Entities
                                 ok = true;
                                 if (isDate)
                                 {
-                                    var dates = multipleInsertEditor.InternalItems.Select(i => i.GetField(s.XAxisField.Name)).OfType<IDateModelFieldEditor>();
-                                    // Date values are rebased so that the earliest date becomes 0.
-                                    // For example, dates at 100, 103 and 107 plot as 0, 3 and 7.
-                                    // Labels add startDate back on. The reference date is
-                                    // recomputed for each series, so the last series processed
-                                    // sets it.
-                                    startDate = Convention.FromDateTime(dates.Where(v => v.Value.HasValue).Min(v => v.Value.Value));
+                                    // Date values are rebased so that the earliest date of all the
+                                    // series becomes 0. For example, dates at 100, 103 and 107
+                                    // plot as 0, 3 and 7. Labels add startDate back on. With no
+                                    // date at all, no point is plotted and startDate stays 0.
+                                    startDate = GetStartDate(model, x => x.XAxisField) ?? startDate;
                                 }
                                 if (isYDate)
                                 {
-                                    var dates = multipleInsertEditor.InternalItems.Select(i => i.GetField(s.YAxisField.Name)).OfType<IDateModelFieldEditor>();
-                                    startYDate = Convention.FromDateTime(dates.Where(v => v.Value.HasValue).Min(v => v.Value.Value));
+                                    startYDate = GetStartDate(model, x => x.YAxisField) ?? startYDate;
                                 }
                                 foreach (var i in multipleInsertEditor.InternalItems)
                                 {
@@ -302,7 +300,7 @@ namespace Forms.Module.Common.Entities
                     {
                         // A series with one point would have zero width on X, so the range is
                         // padded by one unit on each side. For dates the padding is one day on
-                        // each side of the date itself.
+                        // each side of the date itself, rebased as the points are.
                         if (chartSeries.Points.Count > 1)
                         {
                             minX = Math.Min(minX, point.X);
@@ -314,8 +312,8 @@ namespace Forms.Module.Common.Entities
                             {
                                 if (dateField.Value.HasValue)
                                 {
-                                    minX = Math.Min(minX, Convention.FromDateTime(dateField.Value.Value.AddDays(-1)));
-                                    maxX = Math.Max(maxX, Convention.FromDateTime(dateField.Value.Value.AddDays(1)));
+                                    minX = Math.Min(minX, Convention.FromDateTime(dateField.Value.Value.AddDays(-1)) - startDate);
+                                    maxX = Math.Max(maxX, Convention.FromDateTime(dateField.Value.Value.AddDays(1)) - startDate);
                                 }
                             }
                             else
@@ -418,10 +416,11 @@ namespace Forms.Module.Common.Entities
             // 36 per unit.
             var ratioX = width3 / totalX;
             var ratioY = height2 / totalY;
-            // The origin sits |min| scaled units from the plot corner. With minX = -2 and ratioX =
-            // 36, the vertical axis is at x = 72.
+            // The origin sits where the points put the value 0, -min scaled units from the plot
+            // corner (minY is never above 0). With minX = -2 and ratioX = 36, the vertical axis is
+            // at x = 72.
             var origin = new Point(
-                (double)Math.Abs(minX) * ratioX,
+                (double)-minX * ratioX,
                 (double)Math.Abs(minY) * ratioY
             );
 
@@ -549,6 +548,20 @@ namespace Forms.Module.Common.Entities
             }
 
             return new Canvas(width, height, elements.ToArray());
+        }
+
+        /// <summary>
+        /// The earliest value of a date axis over the rows of every series bound to a repeating
+        /// field with both its axis fields, so that all the series are rebased on the same start
+        /// date; null when no row has a date.
+        /// </summary>
+        private decimal? GetStartDate(ModelEditorBase model, Func<XYChartSeriesElement, ModelField> axisField)
+        {
+            return Series.Where(s => (s.Value as ModelValueSource)?.Field is MultipleInsertModelField && s.XAxisField != null && s.YAxisField != null)
+                .Select(s => new { Field = axisField(s), Editor = model.Fields.Where(f => f.Descriptor == ((ModelValueSource)s.Value).Field).First() as MultipleInsertModelFieldEditor })
+                .Where(x => x.Editor != null)
+                .SelectMany(x => x.Editor.InternalItems.Select(i => ChartUtils.GetValue(i.GetField(x.Field.Name))))
+                .Min();
         }
 
         internal XYChartElement(Dictionary<Guid, Entity> entities, Guid id) : base(entities, id) { }
