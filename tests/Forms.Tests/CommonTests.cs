@@ -135,7 +135,7 @@ namespace Forms.Tests
         /// Draws an XY chart with one series for each repeating field, each row an (X, Y) pair, and
         /// gives the centres of its markers in series order and of its labels by their text.
         /// </summary>
-        private static (double[] Markers, Dictionary<string, double> Labels) Chart(string xField, bool yField, params (object X, int Y)[][] series)
+        private static (double[] Markers, Dictionary<string, double> Labels) Chart(string xField, bool yField, string limits, params (object X, int Y)[][] series)
         {
             var x = Read<ModelField>(xField, "<Name>x</Name>");
             var y = Read<IntegerModelField>("IntegerModelField", "<Name>y</Name>");
@@ -156,7 +156,7 @@ namespace Forms.Tests
                     $"<XAxisField><{xField} Ref=\"{x.Id}\"/></XAxisField>{(yField ? $"<YAxisField><IntegerModelField Ref=\"{y.Id}\"/></YAxisField>" : "")}</XYChartSeriesElement>");
             }
             var document = new XmlDocument();
-            document.LoadXml($"<XYChartElement Id=\"{Guid.NewGuid()}\"><Series>{xml}</Series></XYChartElement>");
+            document.LoadXml($"<XYChartElement Id=\"{Guid.NewGuid()}\"><Series>{xml}</Series>{limits}</XYChartElement>");
             var entities = new Dictionary<Guid, Entity> { { x.Id, x }, { y.Id, y } };
             foreach (var field in form.List)
                 entities.Add(field.Descriptor.Id, field.Descriptor);
@@ -177,17 +177,20 @@ namespace Forms.Tests
         public void XYChartPutsEveryPointOnTheTickOfItsValue()
         {
             // Two date series that begin on different days share one timeline.
-            var dates = Chart("DateModelField", true, new[] { ((object)new DateTime(2020, 1, 9), 3), (new DateTime(2020, 1, 19), 4) }, new[] { ((object)new DateTime(2020, 1, 1), 1), (new DateTime(2020, 1, 5), 2) });
+            var dates = Chart("DateModelField", true, "", new[] { ((object)new DateTime(2020, 1, 9), 3), (new DateTime(2020, 1, 19), 4) }, new[] { ((object)new DateTime(2020, 1, 1), 1), (new DateTime(2020, 1, 5), 2) });
             Assert.Equal(new[] { "09/01", "19/01", "01/01", "05/01" }.Select(d => dates.Labels[d]), dates.Markers);
             // A date series of one row; a series without a Y field plots nothing.
-            var single = Chart("DateModelField", true, new[] { ((object)new DateTime(2020, 1, 10), 3) });
+            var single = Chart("DateModelField", true, "", new[] { ((object)new DateTime(2020, 1, 10), 3) });
             Assert.Equal(single.Labels["10/01"], Assert.Single(single.Markers));
-            Assert.Empty(Chart("DateModelField", false, new[] { ((object)new DateTime(2020, 1, 10), 3) }).Markers);
+            Assert.Empty(Chart("DateModelField", false, "", new[] { ((object)new DateTime(2020, 1, 10), 3) }).Markers);
             // Rows without a date plot nothing.
-            Assert.Empty(Chart("DateModelField", true, new[] { ((object)null, 3) }).Markers);
+            Assert.Empty(Chart("DateModelField", true, "", new[] { ((object)null, 3) }).Markers);
             // Numbers that all lie above 0.
-            var numbers = Chart("IntegerModelField", true, new[] { ((object)5, 1), (8, 2) });
+            var numbers = Chart("IntegerModelField", true, "", new[] { ((object)5, 1), (8, 2) });
             Assert.Equal(new[] { numbers.Labels["5"], numbers.Labels["8"] }, numbers.Markers);
+            // An integer limit widens the range.
+            var limited = Chart("IntegerModelField", true, $"<XMaxValueExpression><IntegerExpression Id=\"{Guid.NewGuid()}\"><Value>12</Value></IntegerExpression></XMaxValueExpression>", new[] { ((object)5, 1), (8, 2) });
+            Assert.True(limited.Labels.ContainsKey("12"));
         }
 
         [Fact]

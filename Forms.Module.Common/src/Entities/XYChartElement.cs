@@ -332,10 +332,11 @@ namespace Forms.Module.Common.Entities
 
             // Explicit limits replace the computed range. A fixed value wins over an expression.
             // Expressions are evaluated against the current model.
-            if (XMinValue.HasValue) minX = (decimal)XMinValue.Value; else if (XMinValueExpression != null) minX = (decimal)XMinValueExpression.Evaluate(editionContext, model);
-            if (XMaxValue.HasValue) maxX = (decimal)XMaxValue.Value; else if (XMaxValueExpression != null) maxX = (decimal)XMaxValueExpression.Evaluate(editionContext, model);
-            if (YMinValue.HasValue) minY = (decimal)YMinValue.Value; else if (YMinValueExpression != null) minY = (decimal)YMinValueExpression.Evaluate(editionContext, model);
-            if (YMaxValue.HasValue) maxY = (decimal)YMaxValue.Value; else if (YMaxValueExpression != null) maxY = (decimal)YMaxValueExpression.Evaluate(editionContext, model);
+            // Their integer or real values are both converted to decimal.
+            if (XMinValue.HasValue) minX = (decimal)XMinValue.Value; else if (XMinValueExpression != null) minX = Convert.ToDecimal(XMinValueExpression.Evaluate(editionContext, model), CultureInfo.InvariantCulture);
+            if (XMaxValue.HasValue) maxX = (decimal)XMaxValue.Value; else if (XMaxValueExpression != null) maxX = Convert.ToDecimal(XMaxValueExpression.Evaluate(editionContext, model), CultureInfo.InvariantCulture);
+            if (YMinValue.HasValue) minY = (decimal)YMinValue.Value; else if (YMinValueExpression != null) minY = Convert.ToDecimal(YMinValueExpression.Evaluate(editionContext, model), CultureInfo.InvariantCulture);
+            if (YMaxValue.HasValue) maxY = (decimal)YMaxValue.Value; else if (YMaxValueExpression != null) maxY = Convert.ToDecimal(YMaxValueExpression.Evaluate(editionContext, model), CultureInfo.InvariantCulture);
 
             // Neither bound was touched, because there were no bands and no plotted points. Both
             // are reset to 0 so the arithmetic below stays finite.
