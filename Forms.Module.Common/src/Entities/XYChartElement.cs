@@ -228,8 +228,11 @@ namespace Forms.Module.Common.Entities
             // With no series at all, All returns true.
             var isDate = Series.All(s => s.XAxisField is IDateModelField);
             var isYDate = Series.All(s => s.YAxisField is IDateModelField);
-            var startDate = 0M;
-            var startYDate = 0M;
+            // Date values are rebased so that the earliest date of all the series becomes 0. For
+            // example, dates at 100, 103 and 107 plot as 0, 3 and 7. Labels add startDate back on.
+            // With no date at all, no point is plotted and startDate stays 0.
+            var startDate = (isDate ? GetStartDate(model, x => x.XAxisField) : null) ?? 0M;
+            var startYDate = (isYDate ? GetStartDate(model, x => x.YAxisField) : null) ?? 0M;
 
             foreach (var s in Series)
             {
@@ -254,18 +257,6 @@ namespace Forms.Module.Common.Entities
                             if (multipleInsertEditor.InternalItems.Any())
                             {
                                 ok = true;
-                                if (isDate)
-                                {
-                                    // Date values are rebased so that the earliest date of all the
-                                    // series becomes 0. For example, dates at 100, 103 and 107
-                                    // plot as 0, 3 and 7. Labels add startDate back on. With no
-                                    // date at all, no point is plotted and startDate stays 0.
-                                    startDate = GetStartDate(model, x => x.XAxisField) ?? startDate;
-                                }
-                                if (isYDate)
-                                {
-                                    startYDate = GetStartDate(model, x => x.YAxisField) ?? startYDate;
-                                }
                                 foreach (var i in multipleInsertEditor.InternalItems)
                                 {
                                     var xField = i.GetField(s.XAxisField.Name);
